@@ -3,7 +3,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using QuadaVan.Commons;
 using QuadaVan.Models;
-using Syncfusion.XlsIO;
 
 namespace QuadaVan
 {

@@ -431,7 +431,7 @@ namespace QuadaVan.Services
                 var lstTabPart = resultat.Data.Values.SelectMany(v => v).ToList();
                 // First throws when the match has no slot or no bean has that id. The caller's
                 // catch then counts the whole match as an error.
-                var tPartieBean = lstTabPart.First(tp => tp.ID == partie.tableau_parties.First().PARTI_ID);
+                var tPartieBean = lstTabPart.First(tp => tp.ID == partie.tableau_parties.First().TABPART_ID_TABLEAU);
                 tableaupartieBean preTPartieBean = lstTabPart.GetPreviousItem(tPartieBean);
                 // Returns true when there is no previous item, or when the previous item involves
                 // this licencee on a side without a forfeit.

@@ -4,13 +4,9 @@ using System.Linq;
 using QuadaVan.Commons;
 using QuadaVan.Models;
 using QuadaVan.Models.Bean;
-using System.Data.Entity.Infrastructure;
 using System.Runtime.Serialization.Json;
-using QuadaVan.Services.Notification;
-using QuadaVan.Services.Notification.APIService;
 using System.Security.AccessControl;
 using System.Xml.Serialization;
-using Syncfusion.XlsIO;
 
 namespace QuadaVan.Services
 {
@@ -257,7 +253,7 @@ namespace QuadaVan.Services
                 }
                 else if (g.Count() == 2)
                 {
-                    var classementDualId = g.Select(c=>c.ID).ToList();
+                    var classementDualId = g.Select(c=>c.licencieID).ToList();
                     var partieDual = partiesList.Where(item => (classementDualId.Contains(item.idjoueur1) && classementDualId.Contains(item.idjoueur2))).FirstOrDefault();
                     if (partieDual == null)
                         continue;//Si pas de partie entre les deux joueurs on dit que l'on ne joue pas
@@ -327,7 +323,7 @@ namespace QuadaVan.Services
             var liste = listResult.Where(g => g.Count() > 2);           
             foreach (var g in liste)
             {
-                var stepId = g.Select(obj => obj.ID);
+                var stepId = g.Select(obj => obj.licencieID);
                 var partieslist = partiesList.Where(t => stepId.Contains(t.idjoueur1) && stepId.Contains(t.idjoueur2));               
                 CalculClassementWithPointPartie(partieslist.ToList(), g.ToList(),classementManuel);
 

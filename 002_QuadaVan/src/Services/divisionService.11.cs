@@ -1,14 +1,9 @@
 using Newtonsoft.Json;
-using Mitero.LocalData;
-using Mitero.LocalData.DAO;
-using Mitero.Model.Traitement;
-using QuadaVan.Model;
 using QuadaVan.Models;
 using QuadaVan.Models.Bean;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using static QuadaVan.Services.ResourcesService;
 
 namespace QuadaVan.Services
 {

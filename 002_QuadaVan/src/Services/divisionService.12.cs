@@ -219,11 +219,11 @@ namespace QuadaVan.Services
 					if (flag)
 					{
 						inscription insc = work.Data;
-						classement classement = insc.joueur.licencie.classements.First((classement c) => c.TABLE_ID == poule.TAB_ID);
+						classement classement = insc.joueur.licencie.classements.First((classement c) => c.TAB_ID == poule.TAB_ID);
 						// Forfeited matches are left out. Only matches where this entrant is
 						// INSC_ID are passed on.
 						List<tableau_partie> listTabParti = (from t in poule.tableau_parties
-						where !t.TABPART_FG_FORFAIT && t.INSC_ID == insc.INSC_ID
+						where t.partie.PARTI_BL_FORFAIT != 1 && t.INSC_ID == insc.INSC_ID
 						select t).ToList<tableau_partie>();
 						divisionService.Fillclassement(insc, classement, listTabParti);
 						list.Add(classement);

@@ -2,8 +2,6 @@ using MySql.Data.MySqlClient;
 using QuadaVan.Commons;
 using QuadaVan.Models;
 using QuadaVan.Models.Bean;
-using QuadaVan.Models.Classement;
-using QuadaVan.Models.FFTT;
 using QuadaVan.Properties;
 using System;
 using System.Collections.Generic;

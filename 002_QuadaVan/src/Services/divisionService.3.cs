@@ -1,7 +1,6 @@
 using QuadaVan.Commons;
 using QuadaVan.Models;
 using QuadaVan.Models.Bean;
-using QuadaVan.Validations;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -202,7 +201,7 @@ namespace QuadaVan.Services
                     // NumPlaceDansPoule comes from the last three characters of the pool code, so
                     // a code ending in "012" gives 12. A shorter or non-numeric code makes
                     // int.Parse throw, and that is reported as DAO_ERROR.
-                    var query = tableau.poules.Select((poule) => new KeyValuePair<string, IEnumerable<KeyValuePair<int, inscriptionBean>>>(poule.POUL_CD, poule.inscriptions.Select((insc) => new KeyValuePair<int, inscriptionBean>(0, new inscriptionBean() { ID = insc.INSC_ID, PlaceIni = insc.INSC_NB_PLACE_INITIAL, Dossard = insc.INSC_NB_DOSSARD, NumPoule = insc.POUL_CD, NumPlaceDansPoule = int.Parse(poule.POUL_CD.Substring(poule.POUL_CD.Length - 3)) }))));
+                    var query = tableau.poules.Select((poule) => new KeyValuePair<string, IEnumerable<KeyValuePair<int, inscriptionBean>>>(poule.POUL_CD, poule.inscriptions.Select((insc) => new KeyValuePair<int, inscriptionBean>(0, new inscriptionBean() { ID = insc.INSC_ID, Dossard = insc.INSC_NB_DOSSARD, NumPoule = poule.POUL_CD, NumPlaceDansPoule = int.Parse(poule.POUL_CD.Substring(poule.POUL_CD.Length - 3)) }))));
 
                     // ToList runs the deferred query here, inside the try. It flattens every
                     // pool's entries into one list keyed by [pool code, number].

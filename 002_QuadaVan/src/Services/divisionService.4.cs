@@ -57,13 +57,13 @@ namespace QuadaVan.Services
                             {
                                 // Attacher les têtes de séries issus du TIRAGE AU SORT
                                 tirage tirage = listtirage.Where(tir => tir.TIRAGE_VALEUR == tirageMin).FirstOrDefault();
-                                poule poule = lstPoules.Where(poul => Convert.ToInt32(poul.POUL_NM_NUM_BASSIN) == tirage.TIRAGE_BASSIN).FirstOrDefault();
+                                poule poule = lstPoules.ElementAtOrDefault(tirage.TIRAGE_NUM_COLONNE - 1);
                                 if (poule != null)
                                 {
-                                    classement classmt = poule.classements.Where(clmt => clmt.CLST_NB_RANG == tirage.TIRAGE_POS_BASSIN).FirstOrDefault();
+                                    classement classmt = poule.classements.Where(clmt => clmt.CLST_NB_RANG == tirage.TIRAGE_NUM_LIGNE).FirstOrDefault();
                                     if (classmt != null)
                                     {
-                                        oinscription = poule.inscriptions.Where(ok => classmt.CLST_NM_RANG != null && ok.INSC_NM_CLASSEMENT == classmt.CLST_NM_RANG).FirstOrDefault();
+                                        oinscription = poule.inscriptions.Where(ok => classmt.CLST_NB_RANG != null && ok.INSC_NM_CLASSEMENT == classmt.CLST_NB_RANG).FirstOrDefault();
                                         AddinscriptionToList(listinscriptionBeans, oinscription, tirage.TIRAGE_VALEUR);
                                     }
                                 }
@@ -133,7 +133,7 @@ namespace QuadaVan.Services
                                 dico[there] = new List<inscription>();
                             }
                             oinscription = null;
-                            oinscription = pool.inscriptions.Where(ok => ok.INSC_NM_CLASSEMENT != null && ok.INSC_NM_CLASSEMENT == clmt.CLST_NM_RANG).FirstOrDefault();
+                            oinscription = pool.inscriptions.Where(ok => ok.INSC_NM_CLASSEMENT != null && ok.INSC_NM_CLASSEMENT == clmt.CLST_NB_RANG).FirstOrDefault();
                             if (oinscription != null)
                             {
                                 dico[there].Add(oinscription);

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using QuadaVan.Models;
 using QuadaVan.Models.Bean;
-using QuadaVan.Exceptions;
 using QuadaVan.Commons;
 using System.Data;
 using System.Data.Objects;
@@ -70,29 +69,14 @@ namespace QuadaVan.Services
                 else if(poule!=null)
                 {
                     // Without a draw id, every group entry is returned. With one, only entries
-                    // that have no match, are not finished or withdrawn, and are not yet the
-                    // second player of a match in that draw are returned.
-                    listinscription = !idtableau.HasValue ? poule.inscriptions.OrderBy(insc => insc.INSC_NB_RANG_TOUR).AsEnumerable() : poule.inscriptions.Where(insc => insc.PARTI_ID == null  && insc.INSC_BL_TERMINE_SPORTIVEMENT==0 && insc.INSC_BL_ABANDONNE==0 && insc.tableau_parties2.Where(tp=> tp.TAB_ID== idtableau).Count() == 0 ).OrderBy(insc => insc.INSC_NB_RANG_TOUR).AsEnumerable();  
+                    // that are not yet the second player of a match in that draw are returned.
+                    listinscription = !idtableau.HasValue ? poule.inscriptions.OrderBy(insc => insc.INSC_NB_RANG_TOUR).AsEnumerable() : poule.inscriptions.Where(insc => insc.tableau_parties2.Where(tp => tp.niveau != null && tp.niveau.TAB_ID == idtableau).Count() == 0).OrderBy(insc => insc.INSC_NB_RANG_TOUR).AsEnumerable();
                 }
               
 
-                // The projection is deferred. It runs when the caller enumerates the result, not
-                // inside this method.
-                var data = listinscription.Select(insc => new inscriptionBean
-                {
-                    Id = insc.INSC_ID,
-                    Idpoule = insc.joueur.JOUE_ID,
-                    IdJoueur = insc.joueur.JOUE_ID,
-                    Nom = insc.joueur.licencie.PERS_LB_NOM,
-                    Prenom = insc.joueur.licencie.PERS_LB_PRENOM,
-                    Sexe = insc.joueur.licencie.PERS_FG_SEXE,
-                    SexeCode = insc.joueur.licencie.PERS_FG_SEXE == "M" ? Properties.Resources.LB_MALE_WORD : Properties.Resources.LB_FEMALE_WORD,
-                    Points = insc.INSC_NM_POINT,
-                    Numero=insc.INSC_NB_NUMERO,
-                    
-
-
-                });
+                var data = new List<inscriptionBean>();
+                foreach (inscription insc in listinscription)
+                    AddinscriptionToList(data, insc);
 
                 return WorkDone < IEnumerable<inscriptionBean>>.BuildOk(data);
             }
@@ -261,7 +245,7 @@ namespace QuadaVan.Services
 
 
                         // Removes the player's standing in this group without saving.
-                        var classementposssible= inscription.poule.classements.Where(c => c.JOUE_ID == inscription.JOUE_ID).FirstOrDefault();
+                        var classementposssible= inscription.poule.classements.Where(c => c.LIC_ID == inscription.joueur.LIC_ID).FirstOrDefault();
                         if (classementposssible != null) Deleteclassement(bdd, classementposssible, false);
                         
                         // Closes the gap in group ranks. For example, with ranks 1 to 4 and rank 2

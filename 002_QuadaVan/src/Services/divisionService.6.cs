@@ -1,9 +1,7 @@
 using QuadaVan.Commons;
 using QuadaVan.Models;
 using QuadaVan.Models.Bean;
-using QuadaVan.Models.DTO;
 using QuadaVan.Properties;
-using Syncfusion.XlsIO;
 using System;
 using System.Collections.Generic;
 using System.Data;

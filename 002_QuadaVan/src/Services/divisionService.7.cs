@@ -40,8 +40,8 @@ namespace QuadaVan.Services
                         var manches = tablpart.manches.OrderBy(manche => manche.MANCH_NB_RANG).ToList();
                         var inscj1 = tablpart.inscription1;
                         var inscj2 = tablpart.inscription2;
-                        var classementj1 = inscj1.joueur.licencie.classements.FirstOrDefault(clst => clst.CLST_DT_SAISON == poule.division.categori.tournoi.TOUR_SAISON);
-                        var classementj2 = inscj2.joueur.licencie.classements.FirstOrDefault(clst => clst.CLST_DT_SAISON == poule.division.categori.tournoi.TOUR_SAISON);
+                        var classementj1 = inscj1.joueur.licencie.classements.FirstOrDefault(clst => clst.POUL_ID == poule.POUL_ID);
+                        var classementj2 = inscj2.joueur.licencie.classements.FirstOrDefault(clst => clst.POUL_ID == poule.POUL_ID);
 
 
                         var beantablepoule = new tableaupartieBean();
@@ -61,6 +61,7 @@ namespace QuadaVan.Services
                         {
                             ID = (long)tablpart.INSC_ID,
                             NumLicence = inscj1.joueur.licencie.LIC_NB_LICENCE,
+                            licencieId = inscj1.joueur.LIC_ID,
                             Nom = inscj1.joueur.licencie.PERS_LB_NOM,
                             Prenom = inscj1.joueur.licencie.PERS_LB_PRENOM,
                             club = inscj1.joueur.licencie.club != null ? tablpart.inscription1.joueur.licencie.club.CLUB_LB_COURT : null,
@@ -81,6 +82,7 @@ namespace QuadaVan.Services
                         {
                             ID = (long)tablpart.INS_INSC_ID,
                             NumLicence = inscj2.joueur.licencie.LIC_NB_LICENCE,
+                            licencieId = inscj2.joueur.LIC_ID,
                             Nom = inscj2.joueur.licencie.PERS_LB_NOM,
                             Prenom = inscj2.joueur.licencie.PERS_LB_PRENOM,
                             club = inscj2.joueur.licencie.club != null ? tablpart.inscription2.joueur.licencie.club.CLUB_LB_COURT : null,

@@ -4,11 +4,9 @@ using System.Linq;
 using QuadaVan.Models;
 using QuadaVan.Models.Bean;
 using QuadaVan.Commons;
-using Util.Validation;
 using System.Data;
 using System.Data.SqlClient;
 using System.Data.Entity;
-using System.Data.Entity.Infrastructure;
 using QuadaVan.Properties;
 
 /// <summary>

@@ -6,8 +6,6 @@ using System.Linq;
 using QuadaVan.Commons;
 using QuadaVan.Models;
 using QuadaVan.Models.Bean;
-using QuadaVan.Models.Bean.Commons;
-using Syncfusion.XlsIO;
 using System.Data;
 using System.Data.Objects;
 using System.Collections;
@@ -48,13 +46,9 @@ namespace QuadaVan.Services
                 }
                 Dictionary<string, IEnumerable<tableaupartieBean>> Dico = new Dictionary<string, IEnumerable<tableaupartieBean>>();
 
-                // The query is deferred. It runs only when the caller walks the dictionary values,
-                // so the context must still be open then, and errors raised during that walk
-                // bypass the catch below. Rows with no TABPART_NM_TABLEAU are dropped.
-                IEnumerable<tableaupartieBean> l_tableaupartie = inscrit.poule.tableau_parties
-
-                                 .Where(tabPart => tabPart.TABPART_NM_TABLEAU != null).OrderBy(tabPart => tabPart.TABPART_NM_TABLEAU)
-                                 .Select(tabPart => new tableaupartieBean()
+                // One match as a bean. div gives the number of sets: the group's division for
+                // the group's matches, the tableau's division for the level matches.
+                Func<tableau_partie, division, tableaupartieBean> toBean = (tabPart, div) => new tableaupartieBean()
                                  {
                                      ID = tabPart.TABPART_ID_TABLEAU,
                                      Lbpartie = tabPart.TABPART_LB_PARTIE,
@@ -89,11 +83,18 @@ namespace QuadaVan.Services
                                          FgEchelon = tabPart.inscription2.joueur.licencie.LIC_FG_ECHELON,
                                      },
                                      BlPartieNJ = (tabPart.partie.PARTI_BL_NONJOUEE == 1 ? true : false),
-                                     Is5Manche = tabPart.poule.division.DIV_NB_MANCHE_TAB == 5,
-                                     NbManches = tabPart.poule.division.DIV_NB_MANCHE_TAB,
+                                     Is5Manche = div.DIV_NB_MANCHE_TAB == 5,
+                                     NbManches = div.DIV_NB_MANCHE_TAB,
                                      Numpartie = tabPart.TABPART_NM_TABLEAU
 
-                                 });
+                                 };
+                // The query is deferred. It runs only when the caller walks the dictionary values,
+                // so the context must still be open then, and errors raised during that walk
+                // bypass the catch below. Rows with no TABPART_NM_TABLEAU are dropped.
+                IEnumerable<tableaupartieBean> l_tableaupartie = inscrit.poule.tableau_parties
+
+                                 .Where(tabPart => tabPart.TABPART_NM_TABLEAU != null).OrderBy(tabPart => tabPart.TABPART_NM_TABLEAU)
+                                 .Select(tabPart => toBean(tabPart, tabPart.poule.division));
 
 
                 // The group's own sheet is keyed by its label and added first, then one entry per
@@ -107,7 +108,9 @@ namespace QuadaVan.Services
 
                 IEnumerable<KeyValuePair<string, IEnumerable<tableaupartieBean>>> l_tableaupartieInf = inscrit.tableau.niveaux.
                     OrderBy(niv => niv.NIVREF_ID)
-                    .Select(prdi);
+                    .Select(niv => new KeyValuePair<string, IEnumerable<tableaupartieBean>>(niv.niveau_ref.NIVREF_LB,
+                        niv.tableau_parties.Where(tabPart => tabPart.INSC_ID == inscrit.INSC_ID || tabPart.INS_INSC_ID == inscrit.INSC_ID)
+                        .Select(tabPart => toBean(tabPart, niv.tableau.tour.division))));
                 foreach (KeyValuePair<string, IEnumerable<tableaupartieBean>> kvp in l_tableaupartieInf)
                 {
                     Dico.Add(kvp.Key, kvp.Value);
@@ -340,13 +343,13 @@ namespace QuadaVan.Services
 
                     bean.joueur1licencieId = part.LIC_ID;
                     // A player not registered in this tableau gets bib 0.
-                    bean.joueur1Dossard = tableau.inscriptions.FirstOrDefault(i => i.LIC_ID == part.LIC_ID)?.INSC_NB_DOSSARD ?? 0;
+                    bean.joueur1Dossard = tableau.inscriptions.FirstOrDefault(i => i.joueur.LIC_ID == part.LIC_ID)?.INSC_NB_DOSSARD ?? 0;
                     bean.joueur1Nom = part.licencie1.PERS_LB_NOM;
                     bean.joueur1Prenom = part.licencie1.PERS_LB_PRENOM;
                     bean.Isjoueur1Win = part.PARTI_BL_GAGNE1 == 1;
                     bean.Isjoueur2Win = part.PARTI_BL_GAGNE2 == 1;
                     bean.joueur2licencieId = part.LIC_LIC_ID;
-                    bean.joueur2Dossard = tableau.inscriptions.FirstOrDefault(i => i.LIC_ID == part.LIC_LIC_ID)?.INSC_NB_DOSSARD ?? 0;
+                    bean.joueur2Dossard = tableau.inscriptions.FirstOrDefault(i => i.joueur.LIC_ID == part.LIC_LIC_ID)?.INSC_NB_DOSSARD ?? 0;
                     bean.joueur2Nom = part.licencie2.PERS_LB_NOM;
                     bean.joueur2Prenom = part.licencie2.PERS_LB_PRENOM;
 

@@ -1,5 +1,4 @@
 using QuadaVan.Commons;
-using QuadaVan.Services.Generic;
 using System.Linq.Expressions;
 
 namespace QuadaVan.Models.Bean

@@ -28,6 +28,13 @@ namespace QuadaVan.Models.Bean
 
         public inscriptionBean inscription2 { get; set; }
 
+        /// <summary>
+        /// Licencié ids of the two sides, from inscription1 and inscription2; 0 without inscription.
+        /// </summary>
+        public long idjoueur1 => inscription1 != null ? inscription1.licencieId : 0;
+
+        public long idjoueur2 => inscription2 != null ? inscription2.licencieId : 0;
+
         DateTime? _heure;
         public DateTime? Heure
         {

@@ -24,7 +24,7 @@ namespace QuadaVan.Models.Bean
                 if (_parent != value)
                 {
                     _parent = value;
-                    OnPropertyChanged(() => Idtableau);
+                    OnPropertyChanged(() => Parent);
                 }
             }
         }

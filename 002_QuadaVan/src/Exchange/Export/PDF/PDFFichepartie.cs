@@ -6,7 +6,6 @@ using QuadaVan.Services;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using QuadaVan.Models.Enum;
 using QuadaVan.Properties;
 
 namespace QuadaVan.Exchange.Export.PDF

@@ -9,7 +9,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using QuadaVan.Properties;
-using QuadaVan.Controllers;
 
 namespace QuadaVan.Exchange.Export.PDF
 {

@@ -2,7 +2,6 @@ using Newtonsoft.Json;
 using QuadaVan.Commons;
 using QuadaVan.Models;
 using QuadaVan.Models.Bean;
-using QuadaVan.Models.Exceptions;
 using QuadaVan.Properties;
 using System;
 using System.Collections.Generic;

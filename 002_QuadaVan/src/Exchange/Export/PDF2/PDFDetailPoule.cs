@@ -3,7 +3,6 @@ using iText.Layout;
 using iText.Layout.Borders;
 using iText.Layout.Element;
 using iText.Layout.Properties;
-using Mitero.Exchange.Export;
 using QuadaVan.Commons;
 using QuadaVan.Models;
 using QuadaVan.Properties;

@@ -5,9 +5,6 @@ using iText.Layout;
 using iText.Layout.Element;
 using iText.Layout.Properties;
 using iText.Kernel.Pdf;
-using QuadaVan.Classes;
-using QuadaVan.Entity.Extend.Division;
-using QuadaVan.Entity.Extend.Tableau;
 using QuadaVan.Models;
 using QuadaVan.Models.Bean;
 

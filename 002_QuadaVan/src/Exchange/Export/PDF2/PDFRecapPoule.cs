@@ -19,7 +19,6 @@ using iText.Kernel.Colors;
 using iText.IO.Image;
 using System.Drawing;
 using iText.Layout.Splitting;
-using QuadaVan.Helpers;
 
 namespace QuadaVan.Exchange.Export.PDF2
 {

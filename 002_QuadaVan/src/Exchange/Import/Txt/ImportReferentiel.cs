@@ -1,6 +1,5 @@
 using MySql.Data.MySqlClient;
 using QuadaVan.Commons;
-using QuadaVan.Exchange.BaseOracle;
 using QuadaVan.Exchange.Models;
 using QuadaVan.Models;
 using QuadaVan.Models.Bean;

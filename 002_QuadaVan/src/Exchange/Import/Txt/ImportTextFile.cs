@@ -1,4 +1,3 @@
-using clubspidd;
 using iTextSharp.text;
 using MySql.Data.MySqlClient;
 using QuadaVan.Commons;
@@ -15,7 +14,6 @@ using System.Data.SqlClient;
 using System.Data.SqlTypes;
 using System.IO;
 using System.Text;
-using System.Windows.Documents;
 
 namespace QuadaVan.Exchange.Import.Txt
 {
