@@ -327,7 +327,7 @@ namespace QuadaVan.Exchange.Export.PDF
         /// <param name="right">Size of the right border</param>
         /// <param name="bc">Color of the borders</param>
         /// <returns></returns>
-        protected static PdfPCell CreateCellText(string text, Font fontText, int rowSpan, int colSpan, double up, double bottom, double left, double right, BaseColor bc)
+        protected static PdfPCell CreateCellText(string text, Font fontText, int rowSpan = 1, int colSpan = 1, double up = 0, double bottom = 0, double left = 0, double right = 0, BaseColor bc = null)
         {
             Chunk textElement = new Chunk(text, fontText);
 
@@ -412,7 +412,7 @@ namespace QuadaVan.Exchange.Export.PDF
         /// <param name="right">Size of the right border</param>
         /// <param name="bc">Color of the borders</param>
         /// <returns></returns>
-        protected static PdfPCell CreateCellTextMid(string text, Font fontText, int rowSpan, int colSpan, double up, double bottom, double left, double right, BaseColor bc)
+        protected static PdfPCell CreateCellTextMid(string text, Font fontText, int rowSpan = 1, int colSpan = 1, double up = 0, double bottom = 0, double left = 0, double right = 0, BaseColor bc = null)
         {
             PdfPCell result = CreateCellText(text, fontText, rowSpan, colSpan, up, bottom, left, right, bc);
             result.HorizontalAlignment = Element.ALIGN_CENTER;
@@ -478,7 +478,7 @@ namespace QuadaVan.Exchange.Export.PDF
         /// <param name="right">Size of the right border</param>
         /// <param name="bc">Color of the borders</param>
         /// <returns>The PdfPCell with IXTAVIO logo</returns>
-        protected static PdfPCell CreateCellImageLogo(int rowSpan, int colSpan, double up, double bottom, double left, double right, BaseColor bc)
+        protected static PdfPCell CreateCellImageLogo(int rowSpan = 1, int colSpan = 1, double up = 0, double bottom = 0, double left = 0, double right = 0, BaseColor bc = null)
         {
             // Logo IXTAVIO at the right of cell
             iTextSharp.text.Image img = ImageLogo;
@@ -502,7 +502,7 @@ namespace QuadaVan.Exchange.Export.PDF
         {
             // All widths are 0, so no border is drawn whatever colour is set. This replaces the
             // borders chosen in the Create methods.
-            cell.BorderColorTop = cell.BorderColorLeft = cell.BorderColorBottom = cell.BorderColorTop = BaseColor.GRAY;
+            cell.BorderColorTop = cell.BorderColorLeft = cell.BorderColorBottom = cell.BorderColorRight = BaseColor.GRAY;
             cell.BorderWidthRight = cell.BorderWidthLeft = cell.BorderWidthBottom = cell.BorderWidthTop = 0;
             table.AddCell(cell);
         }
@@ -514,7 +514,7 @@ namespace QuadaVan.Exchange.Export.PDF
         protected static void AddCellWithBorder(PdfPTable table, PdfPCell cell)
         {
             // Overwrites whatever borders the Create methods set: every side becomes 0.5 pt black.
-            cell.BorderColorTop = cell.BorderColorLeft = cell.BorderColorBottom = cell.BorderColorTop = BaseColor.BLACK;
+            cell.BorderColorTop = cell.BorderColorLeft = cell.BorderColorBottom = cell.BorderColorRight = BaseColor.BLACK;
             cell.BorderWidthRight = cell.BorderWidthLeft = cell.BorderWidthBottom = cell.BorderWidthTop = 0.5f;
             // Alignment is reset to centre too, so a cell from CreateCellTextLeft loses its left
             // alignment when added this way.

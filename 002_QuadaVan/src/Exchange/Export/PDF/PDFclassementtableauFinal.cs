@@ -14,7 +14,7 @@ namespace QuadaVan.Exchange.Export.PDF
         /// Must be set before the document is built, because GetHeader and CreateBody both read
         /// tableau.tour.division without a null check.
         /// </summary>
-        public Models.tableau tableau { get; set; }
+        public QuadaVan.Models.tableau tableau { get; set; }
 
         /// <summary>
         /// The footer resource passed to the base class is the same one GetFooterLabel returns.
