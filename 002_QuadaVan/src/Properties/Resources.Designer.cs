@@ -291,6 +291,15 @@ namespace QuadaVan.Properties {
         }
         
         /// <summary>
+        ///   Recherche une chaîne localisée semblable à Package introuvable..
+        /// </summary>
+        public static string Error_package_Not_Found {
+            get {
+                return ResourceManager.GetString("Error_package_Not_Found", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Recherche une chaîne localisée semblable à Partie introuvable..
         /// </summary>
         public static string Error_partie_Not_Found {
@@ -1214,6 +1223,15 @@ namespace QuadaVan.Properties {
         public static string Result_Import_Licence {
             get {
                 return ResourceManager.GetString("Result_Import_Licence", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Recherche une chaîne localisée semblable à Ligne {0} : {1} {2} importé(e)..
+        /// </summary>
+        public static string Result_Import_Line {
+            get {
+                return ResourceManager.GetString("Result_Import_Line", resourceCulture);
             }
         }
         

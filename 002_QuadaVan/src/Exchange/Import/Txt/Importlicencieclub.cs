@@ -13,17 +13,11 @@ namespace QuadaVan.Exchange.Import.Txt
     /// </summary>
     public class Importlicencieclub : ImportTextFile<ExchangeResultDefault>
     {
-        private MySqlConnection Connection { get; set; }
         protected override WorkDoneNoData ReadFirstLine(string line)
         {
-            // Reading the first line opens the connection kept for the job, and EndJob closes it.
-            Connection = MiteroDAL.OpenConnection();
+            // The lines are written through the connection and transaction ExecuteImport passes to
+            // ImportLine, so the file is committed as a whole.
             return WorkDoneNoData.OK;
-        }
-
-        public override void EndJob()
-        {
-            MiteroDAL.CloseConnection(Connection);
         }
 
         protected override ExchangeResultDefault ImportLine(string entityName, int nmLine, string line, MySqlConnection cnx, MySqlTransaction tran)
