@@ -53,7 +53,8 @@ namespace QuadaVan.MySqlEf
             {
                 command.Parameters.Add(CreateParameter(values[i].Key, valueTypes[i], values[i].Value));
             }
-            return CreateCommandDefinition(command);
+            // EF clones this prototype for each execution; its readers are read to the end at once (no MARS in MySQL).
+            return CreateCommandDefinition(new MySqlEfCommand(command));
         }
 
         private static MySqlParameter CreateParameter(string name, TypeUsage type, object value)

@@ -39,6 +39,17 @@ namespace QuadaVan.Exchange.Export.PDF2
         /// </summary>
         private bool _bSetAutoArbitre = false;
         private Dictionary<string, pouleArbitrage> planArbitrage;
+        /// <summary>
+        /// Sheets of the print by time slot, in print order; null for the dictionary form.
+        /// </summary>
+        private List<FicheOrdonnee> fichesOrdonnees;
+
+        /// <summary>
+        /// Cutting order: the sheets are laid out so that, once the printed pages are stacked and
+        /// cut, each pile of sheets is in order (page p holds sheets p, p + n, p + 2n... for n
+        /// pages). When false, the pages are filled in reading order.
+        /// </summary>
+        public bool OrdreDecoupe { get; set; }
 
         /// <summary>
         /// The rota file is loaded here whether or not automatic umpires are asked for. Any read or
@@ -48,7 +59,7 @@ namespace QuadaVan.Exchange.Export.PDF2
         {
             // Saoivegarde generique
             this.tableau = ptableau;
-            this.tour = ptableau.tour;
+            this.tour = ptableau?.tour;
             this._bSetAutoArbitre = bSetAutoArbitre;
             this._nbManchesPartie = nbManchesPartie;
             this.planArbitrage = new Dictionary<string, pouleArbitrage>();
@@ -64,6 +75,26 @@ namespace QuadaVan.Exchange.Export.PDF2
                 var content = File.ReadAllText(path);
                 planArbitrage = JsonConvert.DeserializeObject<Dictionary<string, pouleArbitrage>>(content);
             }
+        }
+
+        /// <summary>
+        /// Print by time slot: each sheet carries its own tableau, label and number of games.
+        /// </summary>
+        public PDFFichePartie(miteroEntities pDbContext, List<FicheOrdonnee> pFiches, bool bSetAutoArbitre) : this(pDbContext, new Dictionary<string, IEnumerable<QuadaVan.Models.Bean.tableaupartieBean>>(), null, 0, bSetAutoArbitre)
+        {
+            this.fichesOrdonnees = pFiches;
+        }
+
+        /// <summary>
+        /// One sheet to print: the match, its tableau (with its tour, division and epreuve loaded),
+        /// the group or level label shown on the sheet and the number of games to play.
+        /// </summary>
+        public class FicheOrdonnee
+        {
+            public tableau Tableau { get; set; }
+            public string Libelle { get; set; }
+            public int NbManches { get; set; }
+            public QuadaVan.Models.Bean.tableaupartieBean Partie { get; set; }
         }
 
         /// <summary>
@@ -87,9 +118,6 @@ namespace QuadaVan.Exchange.Export.PDF2
 
         protected override void CreateBody()
         {
-            // Information formulaire
-            var EPRV_FG_IsCriterium = tour.division.epreuve.EPRV_FG == Constant.FG_epreuve_CRITERIUM;
-
             var lastTableHeightExtended = 0f;
             // Two 105 mm columns, half an A4 width each. A6 keeps a single column.
             var rowWidths = new float[] { (float)mmToPoint(105.0f), (float)mmToPoint(105.0f) };
@@ -127,22 +155,36 @@ namespace QuadaVan.Exchange.Export.PDF2
                 .SetMargin(0f)
                 .SetPadding(0f);
 
-            // Parcour de chaque poule pour générer la feuille d'une entité
-            foreach (var kvDataOfPage in Data)
+            // The dictionary form gives the sheets group by group; empty groups add none.
+            var fiches = fichesOrdonnees ?? Data.SelectMany(kv => kv.Value.Select(partie => new FicheOrdonnee { Tableau = tableau, Libelle = kv.Key, NbManches = _nbManchesPartie, Partie = partie })).ToList();
+            if (OrdreDecoupe && fiches.Count > 0)
             {
-                var rowEntities = kvDataOfPage.Value;
+                // Place s of page p holds sheet s * nbPages + p, so that each pile of cut places
+                // reads in order. Places past the last sheet stay empty (null), at the end of
+                // their page.
+                int nbPages = (fiches.Count + nbItemByPageInit - 1) / nbItemByPageInit;
+                fiches = Enumerable.Range(0, nbPages * nbItemByPageInit)
+                    .Select(place => (place % nbItemByPageInit) * nbPages + place / nbItemByPageInit)
+                    .Select(index => index < fiches.Count ? fiches[index] : null).ToList();
+            }
 
-                // if no line to display, don't add page
-                if (rowEntities.Count() <= 0)
+            // Parcour de chaque fiche pour afficher la liste des parties a jouer
+            foreach (var fiche in fiches)
+            {
+                // An empty place of the cutting order only uses up its place on the page.
+                if (fiche == null)
                 {
+                    nbItemByPage--;
                     continue;
                 }
+                var item = fiche.Partie;
+                this.tableau = fiche.Tableau;
+                this.tour = fiche.Tableau.tour;
+                this._nbManchesPartie = fiche.NbManches;
 
                 // Criterium sheets prefix the group label with the table's group number.
-                var titreEntity = EPRV_FG_IsCriterium ? $"{Properties.Resources.Groupe} {tableau.TAB_NB_GROUPE} - {kvDataOfPage.Key}" : kvDataOfPage.Key;
+                var titreEntity = tour.division.epreuve.EPRV_FG == Constant.FG_epreuve_CRITERIUM ? $"{Properties.Resources.Groupe} {tableau.TAB_NB_GROUPE} - {fiche.Libelle}" : fiche.Libelle;
 
-                // Parcour de chaque entité pour afficher la liste des parties a jouer
-                foreach (var item in rowEntities)
                 {
                     // A page is flushed only when the next sheet needs room, so a page filled
                     // exactly by the last sheet is not followed by an empty page.
@@ -833,7 +875,7 @@ namespace QuadaVan.Exchange.Export.PDF2
         /// step where the chain breaks. The match is reloaded by ID to reach its group. A match
         /// with no group gets no umpire.
         /// </summary>
-        private string GetNomPrenomArbitre(QuadaVan.Models.Bean.tableaupartieBean partieOfPoule)
+        internal string GetNomPrenomArbitre(QuadaVan.Models.Bean.tableaupartieBean partieOfPoule)
         {
             // Recupération du code poule de la partie
             var partieOfPouleWD = divisionService.GettableaupartieById(DbContext, partieOfPoule.ID);

@@ -18,6 +18,10 @@ namespace QuadaVan.Exchange.Export.PDF2
     {
         private tour tour;
         private tableau tableau;
+        /// <summary>
+        /// Sheets of the print by time slot, in print order; null for the dictionary form.
+        /// </summary>
+        private List<PDFFichePartie.FicheOrdonnee> fichesOrdonnees;
 
         /// <summary>
         /// tableau.tour must be set, since the division, event and double flag are all read through
@@ -26,7 +30,15 @@ namespace QuadaVan.Exchange.Export.PDF2
         public PDFFichePartieChambreAppel(miteroEntities pDbContext, Dictionary<String, IEnumerable<tableaupartieBean>> pDicData, tableau ptableau) : base(pDbContext, Properties.Resources.PDF_Fiche_parties, pDicData)
         {
             tableau = ptableau;
-            tour = tableau.tour;
+            tour = tableau?.tour;
+        }
+
+        /// <summary>
+        /// Print by time slot: each sheet carries its own tableau and group or level label.
+        /// </summary>
+        public PDFFichePartieChambreAppel(miteroEntities pDbContext, List<PDFFichePartie.FicheOrdonnee> pFiches) : this(pDbContext, new Dictionary<String, IEnumerable<tableaupartieBean>>(), null)
+        {
+            fichesOrdonnees = pFiches;
         }
 
         protected override Cell GetHeader() { return null; }
@@ -35,45 +47,46 @@ namespace QuadaVan.Exchange.Export.PDF2
         protected override void CreateBody()
         {
 
-            String epreuve = tour.division.epreuve.EPRV_LB;
-            String categorie = tour.division.DIV_CD;
-            // The date comes from the division, so it is the same on every sheet. It is printed as
-            // two-digit day, month and year, and left empty when it is not set.
-            String datequalif = tour.division.DIV_DT_TOUR.HasValue ? String.Format("{0:dd/MM/yy}", tour.division.DIV_DT_TOUR) : "";
-
             // limit is the number of sheets per page.
             int limit = 2;
             int compte = limit;
             int nbFiche = 0;
-
-            System.Drawing.Color color;
-            // Only the first pot's colour is used, so every sheet of this tableau shares one
-            // category colour. Without a pot the category cell stays white.
-            String codecolor = tableau.pot_tableau.FirstOrDefault()?.POTTAB_CODE_COULEUR;
-
-            iText.Kernel.Colors.Color ccolor = iText.Kernel.Colors.ColorConstants.WHITE;
-            if (codecolor != null)
-            {
-                color = System.Drawing.ColorTranslator.FromHtml(codecolor);
-                ccolor = new iText.Kernel.Colors.DeviceRgb(color);
-            }
 
             CurrentDocument.SetFontSize(10);
             CurrentDocument.SetMargins(mmToPoint(8), mmToPoint(8), mmToPoint(8), mmToPoint(8));
             Table tableBody = new Table(1).SetWidth(UnitValue.CreatePercentValue(100)).SetBorder(iText.Layout.Borders.Border.NO_BORDER);
 
 
-            foreach (KeyValuePair<string, IEnumerable<tableaupartieBean>> keyValuePair in Data)
+            // The dictionary form gives the sheets group by group; empty groups add no sheet and
+            // use no slot.
+            var fiches = fichesOrdonnees ?? Data.SelectMany(kv => kv.Value.Select(partie => new PDFFichePartie.FicheOrdonnee { Tableau = tableau, Libelle = kv.Key, Partie = partie })).ToList();
+            foreach (var fiche in fiches)
             {
-                var data = keyValuePair.Value;
-                // Count() enumerates the sequence once here and foreach enumerates it again, so a
-                // lazy query runs twice. Empty groups add no sheet and use no slot.
-                if (data.Count() <= 0) continue;
-                foreach (var item in data)
+                var item = fiche.Partie;
+                tableau = fiche.Tableau;
+                tour = tableau.tour;
+                String epreuve = tour.division.epreuve.EPRV_LB;
+                String categorie = tour.division.DIV_CD;
+                // The date comes from the sheet's division. It is printed as two-digit day, month and
+                // year, and left empty when it is not set.
+                String datequalif = tour.division.DIV_DT_TOUR.HasValue ? String.Format("{0:dd/MM/yy}", tour.division.DIV_DT_TOUR) : "";
+
+                System.Drawing.Color color;
+                // Only the first pot's colour is used, so every sheet of a tableau shares one
+                // category colour. Without a pot the category cell stays white.
+                String codecolor = tableau.pot_tableau.FirstOrDefault()?.POTTAB_CODE_COULEUR;
+
+                iText.Kernel.Colors.Color ccolor = iText.Kernel.Colors.ColorConstants.WHITE;
+                if (codecolor != null)
                 {
-                    // The sheet's group cell shows the dictionary key and the match label on two
-                    // lines.
-                    String poule = keyValuePair.Key + " \n " + item.Lbpartie;
+                    color = System.Drawing.ColorTranslator.FromHtml(codecolor);
+                    ccolor = new iText.Kernel.Colors.DeviceRgb(color);
+                }
+
+                {
+                    // The sheet's group cell shows the group or level label and the match label
+                    // on two lines.
+                    String poule = fiche.Libelle + " \n " + item.Lbpartie;
                     String table = item.NbTable ?? "";
                     String heure = item.Heure.HasValue ? String.Format("{0:HH:mm}", item.Heure) : "";
 

@@ -22,14 +22,14 @@ namespace QuadaVan.Exchange.Export.PDF2
     /// </summary>
     public class PDFListePartiesJoueur : PDFGenericNew<object[]>
     {
-        private Models.Bean.divisionBean tableau;
+        private QuadaVan.Models.Bean.divisionBean tableau;
         private string nmLicence;
 
         public PDFListePartiesJoueur(miteroEntities pDbContext, object[] pData) : base(pDbContext, Resources.PDF_partie_licencie, pData)
         {
             // A wrong type at index 0 gives null here, and the header then fails on
             // tableau.epreuveLibelle.
-            tableau = Data[0] as Models.Bean.divisionBean;
+            tableau = Data[0] as QuadaVan.Models.Bean.divisionBean;
             nmLicence = Data[1].ToString();
         }
 
@@ -111,18 +111,18 @@ namespace QuadaVan.Exchange.Export.PDF2
 
             var fontBold = PdfFontFactory.CreateFont("Helvetica-Bold");
 
-            WorkDone<IEnumerable<Models.Bean.licencieBean>> workLicence = licencieService.Searchlicencie(DbContext, new licencieSearchCriterion() { Nmlicencie = nmLicence });
+            WorkDone<IEnumerable<QuadaVan.Models.Bean.licencieBean>> workLicence = licencieService.Searchlicencie(DbContext, new licencieSearchCriterion() { Nmlicencie = nmLicence });
             // An unknown licence number stops the export. When several licences match, only the
             // first is used.
             if (!workLicence.IsOk || !workLicence.HasData || workLicence.Data.Count() == 0)
                 throw new ApplicationException(Resources.Error_licencie_Not_Found);
 
-            WorkDone<Dictionary<string, IEnumerable<Models.Bean.tableaupartieBean>>> workParties = divisionService.GettableaupartieBean(DbContext, tableau.IdTab, nmLicence, 0L);
+            WorkDone<Dictionary<string, IEnumerable<QuadaVan.Models.Bean.tableaupartieBean>>> workParties = divisionService.GettableaupartieBean(DbContext, tableau.IdTab, nmLicence, 0L);
             // Only a failed lookup throws. Empty match groups are skipped in the loop below.
             if (!(workParties.IsOk))
                 throw new ApplicationException(Resources.PDF_joueur_Sans_partie);
 
-            Models.Bean.licencieBean licence = workLicence.Data.First();
+            QuadaVan.Models.Bean.licencieBean licence = workLicence.Data.First();
             Table tableIntro = new Table(new float[6] { mmToPoint(20F), mmToPoint(20F), mmToPoint(20F), mmToPoint(20F), mmToPoint(20F), mmToPoint(20F) })
                 .SetTextAlignment(TextAlignment.CENTER)
                 .SetHorizontalAlignment(HorizontalAlignment.CENTER);
@@ -143,17 +143,17 @@ namespace QuadaVan.Exchange.Export.PDF2
             table.AddCell(new Cell().Add(new Paragraph(Resources.PDF_Date + " " + tableau.Datetour.Value.ToShortDateString())).SetFont(fontBold).SetBorder(Border.NO_BORDER))
                 .AddCell(new Cell().Add(new Paragraph(tableau.divisionLibelle)).SetFont(fontBold).SetBorder(Border.NO_BORDER));
 
-            Models.Bean.inscriptionBean opponent = null;
+            QuadaVan.Models.Bean.inscriptionBean opponent = null;
             string response = null;
             String enrgt = null;
 
-            foreach (KeyValuePair<string, IEnumerable<Models.Bean.tableaupartieBean>> paire in workParties.Data)
+            foreach (KeyValuePair<string, IEnumerable<QuadaVan.Models.Bean.tableaupartieBean>> paire in workParties.Data)
             {
                 if (paire.Value.Count() <= 0) continue;
                 // Matches are printed group by group in dictionary order, and by Numpartie within
                 // each group.
-                IEnumerable<Models.Bean.tableaupartieBean> query = paire.Value.OrderBy(partie => partie.Numpartie);
-                foreach (Models.Bean.tableaupartieBean partie in query)
+                IEnumerable<QuadaVan.Models.Bean.tableaupartieBean> query = paire.Value.OrderBy(partie => partie.Numpartie);
+                foreach (QuadaVan.Models.Bean.tableaupartieBean partie in query)
                 {
                     // on regarde si le joueur est active en partie 1 ou 2
                     if (partie.inscription1.NumLicence == licence.Nmlicencie)
