@@ -7,7 +7,6 @@ using Mitero.UI.Custom;
 using Mitero.UI.Interface;
 using QuadaVan.Commons;
 using QuadaVan.Criterion;
-using QuadaVan.Database;
 using QuadaVan.Models.Bean;
 using QuadaVan.Services;
 
@@ -207,7 +206,7 @@ namespace Mitero.Gestionclub
             // The command parameter must be the text of a whole number, or long.Parse throws.
             // IsNew false opens the existing record rather than a blank one.
             var keyBean = new BeanKey() { IsNew = false, ID = long.Parse(e.Parameter.ToString()), BeanType = EnumBeanType.club };
-            (Application.Current.MainWindow as MainWindow).MyDocPanel.OpenOrShowDocument(Mitero.UI.FormType.club, keyBean);
+            (Application.Current.MainWindow as MainWindow).MyDocPanel.OpenOrShowDocument(Mitero.UI.FormType.club_FICHE, keyBean);
             e.Handled = true;
         }
 

@@ -3,7 +3,6 @@ using Mitero.UI.Custom;
 using Mitero.UI.Interface;
 using QuadaVan;
 using QuadaVan.Commons;
-using QuadaVan.Facades;
 using QuadaVan.Models;
 using QuadaVan.Models.Bean;
 using QuadaVan.Properties;

@@ -225,10 +225,10 @@ namespace Mitero.Gestiondivision
                 MessageBoxResult result = MessageBoxResult.Yes;
                 // The incomplete groups come from a shared global list, not from the check done in
                 // GenerateList.
-                if (Global.GenerationTableau_PouleIncompletes.Count > 0)
+                if (QuadaVan.Global.GenerationTableau_PouleIncompletes.Count > 0)
                 {
                     String _LesTabPoulesNo = "Le classement des poules listées ci-dessous n'est pas complet. Voulez-vous continuer?";
-                    foreach (string _lesPoules in Global.GenerationTableau_PouleIncompletes)
+                    foreach (string _lesPoules in QuadaVan.Global.GenerationTableau_PouleIncompletes)
                     {
                         _LesTabPoulesNo += "\n>> " + _lesPoules + " ";
                     }
@@ -499,7 +499,7 @@ namespace Mitero.Gestiondivision
                 }
                 else
                 {
-                    result = WorkDoneNoData.BuildError(WorkDoneStatus.ERROR, _ResultSave.ErrorMessage);
+                    result = WorkDoneNoData.BuildError(WorkDoneStatus.GENERIC_ERROR, _ResultSave.ErrorMessage);
                 }
             }
             else

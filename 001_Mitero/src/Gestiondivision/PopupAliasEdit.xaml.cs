@@ -1,5 +1,6 @@
 using Mitero.Properties;
 using QuadaVan;
+using QuadaVan.Commons;
 using QuadaVan.Models;
 using QuadaVan.Models.Bean;
 using QuadaVan.Services;

@@ -1,6 +1,5 @@
 using log4net;
 using Mitero.Gestiondivision.Edition;
-using Mitero.Gestiondivision.Export.Xls;
 using Mitero.Properties;
 using Mitero.UI;
 using Mitero.UI.Custom;
@@ -9,10 +8,6 @@ using QuadaVan.Commons;
 using QuadaVan.Criterion;
 using QuadaVan.Exchange.Export.PDF2;
 using QuadaVan.Exchange.Export.Xls;
-using QuadaVan.Export;
-using QuadaVan.Export.PDF2;
-using QuadaVan.Extensions;
-using QuadaVan.Maj.Xml;
 using QuadaVan.Models;
 using QuadaVan.Models.Bean;
 using QuadaVan.Services;

@@ -11,8 +11,6 @@ using QuadaVan.Models.Bean;
 using QuadaVan.Models;
 using Mitero.Properties;
 using Mitero.UI.Custom;
-using QuadaVan.Handler;
-using QuadaVan.Reporting;
 using System.Windows.Documents.DocumentStructures;
 
 namespace Mitero.Gestiondivision

@@ -18,7 +18,6 @@ using Mitero.UI.Interface;
 using Mitero.UI.Component;
 using Mitero.UI.Custom;
 using Mitero.UI;
-using QuadaVan.Interface;
 using QuadaVan.Services;
 using QuadaVan.Models;
 using QuadaVan.Exchange.Export.Xls;
@@ -276,7 +275,6 @@ namespace Mitero.Gestiondivision
             // Any non-zero flag counts as corporate.
             bool isCorpo = Convert.ToBoolean(tableau.tour.division.DIV_BL_CORPO);
              
-            ExportXlsInscritstableau export = new ExportXlsInscritstableau(ListItemsSource, isCorpo);
 
             System.Windows.Forms.SaveFileDialog dialog = new System.Windows.Forms.SaveFileDialog();
             dialog.Filter = "Tous les fichiers Excel  (*.xlsx) |*.xlsx";

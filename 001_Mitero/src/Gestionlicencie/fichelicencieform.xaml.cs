@@ -184,7 +184,7 @@ namespace Mitero.Gestionlicencie
             // BeanKey and typelicencie are set before FillComponents because it reads
             // BeanKey.IsNew and the type to decide whether to skip the category lists.
             BeanKey = new BeanKey { IsNew = true, BeanType = EnumBeanType.licencie };
-            typelicencie = EnumTypelicencie.NonAffilie;
+            typelicencie = EnumTypelicencie.SANS_LICENCE;
             FillComponents();
             // The entity is created after FillComponents and must exist before Setclassement,
             // which writes TCLST_ID on it. New players start at 500 points and get the matching
@@ -221,7 +221,7 @@ namespace Mitero.Gestionlicencie
                 {
                     licencie = worklicencie.Data;
                     // Récupération infos du club
-                    if (typelicencie != EnumTypelicencie.Central)
+                    if (typelicencie != EnumTypelicencie.FFTT)
                     {
                         // CLUB
                         if (licencie.CLUB_ID != null)
@@ -272,7 +272,7 @@ namespace Mitero.Gestionlicencie
             {
                 // If the type cannot be read, the form falls back to NonAffilie with an empty
                 // entity. FillComponents is not called on this path.
-                typelicencie = EnumTypelicencie.NonAffilie;
+                typelicencie = EnumTypelicencie.SANS_LICENCE;
                 licencie = new licencie();
                 erreurMsg += "\n" + workTypelicencie.ErrorMessage;
                 App.Logger.Error(workTypelicencie.ErrorMessage);
@@ -334,13 +334,13 @@ namespace Mitero.Gestionlicencie
                 else
                 {
                     App.Logger.Error(workBeanKey.ErrorMessage);
-                    retour = WorkDoneNoData.BuildError(WorkDoneStatus.Error, workBeanKey.ErrorMessage);
+                    retour = WorkDoneNoData.BuildError(WorkDoneStatus.GENERIC_ERROR, workBeanKey.ErrorMessage);
                 }
             }
             else
             {
                 App.Logger.Error(checkisValid.ErrorMessage);
-                retour = WorkDoneNoData.BuildError(WorkDoneStatus.Error, MiteroRes.Form_Invalid + "\n" + checkisValid.ErrorMessage);
+                retour = WorkDoneNoData.BuildError(WorkDoneStatus.GENERIC_ERROR, MiteroRes.Form_Invalid + "\n" + checkisValid.ErrorMessage);
             }
             System.Windows.Application.Current.MainWindow.Cursor = System.Windows.Input.Cursors.Arrow;
             return retour;
@@ -450,7 +450,7 @@ namespace Mitero.Gestionlicencie
             string erreurs = "";
 
             // Vérif Champs Obligatoires
-            if (typelicencie != EnumTypelicencie.NonAffilie)
+            if (typelicencie != EnumTypelicencie.SANS_LICENCE)
             {
                 // Licence number rules apply to every type except NonAffilie. The radio handlers
                 // clear the number when the type is switched.
@@ -525,7 +525,7 @@ namespace Mitero.Gestionlicencie
             }
             else
             {
-                return WorkDoneNoData.BuildError(WorkDoneStatus.Error, erreurs);
+                return WorkDoneNoData.BuildError(WorkDoneStatus.GENERIC_ERROR, erreurs);
             }
         }
 
@@ -542,7 +542,7 @@ namespace Mitero.Gestionlicencie
             // The sex list is filled before this return so Central records in edit mode still bind
             // their sex. Those records get no category lists, since their category panel is
             // read-only.
-            if (this.BeanKey.IsNew == false && typelicencie == EnumTypelicencie.Central)
+            if (this.BeanKey.IsNew == false && typelicencie == EnumTypelicencie.FFTT)
             {
                 return;
             }
@@ -640,7 +640,7 @@ namespace Mitero.Gestionlicencie
             // Central shows the read-only panels. NonAffilie shows the editable panels but
             // disables the licence number, every ranking field except points, and all player
             // information fields. Any other type gets everything enabled.
-            if (typelicencie == EnumTypelicencie.Central)
+            if (typelicencie == EnumTypelicencie.FFTT)
             {
                 UITools.ChangeImage(this.ImgTypelicencie, "../Images/licencieCentral.png");
                 this.GbclubEdit.Visibility = Visibility.Hidden;
@@ -650,7 +650,7 @@ namespace Mitero.Gestionlicencie
                 this.GbInfojoueurEdit.Visibility = Visibility.Hidden;
                 this.GbInfojoueurVisu.Visibility = Visibility.Visible;
             }
-            else if (typelicencie == EnumTypelicencie.NonAffilie)
+            else if (typelicencie == EnumTypelicencie.SANS_LICENCE)
             {
                 UITools.ChangeImage(this.ImgTypelicencie, "../Images/licencieSansLicence.png");
                 this.TbNmLicence.IsEnabled = false;
@@ -831,7 +831,7 @@ namespace Mitero.Gestionlicencie
                 // Switching type drops any typed licence number, so either type starts with none.
                 licencie.LIC_NB_LICENCE = null;
             }
-            typelicencie = EnumTypelicencie.NonAffilie;
+            typelicencie = EnumTypelicencie.SANS_LICENCE;
             ManageContent();
 
             e.Handled = true;
@@ -843,7 +843,7 @@ namespace Mitero.Gestionlicencie
             {
                 licencie.LIC_NB_LICENCE = null;
             }
-            typelicencie = EnumTypelicencie.Local;
+            typelicencie = EnumTypelicencie.LOCALE;
             ManageContent();
             e.Handled = true;
         }

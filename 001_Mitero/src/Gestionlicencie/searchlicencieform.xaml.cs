@@ -341,7 +341,7 @@ namespace Mitero.Gestionlicencie
 
             var mainWindow = Application.Current.MainWindow as MainWindow;
 
-            mainWindow.MyDocPanel.OpenOrShowDocument(FormType.Editlicencie, beanKey);
+            mainWindow.MyDocPanel.OpenOrShowDocument(FormType.licencie_FICHE, beanKey);
 
             e.Handled = true;
 

@@ -129,6 +129,15 @@ namespace Mitero.Gestionpot
             return true;
         }
 
+        /// <summary>
+        /// Savoir si une modification est en cours
+        /// </summary>
+        /// <returns></returns>
+        public bool HasPendingChanges()
+        {
+            return false;
+        }
+
         public WorkDoneNoData IsValid()
         {
             string message = string.Empty;

@@ -2,7 +2,6 @@ using QuadaVan.Commons;
 using QuadaVan.Criterion;
 using QuadaVan.Models;
 using QuadaVan.Models.Bean;
-using QuadaVan.OTools;
 using QuadaVan.Services;
 using Mitero.Properties;
 using Mitero.UI;
@@ -244,7 +243,7 @@ namespace Mitero.Gestionpot
             // 0 opens or shows the pot; 1 and 2 refuse and tell the user which linked pot to close
             // first.
             if (peutetreLien == 0)
-                (System.Windows.Application.Current.MainWindow as MainWindow).MyDocPanel.OpenOrShowDocument(FormType.POT, beanKey);
+                (System.Windows.Application.Current.MainWindow as MainWindow).MyDocPanel.OpenOrShowDocument(FormType.pot_FICHE, beanKey);
             else
                 if (peutetreLien == 1)
             {

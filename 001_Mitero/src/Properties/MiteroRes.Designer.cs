@@ -3228,6 +3228,24 @@ namespace Mitero.Properties {
         }
         
         /// <summary>
+        ///   Recherche une chaîne localisée semblable à Joueur.
+        /// </summary>
+        public static string GB_Joueur {
+            get {
+                return ResourceManager.GetString("GB_Joueur", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Recherche une chaîne localisée semblable à Niveau.
+        /// </summary>
+        public static string GB_Niveau {
+            get {
+                return ResourceManager.GetString("GB_Niveau", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Recherche une chaîne localisée semblable à Générer.
         /// </summary>
         public static string Gen_List {
@@ -5807,6 +5825,15 @@ namespace Mitero.Properties {
             get {
                 object obj = ResourceManager.GetObject("Warning16", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Recherche une chaîne localisée semblable à Gagné.
+        /// </summary>
+        public static string Win {
+            get {
+                return ResourceManager.GetString("Win", resourceCulture);
             }
         }
         

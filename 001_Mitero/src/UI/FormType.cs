@@ -43,6 +43,11 @@ namespace Mitero.UI
         /// <summary>
         /// Fiche pot
         /// </summary>
-        pot_FICHE = 8
+        pot_FICHE = 8,
+
+        /// <summary>
+        /// Tableau of a user tab (user_tab.FORM_TYPE), opened in GestiondivisionControl
+        /// </summary>
+        tour_FICHE = 9
     }
 }

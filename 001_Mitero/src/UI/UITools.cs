@@ -1,7 +1,6 @@
 using log4net.Appender;
 using Microsoft.Win32;
 using Mitero.Properties;
-using QuadaVan.AccessData;
 using QuadaVan.Commons;
 using QuadaVan.Exchange.Export;
 using QuadaVan.Models;
@@ -598,7 +597,7 @@ namespace Mitero.UI
                 var dateNow = tour.TOUR_DT;
 
                 // The "Date" name is optional; a template without it is still accepted.
-                var namedRangeDate = package.Workbook.Names["Date"];
+                var namedRangeDate = package.Workbook.Names.ContainsKey("Date") ? package.Workbook.Names["Date"] : null;
                 if (namedRangeDate != null)
                 {
                     namedRangeDate.Value = dateNow;

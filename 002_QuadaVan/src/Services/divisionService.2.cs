@@ -250,6 +250,24 @@ namespace QuadaVan.Services
         }
 
         /// <summary>
+        /// Couleur du pot de chaque tableau rattaché à un pot : id tableau -> code couleur du
+        /// pot_tableau. A tableau in several pots takes the link of the lowest POT_ID, the one
+        /// tableau.pot_tableau.FirstOrDefault() gives the match sheets. The colour can be null.
+        /// </summary>
+        public static WorkDone<Dictionary<long, string>> GetPotColorsByTableau(miteroEntities bdd)
+        {
+            try
+            {
+                var query = bdd.pot_tableau.OrderBy(potTab => potTab.POT_ID).Select(potTab => new { potTab.TAB_ID, potTab.POTTAB_CODE_COULEUR }).ToList();
+                return WorkDone<Dictionary<long, string>>.BuildOk(query.GroupBy(potTab => potTab.TAB_ID).ToDictionary(g => g.Key, g => g.First().POTTAB_CODE_COULEUR));
+            }
+            catch (Exception ex)
+            {
+                return WorkDone<Dictionary<long, string>>.BuildError(WorkDoneStatus.DAO_ERROR, ex.GetBaseException().Message);
+            }
+        }
+
+        /// <summary>
         /// A bean ID of 0 means a new entry. Any other ID updates the stored inscription.
         /// bean.Dossard must have a value, or reading .Value throws.
         /// </summary>

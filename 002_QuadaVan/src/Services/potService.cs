@@ -8,6 +8,7 @@ using QuadaVan.Models;
 using QuadaVan.Models.Bean;
 using QuadaVan.Commons;
 using QuadaVan.Criterion;
+using QuadaVan.Exchange.Export.PDF2;
 using QuadaVan.Properties;
 using System.Linq.Expressions;
 
@@ -1187,6 +1188,102 @@ namespace QuadaVan.Services
                 return WorkDone<IEnumerable<potLigneBean>>.BuildError(WorkDoneStatus.GENERIC_ERROR, e.GetBaseException().Message);
             }
 
+        }
+
+        /// <summary>
+        /// Tranches horaires d'un pot à cocher pour l'impression : une par ligne du pot, dans
+        /// l'ordre des lignes, libellée par l'horaire de la ligne. An unknown pot gives an empty
+        /// list.
+        /// </summary>
+        public static WorkDone<List<potTrancheBean>> GetTranchesHoraires(miteroEntities bdd, long potId)
+        {
+            try
+            {
+                List<potTrancheBean> listTranche = bdd.ligne_pot.Where(ligne => ligne.POT_ID == potId).OrderBy(ligne => ligne.LIGNE_POT_NM_ORDRE).Select(ligne => new potTrancheBean() { ID = ligne.LIGNE_POT_ID, Horaire = ligne.LIGNE_POT_LB }).ToList();
+                return WorkDone<List<potTrancheBean>>.BuildOk(listTranche);
+            }
+            catch (Exception e)
+            {
+                return WorkDone<List<potTrancheBean>>.BuildError(WorkDoneStatus.DAO_ERROR, e.GetBaseException().Message);
+            }
+        }
+
+        /// <summary>
+        /// Fiches des parties placées sur les tranches horaires choisies d'un pot, par tranche puis
+        /// par table, comme la grille du pot (SearchAllCellpot). Each match comes as the bean of
+        /// its group (GettableaupartieBeanOfpoule) or level (GettableaupartieBeanOfniveauBean),
+        /// with its tableau and the group or level label.
+        /// nbOmises counts the placed matches left out: a side absent (bye) or a match marked not
+        /// played, and for the sheets (detailTour false) a match whose two players are not known
+        /// yet or whose bean cannot be read. The detail of a tour keeps those last ones, with
+        /// blank names. Empty cells are not matches and are not counted.
+        /// </summary>
+        public static WorkDone<List<PDFFichePartie.FicheOrdonnee>> GetFichesPartiesParHoraire(miteroEntities bdd, long potId, List<long> trancheIds, out int nbOmises, bool detailTour)
+        {
+            nbOmises = 0;
+            try
+            {
+                pot pot = bdd.pots.FirstOrDefault(p => p.POT_ID == potId);
+                if (pot == null)
+                {
+                    return WorkDone<List<PDFFichePartie.FicheOrdonnee>>.BuildError(WorkDoneStatus.SERVICE_ERROR, Resources.Error_pot_Not_Found);
+                }
+                WorkDone<IEnumerable<potLigneBean>> workLignes = SearchAllCellpot(bdd, pot, new List<pottableaupartieBean>());
+                if (!workLignes.IsOk)
+                {
+                    return WorkDone<List<PDFFichePartie.FicheOrdonnee>>.BuildError(workLignes.Status, workLignes.ErrorMessage);
+                }
+
+                List<PDFFichePartie.FicheOrdonnee> fiches = new List<PDFFichePartie.FicheOrdonnee>();
+                // The beans of each group or level are read once, keyed "P" + group id or "N" +
+                // level id.
+                Dictionary<string, List<tableaupartieBean>> partiesLues = new Dictionary<string, List<tableaupartieBean>>();
+                foreach (potLigneBean ligne in workLignes.Data.Where(l => trancheIds.Contains(l.ID)))
+                {
+                    foreach (potCelluleBean cell in ligne.Cells.Where(c => c.Idtableaupartie != null))
+                    {
+                        tableau_partie tabpart = divisionService.GettableaupartieById(bdd, (long)cell.Idtableaupartie).Data;
+                        bool joueursConnus = tabpart.INSC_ID != null && tabpart.INS_INSC_ID != null;
+                        if (tabpart.INSC_ID == Constant.INSC_ABSENT_ID || tabpart.INS_INSC_ID == Constant.INSC_ABSENT_ID || tabpart.partie?.PARTI_BL_NONJOUEE == 1
+                            || (!joueursConnus && !detailTour) || (tabpart.poule == null && tabpart.niveau == null))
+                        {
+                            nbOmises++;
+                            continue;
+                        }
+
+                        string cle = tabpart.poule != null ? "P" + tabpart.POUL_ID : "N" + tabpart.NIV_ID;
+                        if (joueursConnus && !partiesLues.ContainsKey(cle))
+                        {
+                            // A group or level whose beans cannot be read gives no bean.
+                            WorkDone<IEnumerable<tableaupartieBean>> workParties = tabpart.poule != null ? divisionService.GettableaupartieBeanOfpoule(bdd, tabpart.poule) : divisionService.GettableaupartieBeanOfniveauBean(bdd, divisionService.GetniveauBeanFromniveau(tabpart.niveau));
+                            partiesLues.Add(cle, workParties.IsOk ? workParties.Data.ToList() : new List<tableaupartieBean>());
+                        }
+                        tableaupartieBean partie = joueursConnus ? partiesLues[cle].FirstOrDefault(p => p.ID == tabpart.TABPART_ID_TABLEAU) : null;
+                        if (partie == null)
+                        {
+                            if (!detailTour)
+                            {
+                                nbOmises++;
+                                continue;
+                            }
+                            partie = new tableaupartieBean() { ID = tabpart.TABPART_ID_TABLEAU, Lbpartie = tabpart.TABPART_LB_PARTIE, Heure = tabpart.TABPART_DT_HEURE, NbTable = tabpart.TABPART_NB_TABLE };
+                        }
+
+                        fiches.Add(new PDFFichePartie.FicheOrdonnee()
+                        {
+                            Tableau = tabpart.poule != null ? tabpart.poule.tableau : tabpart.niveau.tableau,
+                            Libelle = tabpart.poule != null ? tabpart.poule.POUL_LB : tabpart.niveau.niveau_ref.NIVREF_LB,
+                            NbManches = partie.NbManches,
+                            Partie = partie
+                        });
+                    }
+                }
+                return WorkDone<List<PDFFichePartie.FicheOrdonnee>>.BuildOk(fiches);
+            }
+            catch (Exception ex)
+            {
+                return WorkDone<List<PDFFichePartie.FicheOrdonnee>>.BuildError(WorkDoneStatus.DAO_ERROR, ex.GetBaseException().Message);
+            }
         }
     }
 }

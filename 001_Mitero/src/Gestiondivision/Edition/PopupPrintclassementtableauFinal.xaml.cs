@@ -98,7 +98,6 @@ namespace Mitero.Gestiondivision.Edition
             // Export excel
             if (this.txtParcourir.Text != null && this.txtParcourir.Text != "")
             {
-                    var exportclassementtableauFinal = new ExportXlsclassementtableauFinal(inscriptionclassement.OrderBy(insc => insc.classementtableau.HasValue ? insc.classementtableau : int.MaxValue).AsEnumerable(), isCriterium, isCorpoTable);
                     UITools.ExportExcel2(inscriptionclassement, txtParcourir.Text, this.tableau.tour, "ed300", isCriterium, isCorpoTable, null);
             }
             else

@@ -325,14 +325,10 @@ namespace  Mitero.Gestiondivision.Edition
                               dictionaryIsCorpo.Add(idInscr, false);
                           }
                       }
-                     // This single flag is read from the first registration's division, while each
-                     // registration's own flag sits in the dictionary.
-                     bool divIsCorpo = Convert.ToBoolean(QuadaVan.Services.divisionService.GetdivisionById(this.dbContext, workListInscrits.Data.First().divisionBean.ID).Data.DIV_BL_CORPO);
-                      export = new ExportXlsListeInscritsepreuve(workListInscrits.Data, divIsCorpo);
 
 
                       // The file is only written when a path has been chosen.
-                      if (export != null && this.TxtParcourir.Text != "" && this.TxtParcourir.Text != null)
+                      if (this.TxtParcourir.Text != "" && this.TxtParcourir.Text != null)
                       {
                           UITools.ExportExcel2(workListInscrits.Data, TxtParcourir.Text, null, "ed309", false,false,dictionaryIsCorpo);
                       }

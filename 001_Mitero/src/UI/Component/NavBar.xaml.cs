@@ -110,6 +110,15 @@ namespace Mitero.UI.Component
         {
             return this.CbNumCurrent;
         }
+
+        /// <summary>
+        /// Shows "completed/total" beside item number itemNumber in the combobox, marked complete
+        /// when completed reaches total; a total of 0 hides it.
+        /// </summary>
+        public void SetBadge(int itemNumber, int completed, int total)
+        {
+            (Resources["ItemBadges"] as ProgressBadgeLookupConverter).Get(itemNumber).Set(completed, total);
+        }
         private void BtnNavigate_Click(object sender, System.Windows.RoutedEventArgs e)
         {
         }

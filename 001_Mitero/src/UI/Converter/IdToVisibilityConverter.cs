@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Data;
 using QuadaVan.Commons;
-using QuadaVan.Facade;
 using log4net;
 using System.Windows.Interop;
 using System.Drawing.Imaging;

@@ -240,6 +240,7 @@ namespace Mitero.UI.Custom
                     doc = new SearchdivisionForm();
                     break;
                 case FormType.division_GESTION:
+                case FormType.tour_FICHE:
                     doc = new GestiondivisionControl();
                     break;
                 case FormType.pot_SEARCH:

@@ -92,7 +92,7 @@ namespace QuadaVan.Exchange.Import.Xls
                             var insc = divisionService.GetinscriptionBeanFrominscription(worklicencie.Data, int.Parse(numeroDossard.ToString()));
                             intDossard = insc.Dossard;
                             nom = insc.NomComplet;
-                            nbPts = (int)(insc.NbPoint.Value);
+                            nbPts = (int?)insc.NbPoint;
                             sexe = insc.Sexe;
                             categorie = insc.CategorieSportive;
                             var worktableau = divisionService.GettableauById(DbContext, tableauId);
