@@ -10,7 +10,7 @@ namespace QuadaVan.Tests
     /// <summary>
     /// Data that the tests make through the services, as the fiches do.
     /// </summary>
-    public static class TestData
+    public static partial class TestData
     {
         public static epreuve NewEpreuve(miteroEntities ctx, string label)
         {
