@@ -14,10 +14,11 @@ namespace QuadaVan.Services
 
             try
             {
-                // This returns the unexecuted set, so the query runs only when the caller
+                // This returns the unexecuted query, so it runs only when the caller
                 // enumerates it. bdd must still be open then, and errors raised at that point are
-                // not turned into DAO_ERROR here.
-                var lstCategorieSportives = bdd.cat_sport;
+                // not turned into DAO_ERROR here. The base-value row is left out, as in the other
+                // lists.
+                var lstCategorieSportives = bdd.cat_sport.Where(cat => cat.CAT_SPORT_ID != Constant.ID_VALEUR_BASE);
                 return WorkDone<IEnumerable<cat_sport>>.BuildOk(lstCategorieSportives);
             }
             catch (Exception e)
@@ -52,7 +53,7 @@ namespace QuadaVan.Services
 
             try
             {
-                var lstCategorieAdministrative = bdd.cats;
+                var lstCategorieAdministrative = bdd.cats.Where(cat => cat.CAT_ID != Constant.ID_VALEUR_BASE);
                 return WorkDone<IEnumerable<cat>>.BuildOk(lstCategorieAdministrative);
             }
             catch (Exception e)

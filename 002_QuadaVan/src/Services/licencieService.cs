@@ -264,6 +264,7 @@ namespace QuadaVan.Services
                                           Sexe = l.PERS_FG_SEXE,
                                           Lbclub = l.club.CLUB_LB_COURT,
                                           Typelicencie = l.LIC_FG,
+                                          IdCategorieSportive = l.CAT_SPORT_ID,
                                           IdCategorieAdministrative = l.CAT_ID,
                                           LbCategorieAdministrative = l.cat.CAT_LB,
                                           LbCategorieSportive = l.cat_sport.CAT_LB,
