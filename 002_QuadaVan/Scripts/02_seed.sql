@@ -10,6 +10,10 @@
 -- * licencie, joueur, tour and inscription: the "absent" entry put in empty draw slots and in the
 --   matches of a bye, with the epreuve/division chain its foreign keys need.
 -- Their codes and flags are empty so that no search or date/sex lookup picks them up.
+--
+-- Reserved rows with id -101 (licencie, joueur, inscription): the empty entry that
+-- divisionService.Resettableaupartie puts in the matches of emptied poules and tableaux, and that
+-- ExportService.ExportTxtpartieSeule skips.
 
 INSERT INTO `parametre` (`PARM_CD`, `PARM_LB`, `PARM_DT_CREA`) VALUES ('BASE', '1.0.0.0', NOW())
   ON DUPLICATE KEY UPDATE `PARM_CD` = `PARM_CD`;
@@ -60,4 +64,16 @@ INSERT INTO `joueur` (`JOUE_ID`, `EPRV_ID`, `LIC_ID`, `JOUE_BL_FORFAIT_GENE`)
 
 INSERT INTO `inscription` (`INSC_ID`, `JOUE_ID`, `TOUR_ID`, `INSC_NB_DOSSARD`, `INSC_NB_RANG_POULE`, `INSC_BL_ABSENT`)
   VALUES (-1, -1, -1, 0, 0, 1)
+  ON DUPLICATE KEY UPDATE `INSC_ID` = `INSC_ID`;
+
+INSERT INTO `licencie` (`LIC_ID`)
+  VALUES (-101)
+  ON DUPLICATE KEY UPDATE `LIC_ID` = `LIC_ID`;
+
+INSERT INTO `joueur` (`JOUE_ID`, `EPRV_ID`, `LIC_ID`, `JOUE_BL_FORFAIT_GENE`)
+  VALUES (-101, -1, -101, 0)
+  ON DUPLICATE KEY UPDATE `JOUE_ID` = `JOUE_ID`;
+
+INSERT INTO `inscription` (`INSC_ID`, `JOUE_ID`, `TOUR_ID`, `INSC_NB_DOSSARD`, `INSC_NB_RANG_POULE`, `INSC_BL_ABSENT`)
+  VALUES (-101, -101, -1, 0, 0, 1)
   ON DUPLICATE KEY UPDATE `INSC_ID` = `INSC_ID`;

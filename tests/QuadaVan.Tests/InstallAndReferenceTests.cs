@@ -98,7 +98,7 @@ namespace QuadaVan.Tests
             {
                 var clu = new club { CLUB_NM = "0133001", CLUB_LB_COURT = "MARSEILLE", CLUB_LB_LONG = "Marseille TT", CLUB_FG = "C" };
                 long id = clubService.Saveclub(ctx, clu).Data.ID;
-                var lic = new licencie { PERS_LB_NOM = "martin", PERS_LB_PRENOM = "paul", PERS_FG_SEXE = "M", club = clu, type_classement = ctx.type_classement.First() };
+                var lic = new licencie { PERS_LB_NOM = "martin", PERS_LB_PRENOM = "paul", PERS_FG_SEXE = "M", CLUB_ID = id, TCLST_ID = Constant.ID_VALEUR_BASE };
                 Assert.True(licencieService.Savelicencie(ctx, lic, EnumTypelicencie.SANS_LICENCE, new QuadaVan.Models.Bean.BeanKey { IsNew = true }).IsOk);
 
                 WorkDoneNoData refused = clubService.Deleteclub(ctx, id);

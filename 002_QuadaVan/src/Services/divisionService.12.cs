@@ -220,6 +220,8 @@ namespace QuadaVan.Services
 					{
 						inscription insc = work.Data;
 						classement classement = insc.joueur.licencie.classements.First((classement c) => c.TAB_ID == poule.TAB_ID);
+						// A player moved from another poule of the draw brings his classement along.
+						classement.poule = poule;
 						// Forfeited matches are left out. Only matches where this entrant is
 						// INSC_ID are passed on.
 						List<tableau_partie> listTabParti = (from t in poule.tableau_parties

@@ -319,9 +319,9 @@ namespace QuadaVan.Services
         }
 
         /// <summary>
-        /// Grids owned by organisms flagged "F" are returned for every competition, sorted by team
-        /// count. The competition's organism is read through its navigation property, so the entity
-        /// must still be attached to a live context.
+        /// Grids owned by organisms flagged "F" are returned for every competition, with the grids of
+        /// the competition's own organism, sorted by team count. The competition's organism is read
+        /// through its navigation property, so the entity must still be attached to a live context.
         /// </summary>
         public static WorkDone<IEnumerable<grille_rencontre>> GetAllGrilleRencontreForepreuve(miteroEntities bdd, epreuve epreuve)
         {
@@ -330,11 +330,11 @@ namespace QuadaVan.Services
             {
                 var organismeEpreuve = epreuve.organisme;
                 // Grilles de référence
-                var grillRencontre = bdd.grille_rencontre.Where(grille => (grille.organisme.ORGA_FG == "F"));
+                IEnumerable<grille_rencontre> grillRencontre = bdd.grille_rencontre.Where(grille => (grille.organisme.ORGA_FG == "F"));
 
                 // Grilles propres à l'organisme
                 if (organismeEpreuve.ORGA_FG != "F")
-                    grillRencontre.Concat(organismeEpreuve.grille_rencontres);
+                    grillRencontre = grillRencontre.Concat(organismeEpreuve.grille_rencontres);
 
                 return WorkDone<IEnumerable<grille_rencontre>>.BuildOk(grillRencontre.OrderBy(grille => grille.GRIL_NB_EQUIPE));
             }

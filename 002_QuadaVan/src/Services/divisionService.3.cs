@@ -25,9 +25,10 @@ namespace QuadaVan.Services
             var all_ins=DbContext.inscriptions.ToList();
             foreach (var inscriptionBean in list)
             {
-                // Beans without a bib are skipped.
+                // Beans without a bib are skipped. The licence's inscriptions in the current event
+                // take the bean's bib, so a player keeps one bib across the event's tableaux.
                 if (!inscriptionBean.Dossard.HasValue) continue;
-                var insl = all_ins.Where(a=>a.INSC_NB_DOSSARD==inscriptionBean.Dossard).ToList();
+                var insl = all_ins.Where(a=>a.joueur.epreuve.EPRV_ID==currentEpreuve && a.joueur.licencie.LIC_NB_LICENCE==inscriptionBean.NumLicence).ToList();
                 foreach (inscription ins in insl)
                 {
                     ins.INSC_NB_DOSSARD = inscriptionBean.Dossard.Value;
@@ -198,10 +199,18 @@ namespace QuadaVan.Services
                 try
                 {
                     var myList = new List<KeyValuePair<object[], inscriptionBean>>();
-                    // NumPlaceDansPoule comes from the last three characters of the pool code, so
-                    // a code ending in "012" gives 12. A shorter or non-numeric code makes
-                    // int.Parse throw, and that is reported as DAO_ERROR.
-                    var query = tableau.poules.Select((poule) => new KeyValuePair<string, IEnumerable<KeyValuePair<int, inscriptionBean>>>(poule.POUL_CD, poule.inscriptions.Select((insc) => new KeyValuePair<int, inscriptionBean>(0, new inscriptionBean() { ID = insc.INSC_ID, Dossard = insc.INSC_NB_DOSSARD, NumPoule = poule.POUL_CD, NumPlaceDansPoule = int.Parse(poule.POUL_CD.Substring(poule.POUL_CD.Length - 3)) }))));
+                    // The number of an entry is its place in the pool: the rank of the player's
+                    // classement row of that pool (0 while unranked). The bean is projected like
+                    // the entrant lists, with the pool code and the place.
+                    var query = tableau.poules.Select((poule) => new KeyValuePair<string, IEnumerable<KeyValuePair<int, inscriptionBean>>>(poule.POUL_CD, poule.inscriptions.Select((insc) =>
+                    {
+                        int place = poule.classements.Where(c => c.LIC_ID == insc.joueur.LIC_ID).Select(c => c.CLST_NB_RANG).FirstOrDefault() ?? 0;
+                        var beans = new List<inscriptionBean>();
+                        AddinscriptionToList(beans, insc);
+                        beans[0].NumPoule = poule.POUL_CD;
+                        beans[0].NumPlaceDansPoule = place;
+                        return new KeyValuePair<int, inscriptionBean>(place, beans[0]);
+                    })));
 
                     // ToList runs the deferred query here, inside the try. It flattens every
                     // pool's entries into one list keyed by [pool code, number].

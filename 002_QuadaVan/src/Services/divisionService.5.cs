@@ -68,9 +68,9 @@ namespace QuadaVan.Services
                 }
                 else if(poule!=null)
                 {
-                    // Without a draw id, every group entry is returned. With one, only entries
-                    // that are not yet the second player of a match in that draw are returned.
-                    listinscription = !idtableau.HasValue ? poule.inscriptions.OrderBy(insc => insc.INSC_NB_RANG_TOUR).AsEnumerable() : poule.inscriptions.Where(insc => insc.tableau_parties2.Where(tp => tp.niveau != null && tp.niveau.TAB_ID == idtableau).Count() == 0).OrderBy(insc => insc.INSC_NB_RANG_TOUR).AsEnumerable();
+                    // Every group entry is returned, with or without a draw id: the callers (group
+                    // composition, group prints, package import) all show or place the whole group.
+                    listinscription = poule.inscriptions.OrderBy(insc => insc.INSC_NB_RANG_TOUR).AsEnumerable();
                 }
               
 
@@ -261,6 +261,8 @@ namespace QuadaVan.Services
                         }
 
                     }
+                    // The player is read first: deleting an entity clears its navigation properties.
+                    joueur joueur = inscription.joueur;
                     // First throws when the row is missing from the store, and that exception ends
                     // in the generic error branch.
                     if ( bdd.inscriptions.Where(i=> i.INSC_ID== inscription.INSC_ID).First() !=null) bdd.inscriptions.DeleteObject(inscription);
@@ -269,8 +271,9 @@ namespace QuadaVan.Services
                     // entry.
                     if (isDouble)
                     {
-                        bdd.joueurs.DeleteObject(inscription.joueur);
-                        bdd.licencies.DeleteObject(inscription.joueur.licencie);
+                        licencie licencie = joueur.licencie;
+                        bdd.joueurs.DeleteObject(joueur);
+                        bdd.licencies.DeleteObject(licencie);
                     }
 
                     if (saveChange)
