@@ -31,10 +31,10 @@ namespace QuadaVan.Services
                 if (!string.IsNullOrWhiteSpace(nmLicence))
                 {
                     // A licence number takes precedence over idLicence. With a blank number and
-                    // idLicence of 0 or less, no lookup runs and the not-found error is returned.
+                    // idLicence of 0, no lookup runs and the not-found error is returned.
                     inscrit = bdd.inscriptions.FirstOrDefault(insc => insc.tableau.TAB_ID == idtableau && string.Equals(insc.joueur.licencie.LIC_NB_LICENCE, nmLicence));
                 }
-                else if (idLicence > 0)
+                else if (idLicence != 0)
                 {
                     inscrit = bdd.inscriptions.FirstOrDefault(insc => insc.tableau.TAB_ID == idtableau && insc.joueur.licencie.LIC_ID == idLicence);
 

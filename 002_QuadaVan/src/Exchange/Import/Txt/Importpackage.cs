@@ -7,6 +7,7 @@ using QuadaVan.Properties;
 using QuadaVan.Services;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Windows;
 
@@ -36,8 +37,8 @@ namespace QuadaVan.Exchange.Import.Txt
             try
             {
                 // The first 10 characters of the header hold the file date, which is passed to
-                // every PACKAGE line.
-                FirstLineDate = ExchangeTools.ImportDateTime(line.Substring(0, 10));
+                // every PACKAGE line. ExportService writes it as dd/MM/yyyy.
+                FirstLineDate = DateTime.ParseExact(line.Substring(0, 10), "dd/MM/yyyy", CultureInfo.InvariantCulture);
 
                 return WorkDoneNoData.OK;
             }
