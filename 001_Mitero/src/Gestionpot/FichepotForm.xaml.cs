@@ -1890,7 +1890,8 @@ namespace Mitero.Gestionpot
             oldCellBean.CodeCellCouleur = null;
             oldCellBean.potTabpartieBean = null;
 
-            // Only the line is flagged here; the emptied cell keeps its own state.
+            // The emptied cell and its line are flagged, so that Save writes the cell empty.
+            oldCellBean.BeanState = BeanState.Modified;
             dragItem.BeanState = BeanState.Modified;
 
             // The match list is rebuilt for the selected tableau, which recomputes the unplaced
@@ -2412,6 +2413,11 @@ namespace Mitero.Gestionpot
                     }
                     else
                     {
+                        // A cell that held a match is flagged, so that Save writes it empty.
+                        if (potLigneBean.Cells[i].Idtableaupartie != null)
+                        {
+                            potLigneBean.Cells[i].BeanState = BeanState.Modified;
+                        }
                         potLigneBean.Cells[i].IsEnabled = false;
                         potLigneBean.Cells[i].CodeCellCouleur = Constant.GRID_DISABLE_COLOR;
                         potLigneBean.Cells[i].potTabpartieBean = null;
@@ -2419,8 +2425,11 @@ namespace Mitero.Gestionpot
                         potLigneBean.Cells[i].Idtableaupartie = null;
                     }
                 }
+                // The line is flagged, so that Save writes its Mont.
+                potLigneBean.BeanState = BeanState.Modified;
 
-                // Evicted matches of the listed tableau get 0/0.
+                // Evicted matches of the listed tableau get 0/0 and are flagged, so that Save
+                // clears their table and time.
                 foreach (long idTab in idTableauxList)
                 {
                     var tmpTabPartie = dgPartieItemsSource.FirstOrDefault(p => p.ID == idTab);
@@ -2428,6 +2437,7 @@ namespace Mitero.Gestionpot
                     {
                         tmpTabPartie.Creneau = 0;
                         tmpTabPartie.Table = 0;
+                        tmpTabPartie.BeanState = BeanState.Modified;
                     }
                 }
             }

@@ -325,16 +325,15 @@ namespace QuadaVan.Services
             {
 
                 // An empty list raises ApplicationException and returns SERVICE_ERROR, not OK;
-                // Detachepottableau does not read this result. Each id is looked up by TAB_ID.
+                // Detachepottableau does not read this result. Each id is looked up by TAB_ID
+                // among this pot's links, since the same tableau can be linked to other pots.
                 if (IdtableauToRemove.Count() > 0)
                 {
                     foreach (long id in IdtableauToRemove)
                     {
-                        WorkDone<pot_tableau> workdone = GetpottableauById(bdd, id);
-                        if (workdone.IsOk)
+                        QuadaVan.Models.pot_tableau pottableaup = pot.pot_tableaus.FirstOrDefault(p => p.TAB_ID == id);
+                        if (pottableaup != null)
                         {
-                            QuadaVan.Models.pot_tableau pottableaup = new QuadaVan.Models.pot_tableau();
-                            pottableaup = workdone.Data;
                             bdd.pot_tableau.DeleteObject(pottableaup);
                         }
                     }
@@ -406,8 +405,14 @@ namespace QuadaVan.Services
                 bdd.Refresh(RefreshMode.StoreWins, bdd.cellule_pot);
                 // AcceptAllChanges then marks every tracked entity as saved. Adds, edits or
                 // deletes made in this context before the call are therefore left out of the
-                // coming SaveChanges and never written.
+                // coming SaveChanges and never written, except the edits of the pot itself,
+                // which is marked modified again.
+                bool potModifie = pot.EntityState == System.Data.EntityState.Modified;
                 bdd.AcceptAllChanges();
+                if (potModifie)
+                {
+                    bdd.ObjectStateManager.ChangeObjectState(pot, System.Data.EntityState.Modified);
+                }
                 if (isNewpot)
                 {
                     //il faut supprimer les lignes du pot si existantes
@@ -514,13 +519,10 @@ namespace QuadaVan.Services
                                 tabpart.TABPART_NB_TABLE = cell.NmTable.ToString();
                                 DateTime heure;
                                 DateTime Datetab;
-                                // The slot start is the pot's date text before its first space,
-                                // then the row label, then ":00". For example, a pot date printed
-                                // as dd/MM/yyyy and a row label "09:30" give "dd/MM/yyyy
-                                // 09:30:00". POT_DT.ToString() follows the current culture, so a
-                                // culture that prints the date in another order or with other
-                                // separators fails both formats below.
-                                string datedebut = pot.POT_DT.ToString().Split(' ')[0] + " " + lignebean.LigneLb + ":00";
+                                // The slot start is the pot's date as dd/MM/yyyy, then the row
+                                // label, then ":00". For example, a row label "09:30" gives
+                                // "dd/MM/yyyy 09:30:00", whatever the current culture.
+                                string datedebut = pot.POT_DT.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture) + " " + lignebean.LigneLb + ":00";
                                 DateTime extractdatedebut;
                                 // Both four-digit and two-digit years are accepted. When neither
                                 // matches, the time becomes DateTime.MinValue, and that value is
@@ -742,7 +744,9 @@ namespace QuadaVan.Services
                         List<cellule_pot> lisCell = ligne.cellule_pots.ToList();
                         foreach (var cell in lisCell)
                         {
-                            if (cell.TABPART_ID_TABLEAU != null || cell.TABPART_ID_TABLEAU == 0)
+                            // Only cells holding a match of a detached tableau; the matches of the
+                            // other tableaux keep their table and time.
+                            if ((cell.TABPART_ID_TABLEAU != null || cell.TABPART_ID_TABLEAU == 0) && listpottableau.Contains((cell.tableau_partie.poule != null ? cell.tableau_partie.poule.TAB_ID : cell.tableau_partie.niveau?.TAB_ID) ?? 0))
                             {
                                 listcell.Add(cell);
                             }
