@@ -98,9 +98,13 @@ namespace iText.Kernel.Pdf
         {
             try
             {
-                // With nothing added this fails, as iText 7 does, with "the document has no pages".
+                // With nothing added this fails, as iText 7 does, with "the document has no pages":
+                // no page was started, so no START_PAGE handler may draw one.
                 if (!SharpDocument.IsOpen())
+                {
+                    SharpWriter.PageEvent = null;
                     SharpDocument.Open();
+                }
                 SharpDocument.Close();
             }
             finally

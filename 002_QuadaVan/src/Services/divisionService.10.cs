@@ -217,12 +217,12 @@ namespace QuadaVan.Services
                 }
                 try
                 {
-                    var classement1bean = classementsList.FirstOrDefault(b => b.licencieID == item.idjoueur1);
-                    var classement2bean = classementsList.FirstOrDefault(b => b.licencieID == item.idjoueur2);
+                    // The winner gets 2 points, the loser 1, or 0 when either side forfeited.
+                    var classement1bean = classementsList.FirstOrDefault(b => b.licencieID == (item.Isjoueur1Win ? item.idjoueur1 : item.idjoueur2));
+                    var classement2bean = classementsList.FirstOrDefault(b => b.licencieID == (item.Isjoueur1Win ? item.idjoueur2 : item.idjoueur1));
                     if (classement1bean != null && classement2bean != null)
                     {
                         classement1bean.NbPointTotal += 2;
-                        // The second side gets 1 point, or 0 when either side forfeited.
                         classement2bean.NbPointTotal += ((item.IsForfait1 || item.IsForfait2) ? 0 : 1);
                     }
                 }
@@ -257,8 +257,11 @@ namespace QuadaVan.Services
                     var partieDual = partiesList.Where(item => (classementDualId.Contains(item.idjoueur1) && classementDualId.Contains(item.idjoueur2))).FirstOrDefault();
                     if (partieDual == null)
                         continue;//Si pas de partie entre les deux joueurs on dit que l'on ne joue pas
-                    int nbrPointJoueur1 = classementsList.First(i => i.licencieID == partieDual.idjoueur1).NbPointTotal;
-                    int nbrPointJoueur2 = classementsList.First(i => i.licencieID == partieDual.idjoueur2).NbPointTotal;
+                    // The winner of the match between the two is ranked first.
+                    long premierId = partieDual.Isjoueur2Win ? partieDual.idjoueur2 : partieDual.idjoueur1;
+                    long secondId = partieDual.Isjoueur2Win ? partieDual.idjoueur1 : partieDual.idjoueur2;
+                    int nbrPointJoueur1 = classementsList.First(i => i.licencieID == premierId).NbPointTotal;
+                    int nbrPointJoueur2 = classementsList.First(i => i.licencieID == secondId).NbPointTotal;
                     if (!classementManuel)
                     {
                         // A tied player with zero points gets no rank (null).
@@ -266,20 +269,20 @@ namespace QuadaVan.Services
                         {
                             if (nbrPointJoueur1 != nbrPointJoueur2)
                             {
-                                classementsList.First(i => i.licencieID == partieDual.idjoueur1).classement = classement;
+                                classementsList.First(i => i.licencieID == premierId).classement = classement;
                             }//Premier classé
                             else if (countPlay == countTotalGame) //désactivation du départage partie gagnée si toutes les parties ne sont pas joués
                             {
-                                classementsList.First(i => i.licencieID == partieDual.idjoueur1).classement = classement;
+                                classementsList.First(i => i.licencieID == premierId).classement = classement;
                             }//Premier classé départage par partie gagnée
                             else
                             {
-                                classementsList.First(i => i.licencieID == partieDual.idjoueur1).classement = null;
+                                classementsList.First(i => i.licencieID == premierId).classement = null;
                             }
                             //Départage impossible
                         }
                         else
-                        { classementsList.First(i => i.licencieID == partieDual.idjoueur1).classement = null; }//Joueur sans point
+                        { classementsList.First(i => i.licencieID == premierId).classement = null; }//Joueur sans point
                     }
                     classement++;
                     if (!classementManuel)
@@ -288,21 +291,21 @@ namespace QuadaVan.Services
                         {
                             if (nbrPointJoueur1 != nbrPointJoueur2)
                             {
-                                classementsList.First(i => i.licencieID == partieDual.idjoueur2).classement = classement;
+                                classementsList.First(i => i.licencieID == secondId).classement = classement;
                             }//Second classé
                             else if (countPlay == countTotalGame) //désactivation du départage partie gagnée si toutes les parties ne sont pas joués
                             {
-                                classementsList.First(i => i.licencieID == partieDual.idjoueur2).classement = classement;
+                                classementsList.First(i => i.licencieID == secondId).classement = classement;
                             }//Second classé départage par partie gagnée
                             else
                             {
-                                classementsList.First(i => i.licencieID == partieDual.idjoueur2).classement = null;
+                                classementsList.First(i => i.licencieID == secondId).classement = null;
                             }
                             //Départage impossible
                         }
                         else
                         {
-                            classementsList.First(i => i.licencieID == partieDual.idjoueur2).classement = null;
+                            classementsList.First(i => i.licencieID == secondId).classement = null;
                         }//Joueur sans point
                     }
                     classement++;
@@ -327,6 +330,32 @@ namespace QuadaVan.Services
                 var partieslist = partiesList.Where(t => stepId.Contains(t.idjoueur1) && stepId.Contains(t.idjoueur2));               
                 CalculClassementWithPointPartie(partieslist.ToList(), g.ToList(),classementManuel);
 
+            }
+            // The tie-breaks count over the matches among the tied players only, so the totals of
+            // the poule are counted last: matches won and lost, sets and points, forfeited matches
+            // left out as FillclassementOfpoule does.
+            foreach (classementBean bean in classementsList)
+            {
+                bean.NbpartieWin = 0;
+                bean.NbpartieLoose = 0;
+                bean.NbmanchesWin = 0;
+                bean.NbmanchesLoose = 0;
+                bean.NbPointsWin = 0;
+                bean.NbPointsLoose = 0;
+            }
+            foreach (tableaupartieBean item in partiesList.Where(t => !t.IsForfait1 && !t.IsForfait2))
+            {
+                foreach (classementBean bean in classementsList.Where(b => b.licencieID == item.idjoueur1 || b.licencieID == item.idjoueur2))
+                {
+                    if (item.Isjoueur1Win || item.Isjoueur2Win)
+                    {
+                        bool gagne = bean.licencieID == (item.Isjoueur1Win ? item.idjoueur1 : item.idjoueur2);
+                        bean.NbpartieWin += gagne ? 1 : 0;
+                        bean.NbpartieLoose += gagne ? 0 : 1;
+                    }
+                    CalculateMancheWinLoose(bean, item);
+                    CalculateMancheScoreWinLoose(bean, item);
+                }
             }
         }
         #endregion

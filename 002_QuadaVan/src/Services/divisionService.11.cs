@@ -34,10 +34,10 @@ namespace QuadaVan.Services
                 // A match with no winner adds nothing to either player.
                 if (item.Isjoueur1Win || item.Isjoueur2Win)
                 {
-                    // Slot 1 gets 2 points. Slot 2 gets 1, or 0 when either side forfeited. A
+                    // The winner gets 2 points. The loser gets 1, or 0 when either side forfeited. A
                     // played match gives 2 and 1; a forfeit gives 2 and 0.
-                    classementsList.First(c => c.ID == item.joueur1classementId).NbPointTotalPartieEquality += 2;
-                    classementBean cl2 = classementsList.First(c => c.ID == item.joueur2classementId);
+                    classementsList.First(c => c.ID == (item.Isjoueur1Win ? item.joueur1classementId : item.joueur2classementId)).NbPointTotalPartieEquality += 2;
+                    classementBean cl2 = classementsList.First(c => c.ID == (item.Isjoueur1Win ? item.joueur2classementId : item.joueur1classementId));
                     cl2.NbPointTotalPartieEquality += item.IsForfait1 || item.IsForfait2 ? 0 : 1;
                 }
             }
@@ -57,25 +57,27 @@ namespace QuadaVan.Services
                 else
                 {
                     // The two tied players must have a match against each other. Without one,
-                    // partieDual is null and the lines below throw. The slot-1 player of that
-                    // match is placed first.
+                    // partieDual is null and the lines below throw. The winner of that match is
+                    // placed first.
                     if (classementsEquality.Count() == 2)
                     {
                         var classementDualId = classementsEquality.Select(c => c.ID).ToList();
                         var partieDual = partiesList.Where(item => classementDualId.Contains((long)(item.joueur1classementId)) && classementDualId.Contains((long)(item.joueur2classementId))).FirstOrDefault();
+                        long? premierId = partieDual.Isjoueur2Win ? partieDual.joueur2classementId : partieDual.joueur1classementId;
+                        long? secondId = partieDual.Isjoueur2Win ? partieDual.joueur1classementId : partieDual.joueur2classementId;
                         if (!classementManuel)
-                            classementsList.First(c => c.ID == partieDual.joueur1classementId).classement = classementsList.First(c => c.ID == partieDual.joueur1classementId).classement + incClassement;
+                            classementsList.First(c => c.ID == premierId).classement = classementsList.First(c => c.ID == premierId).classement + incClassement;
                         incClassement++;
                         if (!classementManuel)
-                            classementsList.First(c => c.ID == partieDual.joueur2classementId).classement = classementsList.First(c => c.ID == partieDual.joueur2classementId).classement + incClassement;
+                            classementsList.First(c => c.ID == secondId).classement = classementsList.First(c => c.ID == secondId).classement + incClassement;
                         incClassement++;
                     }
                     else
                     {
-                        // Every member gets the same value here; the loop below orders them among
-                        // themselves.
+                        // Every member gets the first place of the group here; the loop below
+                        // orders them among themselves from that place.
                         if (!classementManuel)
-                            classementsEquality.ToList().ForEach(c => c.classement = 99999);
+                            classementsEquality.ToList().ForEach(c => c.classement = c.classement + incClassement);
                         // Advanced even when ranks are manual, so later groups keep their place.
                         incClassement += classementsEquality.Count();
                     }
@@ -131,17 +133,19 @@ namespace QuadaVan.Services
                     {
                         var classementDualId = classementsEquality.Select(c => c.ID).ToList();
                         var partieDual = partiesList.Where(item => classementDualId.Contains((long)(item.joueur1classementId)) && classementDualId.Contains((long)(item.joueur2classementId))).FirstOrDefault();
+                        long? premierId = partieDual.Isjoueur2Win ? partieDual.joueur2classementId : partieDual.joueur1classementId;
+                        long? secondId = partieDual.Isjoueur2Win ? partieDual.joueur1classementId : partieDual.joueur2classementId;
                         if (!classementManuel)
-                            classementsList.First(c => c.ID == partieDual.joueur1classementId).classement = classementsList.First(c => c.ID == partieDual.joueur1classementId).classement + incClassement;
+                            classementsList.First(c => c.ID == premierId).classement = classementsList.First(c => c.ID == premierId).classement + incClassement;
                         incClassement++;
                         if (!classementManuel)
-                            classementsList.First(c => c.ID == partieDual.joueur2classementId).classement = classementsList.First(c => c.ID == partieDual.joueur2classementId).classement + incClassement;
+                            classementsList.First(c => c.ID == secondId).classement = classementsList.First(c => c.ID == secondId).classement + incClassement;
                         incClassement++;
                     }
                     else
                     {
                         if(!classementManuel)
-                            classementsEquality.ToList().ForEach(c => c.classement = 99999);
+                            classementsEquality.ToList().ForEach(c => c.classement = c.classement + incClassement);
                         incClassement += classementsEquality.Count();
                     }
                 }
@@ -188,11 +192,13 @@ namespace QuadaVan.Services
                     {
                         var classementDualId = classementsEquality.Select(c => c.ID).ToList();
                         var partieDual = partiesList.Where(item => classementDualId.Contains((long)(item.joueur1classementId)) && classementDualId.Contains((long)(item.joueur2classementId))).FirstOrDefault();
+                        long? premierId = partieDual.Isjoueur2Win ? partieDual.joueur2classementId : partieDual.joueur1classementId;
+                        long? secondId = partieDual.Isjoueur2Win ? partieDual.joueur1classementId : partieDual.joueur2classementId;
                         if (!classementManuel)
-                            classementsList.First(c => c.ID == partieDual.joueur1classementId).classement = classementsList.First(c => c.ID == partieDual.joueur1classementId).classement + incClassement;
+                            classementsList.First(c => c.ID == premierId).classement = classementsList.First(c => c.ID == premierId).classement + incClassement;
                         incClassement++;
                         if (!classementManuel)
-                            classementsList.First(c => c.ID == partieDual.joueur2classementId).classement = classementsList.First(c => c.ID == partieDual.joueur2classementId).classement + incClassement;
+                            classementsList.First(c => c.ID == secondId).classement = classementsList.First(c => c.ID == secondId).classement + incClassement;
                         incClassement++;
                     }
                     else

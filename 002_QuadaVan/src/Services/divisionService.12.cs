@@ -222,10 +222,10 @@ namespace QuadaVan.Services
 						classement classement = insc.joueur.licencie.classements.First((classement c) => c.TAB_ID == poule.TAB_ID);
 						// A player moved from another poule of the draw brings his classement along.
 						classement.poule = poule;
-						// Forfeited matches are left out. Only matches where this entrant is
-						// INSC_ID are passed on.
+						// Forfeited matches are left out. The entrant's matches on either side are
+						// passed on.
 						List<tableau_partie> listTabParti = (from t in poule.tableau_parties
-						where t.partie.PARTI_BL_FORFAIT != 1 && t.INSC_ID == insc.INSC_ID
+						where t.partie.PARTI_BL_FORFAIT != 1 && (t.INSC_ID == insc.INSC_ID || t.INS_INSC_ID == insc.INSC_ID)
 						select t).ToList<tableau_partie>();
 						divisionService.Fillclassement(insc, classement, listTabParti);
 						list.Add(classement);

@@ -24,7 +24,8 @@ namespace QuadaVan.Services
                 // Because the loop breaks on the first failure, this holds at most one game's
                 // message.
                 String msgerror = "";
-                IEnumerable<bareme_detail> listbareme = null;
+                // The points of the places come from the division's barème.
+                IEnumerable<bareme_detail> listbareme = tableau.tour.division.bareme != null ? tableau.tour.division.bareme.bareme_details : null;
 
                 //On saisie les résultats des parties dans les
                 foreach (tableaupartieBean tabpartBean in listTabpartieBean)
@@ -98,12 +99,12 @@ namespace QuadaVan.Services
                     //Récupération des tableau_parties concernées par la mise à jour de la partie !!ATTENTION partpeure ET partpsuivante sont ou peuvent être le même tableau_partie!
                     foreach (niveau niv in listNiveaux)
                     {
-                        // A game is kept when its slot-1 source flag is winner or loser. The next
-                        // line does the same for slot 2. As warned above, one tableau_partie can
-                        // be in both lists, so it can take slot 1 here and slot 2 in the second
-                        // loop.
-                        var listpartpePrec = niv.tableau_parties.Where(l => l.partie_ref.RPARTI_FG_PARTIE_1 == Constant.FG_GAGNANT || l.partie_ref.RPARTI_FG_PARTIE_1 == Constant.FG_PERDANT);
-                        var listpartpsuivPrec = niv.tableau_parties.Where(l => l.partie_ref.RPARTI_FG_PARTIE_2 == Constant.FG_GAGNANT || l.partie_ref.RPARTI_FG_PARTIE_2 == Constant.FG_PERDANT);
+                        // A game is kept when its slot 1 takes the winner or the loser of this game
+                        // (PAR_RPARTI_ID_PARTIE_REF of its template). The next line does the same
+                        // for slot 2 (PAR2_). As warned above, one tableau_partie can be in both
+                        // lists, so it can take slot 1 here and slot 2 in the second loop.
+                        var listpartpePrec = niv.tableau_parties.Where(l => (l.partie_ref.RPARTI_FG_PARTIE_1 == Constant.FG_GAGNANT || l.partie_ref.RPARTI_FG_PARTIE_1 == Constant.FG_PERDANT) && l.partie_ref.PAR_RPARTI_ID_PARTIE_REF == tabpart.partie_ref.RPARTI_ID_PARTIE_REF);
+                        var listpartpsuivPrec = niv.tableau_parties.Where(l => (l.partie_ref.RPARTI_FG_PARTIE_2 == Constant.FG_GAGNANT || l.partie_ref.RPARTI_FG_PARTIE_2 == Constant.FG_PERDANT) && l.partie_ref.PAR2_RPARTI_ID_PARTIE_REF == tabpart.partie_ref.RPARTI_ID_PARTIE_REF);
                         foreach (tableau_partie partpeure in listpartpePrec)
                         {
                             // Loser-fed slot. If player 1 won, the loser is player 2 (INS_INSC_ID,

@@ -479,6 +479,10 @@ namespace QuadaVan.Services
                     inscription.joueur.licencie.LIC_NB_POINT_TOUR_PREC_CF : inscription.joueur.licencie.LIC_NB_POINT_CF_PREC;
                 bean.tirageQualified = inscription.INSC_BL_TIRAGE_TETE_SERIE == 1;
                 bean.tiragePosition = inscription.INSC_TIRAGE_POS_TAB;
+                // The final place, its points and letter, which the final ranking shows and saves back.
+                bean.classementtableau = inscription.INSC_NM_CLASSEMENT;
+                bean.Pointstableau = inscription.INSC_NB_POINT_TOUR;
+                bean.Lettre = inscription.INSC_CD_LETTRE;
                 // A position given by the caller replaces the rank stored for the tableau.
                 bean.Positiontableau = position == null ? inscription.INSC_NM_RANG_TABLEAU : position;
 

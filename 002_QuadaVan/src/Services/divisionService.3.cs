@@ -220,9 +220,10 @@ namespace QuadaVan.Services
                     {
                         var item = myList[i];
                         int numPoule = int.Parse(item.Key[1].ToString());
-                        // Qualified is read 1-based: number n maps to Qualified[n - 1]. A number
-                        // above Qualified.Count drops the entry, and so does a false flag.
-                        bool qualifier = !(Qualified.Count < numPoule || !Qualified[numPoule - 1]);
+                        // Qualified is read 1-based: number n maps to Qualified[n - 1]. An unranked
+                        // entry (0) or a number above Qualified.Count drops the entry, and so does a
+                        // false flag.
+                        bool qualifier = !(numPoule < 1 || Qualified.Count < numPoule || !Qualified[numPoule - 1]);
 
                         if (!qualifier)
                         {

@@ -63,7 +63,8 @@ namespace QuadaVan.Services
                                     classement classmt = poule.classements.Where(clmt => clmt.CLST_NB_RANG == tirage.TIRAGE_NUM_LIGNE).FirstOrDefault();
                                     if (classmt != null)
                                     {
-                                        oinscription = poule.inscriptions.Where(ok => classmt.CLST_NB_RANG != null && ok.INSC_NM_CLASSEMENT == classmt.CLST_NB_RANG).FirstOrDefault();
+                                        // The player of a classement row is the poule's inscription of its licencié.
+                                        oinscription = poule.inscriptions.Where(ok => classmt.CLST_NB_RANG != null && ok.joueur.LIC_ID == classmt.LIC_ID).FirstOrDefault();
                                         AddinscriptionToList(listinscriptionBeans, oinscription, tirage.TIRAGE_VALEUR);
                                     }
                                 }
@@ -133,7 +134,7 @@ namespace QuadaVan.Services
                                 dico[there] = new List<inscription>();
                             }
                             oinscription = null;
-                            oinscription = pool.inscriptions.Where(ok => ok.INSC_NM_CLASSEMENT != null && ok.INSC_NM_CLASSEMENT == clmt.CLST_NB_RANG).FirstOrDefault();
+                            oinscription = pool.inscriptions.Where(ok => ok.joueur.LIC_ID == clmt.LIC_ID).FirstOrDefault();
                             if (oinscription != null)
                             {
                                 dico[there].Add(oinscription);

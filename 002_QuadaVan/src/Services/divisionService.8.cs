@@ -102,8 +102,8 @@ namespace QuadaVan.Services
                             xTableaupartieBean.inscription1 = new inscriptionBean()
                             {
                                 ID = (long)tabpart.INSC_ID,
-                                Numclub = tabpart.inscription1.joueur.licencie.club.CLUB_NM != null ? tabpart.inscription1.joueur.licencie.club.CLUB_NM : null,
-                                club = tabpart.inscription1.joueur.licencie.club.CLUB_LB_LONG != null ? tabpart.inscription1.joueur.licencie.club.CLUB_LB_LONG : null,
+                                Numclub = tabpart.inscription1.joueur.licencie.club != null ? tabpart.inscription1.joueur.licencie.club.CLUB_NM : null,
+                                club = tabpart.inscription1.joueur.licencie.club != null ? tabpart.inscription1.joueur.licencie.club.CLUB_LB_LONG : null,
                                 NumclubCorpo = tabpart.inscription1.joueur.licencie.club_CORPO != null ? tabpart.inscription1.joueur.licencie.club_CORPO.CLUB_NM : null,
                                 clubCorpo = tabpart.inscription1.joueur.licencie.club_CORPO != null ? tabpart.inscription1.joueur.licencie.club_CORPO.CLUB_LB_COURT : null,
 
@@ -114,8 +114,8 @@ namespace QuadaVan.Services
 
                                 NbPoint = tabpart.inscription1.joueur.licencie.LIC_NB_POINT,
                                 Dossard = tabpart.inscription1.INSC_NB_DOSSARD,
-                                Lbclassement = tabpart.inscription1.joueur.licencie.type_classement.TCLST_LB,
-                                Cdclassement = tabpart.inscription1.joueur.licencie.type_classement.TCLST_CD,
+                                Lbclassement = tabpart.inscription1.joueur.licencie.type_classement != null ? tabpart.inscription1.joueur.licencie.type_classement.TCLST_LB : null,
+                                Cdclassement = tabpart.inscription1.joueur.licencie.type_classement != null ? tabpart.inscription1.joueur.licencie.type_classement.TCLST_CD : null,
                                 Place = tabpart.inscription1.joueur.licencie.LIC_NB_PLACE,
                                 FgEchelon = tabpart.inscription1.joueur.licencie.LIC_FG_ECHELON,
                                 NumLicence = tabpart.inscription1.joueur.licencie.LIC_NB_LICENCE,
@@ -133,8 +133,8 @@ namespace QuadaVan.Services
                             xTableaupartieBean.inscription2 = new inscriptionBean()
                             {
                                 ID = (long)tabpart.INS_INSC_ID,
-                                Numclub = tabpart.inscription2.joueur.licencie.club.CLUB_NM != null ? tabpart.inscription2.joueur.licencie.club.CLUB_NM : null,
-                                club = tabpart.inscription2.joueur.licencie.club.CLUB_LB_LONG != null ? tabpart.inscription2.joueur.licencie.club.CLUB_LB_LONG : null,
+                                Numclub = tabpart.inscription2.joueur.licencie.club != null ? tabpart.inscription2.joueur.licencie.club.CLUB_NM : null,
+                                club = tabpart.inscription2.joueur.licencie.club != null ? tabpart.inscription2.joueur.licencie.club.CLUB_LB_LONG : null,
                                 NumclubCorpo = tabpart.inscription2.joueur.licencie.club_CORPO != null ? tabpart.inscription2.joueur.licencie.club_CORPO.CLUB_NM : null,
                                 clubCorpo = tabpart.inscription2.joueur.licencie.club_CORPO != null ? tabpart.inscription2.joueur.licencie.club_CORPO.CLUB_LB_COURT : null,
 
@@ -145,8 +145,8 @@ namespace QuadaVan.Services
 
                                 NbPoint = tabpart.inscription2.joueur.licencie.LIC_NB_POINT,
                                 Dossard = tabpart.inscription2.INSC_NB_DOSSARD,
-                                Lbclassement = tabpart.inscription2.joueur.licencie.type_classement.TCLST_LB,
-                                Cdclassement = tabpart.inscription2.joueur.licencie.type_classement.TCLST_CD,
+                                Lbclassement = tabpart.inscription2.joueur.licencie.type_classement != null ? tabpart.inscription2.joueur.licencie.type_classement.TCLST_LB : null,
+                                Cdclassement = tabpart.inscription2.joueur.licencie.type_classement != null ? tabpart.inscription2.joueur.licencie.type_classement.TCLST_CD : null,
                                 Place = tabpart.inscription2.joueur.licencie.LIC_NB_PLACE,
                                 FgEchelon = tabpart.inscription2.joueur.licencie.LIC_FG_ECHELON,
                                 NumLicence = tabpart.inscription2.joueur.licencie.LIC_NB_LICENCE,
@@ -209,8 +209,7 @@ namespace QuadaVan.Services
             catch (Exception ex)
             {
 
-                // Any exception discards the partial list for the whole level. This includes a
-                // null navigation such as a player without club or type_classement, or a match
+                // Any exception discards the partial list for the whole level, such as a match
                 // with fewer than seven sets.
                 return WorkDone<IEnumerable<tableaupartieBean>>.BuildError(WorkDoneStatus.DAO_ERROR, ex.GetBaseException().Message);
             }

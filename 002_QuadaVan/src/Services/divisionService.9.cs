@@ -90,10 +90,11 @@ namespace QuadaVan.Services
                                  };
                 // The query is deferred. It runs only when the caller walks the dictionary values,
                 // so the context must still be open then, and errors raised during that walk
-                // bypass the catch below. Rows with no TABPART_NM_TABLEAU are dropped.
+                // bypass the catch below. Rows with no TABPART_NM_TABLEAU are dropped, and, as for
+                // the levels, only the player's own matches are kept.
                 IEnumerable<tableaupartieBean> l_tableaupartie = inscrit.poule.tableau_parties
 
-                                 .Where(tabPart => tabPart.TABPART_NM_TABLEAU != null).OrderBy(tabPart => tabPart.TABPART_NM_TABLEAU)
+                                 .Where(tabPart => tabPart.TABPART_NM_TABLEAU != null && (tabPart.INSC_ID == inscrit.INSC_ID || tabPart.INS_INSC_ID == inscrit.INSC_ID)).OrderBy(tabPart => tabPart.TABPART_NM_TABLEAU)
                                  .Select(tabPart => toBean(tabPart, tabPart.poule.division));
 
 
