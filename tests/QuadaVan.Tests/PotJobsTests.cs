@@ -301,7 +301,8 @@ namespace QuadaVan.Tests
                 Assert.Equal(new[] { "14:30", "14:50" }, rows.Select(l => l.LIGNE_POT_LB));
                 Assert.DoesNotContain(rows, l => oldRows.Contains(l.LIGNE_POT_ID));
                 Assert.Empty(potService.SearchUsedCells(ctx, potId).Data);
-                Assert.All(fiche.Parties, p => Assert.Null(divisionService.GettableaupartieById(ctx, p.ID).Data.TABPART_NB_TABLE));
+                // Generate's reset marks the four placed matches, so Save takes them off the grid (""); the others are not sent.
+                Assert.Equal(new[] { "", "", "", "", null, null }, fiche.Parties.Select(p => divisionService.GettableaupartieById(ctx, p.ID).Data.TABPART_NB_TABLE));
             }
         }
 

@@ -60,13 +60,11 @@ namespace QuadaVan.Tests
                 TestData.Score(TestData.Match(beans, 2, 3), "7", "7", "-7", "7");
                 tableaupartieBean win = TestData.Match(beans, 3, 4);
                 win.Isjoueur2Win = true;
-                win.BeanState = BeanState.Modified;
                 tableaupartieBean forfait = TestData.Match(beans, 1, 3);
                 forfait.IsForfait1 = true;
                 TestData.Score(forfait, "-0", "-0", "-0");
                 tableaupartieBean abandon = TestData.Match(beans, 2, 4);
                 abandon.IsAbandon2 = true;
-                abandon.BeanState = BeanState.Modified;
 
                 divisionService.CalculClassement(beans, classements, false);
                 Assert.Equal(new[] { 3, 5, 4, 5 }, Points(classements, comp));
@@ -299,15 +297,14 @@ namespace QuadaVan.Tests
                 lines[0].Qualified = true;
                 lines[0].tirages[0].StrValue = "3";
                 lines[0].tirages[1].StrValue = "2";
-                lines[0].tirages.ForEach(t => t.BeanState = BeanState.Modified);
                 seeds[0].tirageQualified = true;
                 seeds[0].StrtiragePosition = "1";
-                seeds[0].BeanState = BeanState.Modified;
-                var saved = divisionService.Savetirage(ctx, comp.Tableau.TAB_ID, lines.Where(l => l.BeanState == BeanState.Modified), seeds);
+                // Save: the lines and seeds marked Modified; the new empty cells of the grid are stored too.
+                var saved = divisionService.Savetirage(ctx, comp.Tableau.TAB_ID, lines.Where(l => l.BeanState == BeanState.Modified), seeds.Where(s => s.BeanState == BeanState.Modified));
                 Assert.True(saved.IsOk, saved.ErrorMessage);
-                List<tirageBean> drawn = divisionService.SearchtirageBean(ctx, comp.Tableau.TAB_ID).Data.OrderBy(t => t.NumColumn).ToList();
+                List<tirageBean> drawn = divisionService.SearchtirageBean(ctx, comp.Tableau.TAB_ID).Data.Where(t => t.Qualified).OrderBy(t => t.NumColumn).ToList();
                 Assert.Equal(new int?[] { 3, 2 }, drawn.Select(t => t.Value));
-                Assert.All(drawn, t => Assert.True(t.Qualified && t.NumLine == 1));
+                Assert.All(drawn, t => Assert.Equal(1, t.NumLine));
 
                 // OrgatableauForm.GenerateList: the seed, then the winners of poule 2 and poule 1, then a free place.
                 List<inscriptionBean> candidates = divisionService.SearchinscriptionBeanOftirageAuSort(ctx, comp.Tableau).Data.ToList();
@@ -414,7 +411,6 @@ namespace QuadaVan.Tests
                     inscriptionBean bean = list.Single(b => b.licencieId == comp.Licencies[i].LIC_ID);
                     bean.classementtableau = places[i];
                     bean.Lettre = "B";
-                    bean.BeanState = BeanState.Modified;
                 }
                 Assert.True(divisionService.Saveclassementtableau(ctx, list.Where(b => b.BeanState == BeanState.Modified)).IsOk);
 
@@ -459,8 +455,7 @@ namespace QuadaVan.Tests
                 Assert.NotEqual(0, made.ID);
                 // A click on player 2's name, then Save.
                 made.Isjoueur2Win = true;
-                made.BeanState = BeanState.Modified;
-                Assert.True(divisionService.SavepartieSeule(ctx, comp.Tableau, new[] { made }).IsOk);
+                Assert.True(divisionService.SavepartieSeule(ctx, comp.Tableau, new[] { made }.Where(p => p.BeanState == BeanState.Modified)).IsOk);
             }
             using (miteroEntities ctx = ContextManager.GetDbContext())
             {

@@ -38,9 +38,6 @@ namespace QuadaVan.Tests
             bean.Strmanche4 = sets.ElementAtOrDefault(3);
             bean.Strmanche5 = sets.ElementAtOrDefault(4);
             bean.CheckWinner();
-            // Nothing marks an edited row Modified (GenericEntityBean has no such rule); the screen's
-            // Save sends the Modified rows only.
-            bean.BeanState = BeanState.Modified;
         }
 
         public static void SavePoule(miteroEntities ctx, tableau tableau, poule poule, IEnumerable<tableaupartieBean> beans, IEnumerable<classementBean> classements, bool manuel)

@@ -947,6 +947,9 @@ namespace QuadaVan.Services
                             {
                                 potTabBean.TabpartieList.AddRange(niveau.tableau_parties.OrderBy(tab => tab.TABPART_NM_ORDRE_NIVEAU).Select(tabPart => new pottableaupartieBean { Lbpartie = tabPart.TABPART_LB_PARTIE, LbTypepartie = tabPart.niveau.niveau_ref.NIVREF_LB, LbpartieComplet = string.Format(LbpartiePatternComplet, niveau.tableau.tour.division.DIV_CD, tabPart.niveau.niveau_ref.NIVREF_LB, tabPart.TABPART_LB_PARTIE), Lbpartietableau = string.Format(LbpartiePattern, tabPart.niveau.niveau_ref.NIVREF_LB, tabPart.TABPART_LB_PARTIE), Heure = tabPart.TABPART_DT_HEURE, NumeroTable = tabPart.TABPART_NB_TABLE, ID = tabPart.TABPART_ID_TABLEAU, CodeCouleur = codeCouleurtableau, divisionBean = new divisionBean() { divisionLibelle = niveau.tableau.tour.division.DIV_CD } }));
                             }
+                            // The beans mirror stored data, so they start unchanged.
+                            foreach (var bean in potTabBean.TabpartieList)
+                                bean.BeanState = BeanState.Unchanged;
                         }
                         foreach (var bean in potTabBean.TabpartieList)
                         {
@@ -1172,6 +1175,10 @@ namespace QuadaVan.Services
                             ligneBean.Cells[i].Lbpartie = null;
                             ligneBean.Cells[i].Idtableaupartie = null;
                         }
+                        // The row and its cells mirror stored data, so they start unchanged.
+                        foreach (potCelluleBean cellBean in ligneBean.Cells)
+                            cellBean.BeanState = BeanState.Unchanged;
+                        ligneBean.BeanState = BeanState.Unchanged;
                         listLigneBean.Add(ligneBean);
                     }
                 }

@@ -35,7 +35,7 @@ namespace QuadaVan.Models.Bean
         }
 
         /// <summary>
-        /// Edit state of the bean; Unchanged when new
+        /// Edit state of the bean; Unchanged when new, Modified once a value changes
         /// </summary>
         public BeanState BeanState
         {
@@ -55,15 +55,20 @@ namespace QuadaVan.Models.Bean
 
         /// <summary>
         /// Raises PropertyChanged with the name of the member the expression reads, for example
-        /// OnPropertyChanged(() => this.ID) raises "ID".
+        /// OnPropertyChanged(() => this.ID) raises "ID". A change of a value marks an Unchanged
+        /// bean Modified, so that the screens save it; the services set Unchanged once a bean is
+        /// built. The edit state itself and the selection mark nothing.
         /// </summary>
         protected void OnPropertyChanged<T>(Expression<Func<T>> property)
         {
+            MemberExpression member = (MemberExpression)property.Body;
+            string name = member.Member.Name;
+            if (_beanState == BeanState.Unchanged && name != "BeanState" && name != "IsSelected")
+                BeanState = BeanState.Modified;
             PropertyChangedEventHandler handler = PropertyChanged;
             if (handler != null)
             {
-                MemberExpression member = (MemberExpression)property.Body;
-                handler(this, new PropertyChangedEventArgs(member.Member.Name));
+                handler(this, new PropertyChangedEventArgs(name));
             }
         }
     }
