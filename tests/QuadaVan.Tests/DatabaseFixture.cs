@@ -21,20 +21,27 @@ namespace QuadaVan.Tests
         public DatabaseFixture()
         {
             MySqlEfProviderFactory.Register();
-            Info = NewInfo("mitero");
-            using (var cnx = new MySqlConnection(NewInfo("mitero", "").ConnectString))
-            {
-                cnx.Open();
-                new MySqlCommand("DROP DATABASE IF EXISTS mitero_test; CREATE DATABASE mitero_test CHARACTER SET utf8mb4", cnx).ExecuteNonQuery();
-            }
-            WorkDoneNoData install = ContextManager.ExecAllScript(Info, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Scripts"));
-            if (!install.IsOk)
-                throw new InvalidOperationException(install.ErrorMessage);
+            Info = NewDatabase("mitero_test");
             ContextManager.SetEntityConnectionString(Info);
             ContextManager.LoadDataContext();
             WorkDoneNoData ids = IdentityService.InitializeIDs();
             if (!ids.IsOk)
                 throw new InvalidOperationException(ids.ErrorMessage);
+        }
+
+        /// <summary>An empty database of that name, made by the program's scripts.</summary>
+        public static ConnectStringInfo NewDatabase(string name)
+        {
+            ConnectStringInfo info = NewInfo("mitero", name);
+            using (var cnx = new MySqlConnection(NewInfo("mitero", "").ConnectString))
+            {
+                cnx.Open();
+                new MySqlCommand("DROP DATABASE IF EXISTS `" + name + "`; CREATE DATABASE `" + name + "` CHARACTER SET utf8mb4", cnx).ExecuteNonQuery();
+            }
+            WorkDoneNoData install = ContextManager.ExecAllScript(info, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Scripts"));
+            if (!install.IsOk)
+                throw new InvalidOperationException(install.ErrorMessage);
+            return info;
         }
 
         public static ConnectStringInfo NewInfo(string password, string database = "mitero_test")

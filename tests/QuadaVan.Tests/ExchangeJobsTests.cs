@@ -178,7 +178,7 @@ namespace QuadaVan.Tests
 
             // The receiving database holds what the central sent (the export carries results only:
             // a TOUR line is its id and date): every row but the results, copied as they are.
-            ConnectStringInfo target = TestData.NewDatabase(db.Info.Database + "_import");
+            ConnectStringInfo target = DatabaseFixture.NewDatabase(db.Info.Database + "_import");
             using (var cnx = new MySqlConnection(target.ConnectString))
             {
                 cnx.Open();

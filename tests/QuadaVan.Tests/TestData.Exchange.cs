@@ -17,8 +17,7 @@ namespace QuadaVan.Tests
     /// <para><c>Line("15 15 32", v1, v2, v3)</c>: a fixed-width data line (the widths of ImportService's
     /// layouts; null blank, dates dd/MM/yyyy). <c>Block(entity, lines)</c>: its entity line (as ExportService
     /// writes it) and lines. <c>WriteFile(name, lines)</c>: a file (lines or blocks) in a temp folder, <c>TempFile(name)</c> its path. <c>Play(ctx, match,
-    /// sets)</c>: a result as ResultatForm saves it ("-0" style set scores; <c>forfait2</c> for a forfeit).
-    /// <c>NewDatabase(name)</c>: an empty database made by the program's scripts.</para>
+    /// sets)</c>: a result as ResultatForm saves it ("-0" style set scores; <c>forfait2</c> for a forfeit).</para>
     /// </summary>
     public static partial class TestData
     {
@@ -54,19 +53,6 @@ namespace QuadaVan.Tests
                 typeof(tableaupartieBean).GetProperty("Strmanche" + (i + 1)).SetValue(match, sets[i], null);
             WorkDone<tableau_partie> saved = divisionService.SavetableaupartieFromBean(ctx, match, true);
             Assert.True(saved.IsOk, saved.ErrorMessage);
-        }
-
-        public static ConnectStringInfo NewDatabase(string name)
-        {
-            ConnectStringInfo info = DatabaseFixture.NewInfo("mitero", name);
-            using (var cnx = new MySqlConnection(DatabaseFixture.NewInfo("mitero", "").ConnectString))
-            {
-                cnx.Open();
-                new MySqlCommand("DROP DATABASE IF EXISTS `" + name + "`; CREATE DATABASE `" + name + "` CHARACTER SET utf8mb4", cnx).ExecuteNonQuery();
-            }
-            WorkDoneNoData install = ContextManager.ExecAllScript(info, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Scripts"));
-            Assert.True(install.IsOk, install.ErrorMessage);
-            return info;
         }
     }
 }
