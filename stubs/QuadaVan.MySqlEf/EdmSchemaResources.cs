@@ -1,6 +1,9 @@
 // Stands in for the EDM schema (XSD) resources of System.Data.Entity.dll, which Mono's build of
-// that assembly lacks: EF validates every CSDL/SSDL/MSL and provider manifest against them.
+// that assembly lacks: EF validates every CSDL/SSDL/MSL and provider manifest against them. They are
+// read from the reference System.Data.Entity.dll that the build copies to EdmSchema/ beside this assembly
+// (its CodeBase, which stays where it was built when a test runner shadow-copies it).
 using System;
+using System.IO;
 using System.Reflection;
 
 namespace QuadaVan.MySqlEf
@@ -10,6 +13,7 @@ namespace QuadaVan.MySqlEf
     {
         private static readonly object sync = new object();
         private static bool registered;
+        private static Assembly schemas;
 
         internal static void Register()
         {
@@ -26,14 +30,23 @@ namespace QuadaVan.MySqlEf
 
         private static Assembly OnResourceResolve(object sender, ResolveEventArgs args)
         {
-            Assembly self = typeof(EdmSchemaResources).Assembly;
-            if (args.Name != null
-                && args.Name.StartsWith("System.Data.Resources.", StringComparison.Ordinal)
-                && self.GetManifestResourceInfo(args.Name) != null)
+            if (args.Name == null || !args.Name.StartsWith("System.Data.Resources.", StringComparison.Ordinal))
             {
-                return self;
+                return null;
             }
-            return null;
+            lock (sync)
+            {
+                if (schemas == null)
+                {
+                    string file = Path.Combine(Path.GetDirectoryName(new Uri(typeof(EdmSchemaResources).Assembly.CodeBase).LocalPath), "EdmSchema", "System.Data.Entity.dll");
+                    if (!File.Exists(file))
+                    {
+                        return null;
+                    }
+                    schemas = Assembly.ReflectionOnlyLoadFrom(file);
+                }
+            }
+            return schemas.GetManifestResourceInfo(args.Name) != null ? schemas : null;
         }
     }
 }
