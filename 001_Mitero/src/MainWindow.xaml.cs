@@ -12,6 +12,7 @@ using Mitero.UI.Tools;
 using QuadaVan;
 using QuadaVan.Commons;
 using QuadaVan.Models;
+using QuadaVan.Services;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -159,7 +160,8 @@ namespace Mitero
 
         /// <summary>
         /// Asks for confirmation unless the application is told to close without it, then lets
-        /// each open document refuse (its OnClosing may ask to save).
+        /// each open document refuse (its OnClosing may ask to save); once all agree, the user tabs
+        /// are saved for the next start.
         /// </summary>
         private void MainWindow_Closing(object sender, CancelEventArgs e)
         {
@@ -180,6 +182,10 @@ namespace Mitero
                     return;
                 }
             }
+
+            WorkDoneNoData workDone = ParameterService.SaveUserTabs(MyDocPanel.UserTabs);
+            if (!workDone.IsOk)
+                App.Logger.Error(workDone.ErrorMessage);
         }
 
         #endregion
