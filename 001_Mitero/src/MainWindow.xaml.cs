@@ -526,6 +526,11 @@ namespace Mitero
             (ActiveDocument as FichepotForm)?.Print();
         }
 
+        private void BtnContextpotLier_Click(object sender, RoutedEventArgs e)
+        {
+            (ActiveDocument as FichepotForm)?.LierPotDataGridpot();
+        }
+
         private void BtnContextpotAddHoraire_Click(object sender, RoutedEventArgs e)
         {
             (ActiveDocument as FichepotForm)?.AddDataGridpot();

@@ -3988,6 +3988,15 @@ namespace Mitero.Properties {
         }
         
         /// <summary>
+        ///   Recherche une chaîne localisée semblable à Lier un pot.
+        /// </summary>
+        public static string Lier_pot {
+            get {
+                return ResourceManager.GetString("Lier_pot", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Recherche une chaîne localisée semblable à Dérouler la recherche.
         /// </summary>
         public static string List_inscription {
