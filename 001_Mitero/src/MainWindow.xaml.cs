@@ -60,17 +60,29 @@ namespace Mitero
             ConnectStringInfo connectStringInfo = ConnectStringInfo.Parse(Settings.Default.ConnectString);
 
             // The scripts create the tables that the connection check reads, so in install mode
-            // they run first. With no saved connection yet, the database is created on the local
-            // server, as the connection window's local choice.
+            // they run first. With no saved connection yet, they run on the local server, as the
+            // connection window's local choice, whose database must already exist (the scripts
+            // do not create it); that connection is saved once they have succeeded.
             if (App.IsInstallation)
             {
-                if (!connectStringInfo.IsCorrectlyFilled)
+                bool isNewConnection = !connectStringInfo.IsCorrectlyFilled;
+                if (isNewConnection)
                     connectStringInfo = ConnectStringInfo.GetLocalDefaultConnectStringInfo();
 
                 if (!InstallDataBase(connectStringInfo))
                 {
                     App.ShutdownWithoutConfirmation();
                     return;
+                }
+
+                if (isNewConnection)
+                {
+                    WorkDoneNoData wd = UITools.SaveConnectionString(connectStringInfo);
+                    if (!wd.IsOk)
+                    {
+                        MessageBox.Show(wd.ErrorMessage, MiteroRes.MessageBox_Title_Error, MessageBoxButton.OK, MessageBoxImage.Error);
+                        App.Logger.Error(wd.ErrorMessage);
+                    }
                 }
             }
 
