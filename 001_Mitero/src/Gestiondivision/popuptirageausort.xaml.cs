@@ -376,7 +376,7 @@ namespace Mitero.Gestiondivision
                     // is accepted.
                     if (value > this.tableau.tableau_ref.TABREF_NB_JOUEURS_REF)
                     {
-                        MessageBox.Show(string.Format(Properties.MiteroRes.Error_tirage_Range, result.Value), Properties.MiteroRes.MessageBox_Title, MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                        MessageBox.Show(string.Format(Properties.MiteroRes.Error_tirage_Range, this.tableau.tableau_ref.TABREF_NB_JOUEURS_REF), Properties.MiteroRes.MessageBox_Title, MessageBoxButton.OK, MessageBoxImage.Exclamation);
                         tb.Dispatcher.BeginInvoke(DispatcherPriority.Input,
                             new System.Action(delegate ()
                             {

@@ -1988,8 +1988,7 @@ namespace Mitero.Properties {
         
         /// <summary>
         ///   Recherche une chaîne localisée semblable à Cette valeur doit être inférieur ou égal à :
-        ///{0} poule(s) pour le tour de poule et
-        ///{1} tableau(x) pour le tour d&apos;élémination directe.
+        ///{0} poule(s) pour le tour de poule.
         ///Valeur incompatible.
         /// </summary>
         public static string Error_Numpoule_Range {
@@ -2171,7 +2170,7 @@ namespace Mitero.Properties {
         }
         
         /// <summary>
-        ///   Recherche une chaîne localisée semblable à La position est déjà réservée sur le tableau.
+        ///   Recherche une chaîne localisée semblable à La position est déjà réservée sur le tableau ({0}).
         ///Il n&apos;est pas possible de positionner un joueur sur une place occupée..
         /// </summary>
         public static string Error_tirage_Position_Exist {
@@ -2181,7 +2180,7 @@ namespace Mitero.Properties {
         }
         
         /// <summary>
-        ///   Recherche une chaîne localisée semblable à Le faire à l&apos;intérieure d&apos;un tour.
+        ///   Recherche une chaîne localisée semblable à Le faire à l&apos;intérieur d&apos;un tour : la position doit être inférieure ou égale à {0}..
         /// </summary>
         public static string Error_tirage_Range {
             get {
@@ -2336,7 +2335,7 @@ namespace Mitero.Properties {
         }
         
         /// <summary>
-        ///   Recherche une chaîne localisée semblable à Fiche d&apos;un club.
+        ///   Recherche une chaîne localisée semblable à Fiche du club {0}.
         /// </summary>
         public static string Fiche_club {
             get {
@@ -2345,7 +2344,7 @@ namespace Mitero.Properties {
         }
         
         /// <summary>
-        ///   Recherche une chaîne localisée semblable à Nouveau club.
+        ///   Recherche une chaîne localisée semblable à Nouveau club {0}.
         /// </summary>
         public static string Fiche_club_New {
             get {
@@ -2408,7 +2407,7 @@ namespace Mitero.Properties {
         }
         
         /// <summary>
-        ///   Recherche une chaîne localisée semblable à Fiche d&apos;un licencié.
+        ///   Recherche une chaîne localisée semblable à Fiche du licencié {0}.
         /// </summary>
         public static string Fiche_licencie {
             get {
@@ -2417,7 +2416,7 @@ namespace Mitero.Properties {
         }
         
         /// <summary>
-        ///   Recherche une chaîne localisée semblable à Nouveau licencié.
+        ///   Recherche une chaîne localisée semblable à Nouveau licencié {0}.
         /// </summary>
         public static string Fiche_licencie_New {
             get {
@@ -5410,7 +5409,7 @@ namespace Mitero.Properties {
         }
         
         /// <summary>
-        ///   Recherche une chaîne localisée semblable à Version.
+        ///   Recherche une chaîne localisée semblable à Version {0}.
         /// </summary>
         public static string Mitero_Version {
             get {
