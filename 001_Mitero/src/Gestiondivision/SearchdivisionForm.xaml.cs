@@ -261,20 +261,21 @@ namespace Mitero.Gestiondivision
             if (PopupAliasEdit.ShowDialog().Value)
             {
                 // The search runs first so the alias and tour date copied into the entity come
-                // from the freshly loaded row. Matching here is on bean.ID, not IdTab.
+                // from the freshly loaded row of the edited tableau.
                 this.Search();
 
                 if (listItemsSource != null)
                 {
-                    // An empty category collection is passed to Savedivision.
-                    IEnumerable<CategorieBean> listCategoriesCheck = new ObservableCollection<CategorieBean>();
                     foreach (divisionBean bean in listItemsSource)
                     {
-                        if (IdtableauEdit == bean.ID)
+                        if (IdtableauEdit == bean.IdTab)
                         {
-                            WorkDone<division> wsdivision = QuadaVan.Services.divisionService.GetdivisionById(DbContext, IdtableauEdit);
+                            WorkDone<division> wsdivision = QuadaVan.Services.divisionService.GetdivisionById(DbContext, bean.ID);
                             division division = new division();
                             division = wsdivision.Data;
+                            // The division's own categories are passed back, since Savedivision
+                            // replaces them with the list it is given.
+                            IEnumerable<CategorieBean> listCategoriesCheck = division.categorie_epreuves.Select(cat => new CategorieBean { ID = cat.CAT_ID }).ToList();
                             division.DIV_DT_TOUR = bean.Datetour;
                             division.DIV_LB = bean.Alias;
 
