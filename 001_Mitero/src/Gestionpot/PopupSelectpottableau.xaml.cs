@@ -283,6 +283,13 @@ namespace Mitero.Gestionpot
             var result = IsValid();
             if (result.IsOk)
             {
+                // With nothing checked the dialog stays open, DialogResult is not set and the
+                // fiche's list is left as it was.
+                if (!listItemsSource.Any(item => item.IsSelected))
+                {
+                    MessageBox.Show(MiteroRes.Error_tabSelect_Empty, MiteroRes.MessageBox_Title, MessageBoxButton.OK, MessageBoxImage.Warning);
+                    return;
+                }
                 // remplir la liste des pot_tableaux sélectionnés
                 Selectedpottableaux.Clear();
                 // The list is cleared and rebuilt from the checked rows, with ID set to IdTab so
@@ -295,15 +302,8 @@ namespace Mitero.Gestionpot
                         Selectedpottableaux.Add(item);
                     }
                 }
-                // With nothing checked the dialog stays open and DialogResult is not set.
-                if (Selectedpottableaux.Count() > 0)
-                {
-                    e.Handled = true;
-                    DialogResult = true;
-                }
-                else
-                    MessageBox.Show(MiteroRes.Error_tabSelect_Empty, MiteroRes.MessageBox_Title, MessageBoxButton.OK, MessageBoxImage.Warning);
-
+                e.Handled = true;
+                DialogResult = true;
             }
             else
             {
