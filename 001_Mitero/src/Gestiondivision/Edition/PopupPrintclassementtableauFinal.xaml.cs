@@ -21,6 +21,7 @@ namespace Mitero.Gestiondivision.Edition
         private bool isCriterium;
         private miteroEntities dbContext;
         private QuadaVan.Exchange.Export.IFileExport fileExport;
+        private Action<int> setNbCopies;
         private IEnumerable<QuadaVan.Models.Bean.inscriptionBean> inscriptionclassement;
         internal enum EnumEditionclassementtableauFinal
         {
@@ -42,11 +43,12 @@ namespace Mitero.Gestiondivision.Edition
         /// <summary>
         /// The copy count is reset to 1, matching the "1" written by FillComponent, and the export
         /// object becomes the binding source. The preview needs this call first, since fileExport
-        /// is otherwise null.
+        /// and setNbCopies, through which it hands the typed copy count over, are otherwise null.
         /// </summary>
         public void SetExportFile<T>(PDFGenericNew<T> pFileExport)
         {
             pFileExport.NbCopies = 1;
+            setNbCopies = nbCopies => pFileExport.NbCopies = nbCopies;
             this.DataContext = pFileExport;
             this.fileExport = pFileExport;
         }
@@ -116,6 +118,7 @@ namespace Mitero.Gestiondivision.Edition
                 MessageBox.Show(MiteroRes.PDF_Nb_Copie_Invalide, MiteroRes.Export_Label, MessageBoxButton.OK, MessageBoxImage.Stop);
                 return;
             }
+            setNbCopies(nbCopies);
             UITools.ExportAndShow(this.fileExport);
         }
 
