@@ -349,7 +349,8 @@ namespace Mitero.Gestiondivision
                 Tbtour.IsEnabled = false;
                 cbbareme.Visibility = Visibility.Hidden;
                 lbbareme.Visibility = Visibility.Hidden;
-                // These radios are not bound; 5 matches the defaults set in Opened.
+                // Bound to DIV_NB_MANCHE_TAB / DIV_NB_MANCHE_POULE: checking the 5s writes the
+                // Opened defaults back, so a change of epreuve resets both set counts to 5.
                 radioNbMancheTab5.IsChecked = true;
                 radioNbManchePoule5.IsChecked = true;
                 if (this.AllCategorie != null)
@@ -411,7 +412,12 @@ namespace Mitero.Gestiondivision
                 }
             }
 
-            // Tableau
+            // Tableau. On creation TbAlias edits the placeholder made in Opened; the alias goes to
+            // the tableau Savedivision made, and the SaveChanges of Savetableau writes it.
+            if (!this.IsModification && wddiv.IsOk)
+            {
+                this.division.tours.First().tableaux.First().TAB_ALIAS = this.tableau.TAB_ALIAS;
+            }
             var wdtab = divisionService.Savetableau(this.DbContext, this.tableau);
             if (!wdtab.IsOk)
             {

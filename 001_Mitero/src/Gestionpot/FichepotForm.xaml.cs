@@ -794,7 +794,7 @@ namespace Mitero.Gestionpot
                 _column.CellStyle.Setters.Add(new Setter(Control.ForegroundProperty, fgBinding));
 
                 Binding _isEnable = new Binding();
-                _isEnable.Path = new PropertyPath("Cells[" + i.ToString() + "].IsEnable");
+                _isEnable.Path = new PropertyPath("Cells[" + i.ToString() + "].IsEnabled");
                 _isEnable.NotifyOnSourceUpdated = true;
                 Setter setter = new Setter
                 {
