@@ -54,11 +54,13 @@ namespace Mitero
         {
             // The splash screen runs on its own STA thread with its own dispatcher, so it keeps
             // drawing while the main window is built on the UI thread.
+            var splashReady = new ManualResetEvent(false);
             var thread = new Thread(() =>
             {
                 _splashScreen = new Splashscreen();
                 _splashScreen.FillComponents();
                 _splashScreen.Show();
+                splashReady.Set();
                 _splashScreen.Cursor = Cursors.Wait;
                 Dispatcher.Run();
 
@@ -68,6 +70,7 @@ namespace Mitero
             });
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
+            splashReady.WaitOne();
         }
 
         private void CloseSplashScreen()
