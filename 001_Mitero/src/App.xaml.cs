@@ -94,12 +94,14 @@ namespace Mitero
         }
 
         private void ShowSplashScreen () {
+            var splashReady = new ManualResetEventSlim (false);
             var thread = new Thread (() => {
                 try {
                     _splashScreen = new Splashscreen ();
                     _splashScreen.FillComponents ();
                     _splashScreen.Show ();
                     _splashScreen.Cursor = Cursors.Wait;
+                    splashReady.Set ();
                     // Blocks until CloseSplashScreen calls InvokeShutdown; the next line runs only
                     // after the pump has stopped.
                     System.Windows.Threading.Dispatcher.Run ();
@@ -107,12 +109,14 @@ namespace Mitero
                 } catch (Exception exception) {
                     Logger.Error (exception);
                     _splashScreen = null;
+                    splashReady.Set ();
                 }
             });
 
             // Only the UI thread can own UI objects, everything else is asynchroneous
             thread.SetApartmentState (ApartmentState.STA);
             thread.Start ();
+            splashReady.Wait ();
         }
 
         private void CloseSplashScreen () {
