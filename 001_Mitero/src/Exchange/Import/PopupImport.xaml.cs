@@ -219,6 +219,11 @@ namespace Mitero.Exchange.Import
 
         private void BtnImport_Click(object sender, RoutedEventArgs e)
         {
+            if (bw.IsBusy)
+            {
+                return;
+            }
+
             // Type and path are checked before the worker starts, so bw_DoWork only receives a
             // chosen type and a non-empty path from here.
             if (!this.IParameter.Type.HasValue)
@@ -239,10 +244,9 @@ namespace Mitero.Exchange.Import
             progressBar1.Value = 0;
 
             this.ListItemsSource.Clear();
+            this.DataGridImport.ItemsSource = this.ListItemsSource;
 
             Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
-            // RunWorkerAsync throws InvalidOperationException if the previous import is still
-            // running.
             bw.RunWorkerAsync();
         }
 
