@@ -68,9 +68,9 @@ namespace Mitero.Gestionclub
                 var result = UITools.FillDataGrid(this.DataGridResults, workdone.Data);
                 if (result.IsOk)
                 {
-                    // An empty result leaves the grid and listItemsSource holding the previous
-                    // search's rows.
-                    if (result.Data.Count > 0)
+                    // An empty result also replaces the previous search's rows in the grid and
+                    // listItemsSource.
+                    if (result.Data != null)
                     {
                         this.listItemsSource = result.Data;
                         this.DataGridResults.ItemsSource = listItemsSource;
@@ -196,10 +196,11 @@ namespace Mitero.Gestionclub
                 WorkDoneNoData data = QuadaVan.Services.clubService.Deleteclub(this.DbContext, id);
                 if (data.IsOk)
                 {
-                    // Removes the selected row, not the row matched by id, so the clicked row must
-                    // also be the selected one. List<T> raises no change notice, so Items.Refresh
+                    // Removes the row the command came from, or the selected row when the source
+                    // carries no row. List<T> raises no change notice, so Items.Refresh
                     // is what updates the grid.
-                    this.listItemsSource.Remove(this.DataGridResults.SelectedItem as clubBean);
+                    clubBean deleted = (e.OriginalSource as FrameworkElement)?.DataContext as clubBean ?? this.DataGridResults.SelectedItem as clubBean;
+                    this.listItemsSource.Remove(deleted);
                     this.DataGridResults.Items.Refresh();
                 }
                 else
