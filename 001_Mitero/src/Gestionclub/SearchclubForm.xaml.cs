@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using Mitero.Properties;
@@ -69,14 +70,11 @@ namespace Mitero.Gestionclub
                 var resultList = UITools.FillDataGrid(DataGridResults, resultClubs.Data);
                 if (resultList.IsOk)
                 {
-                    // With zero rows this method does not reassign listItemsSource or ItemsSource.
-                    if (resultList.Data.Count > 0) //Resultats
-                    {
-                        listItemsSource = resultList.Data;
+                    // With zero rows the empty result still replaces listItemsSource and ItemsSource.
+                    listItemsSource = resultList.Data;
 
-                        // Resultats
-                        DataGridResults.ItemsSource = listItemsSource;
-                    }
+                    // Resultats
+                    DataGridResults.ItemsSource = listItemsSource;
                 }
                 else
                 {
@@ -224,7 +222,7 @@ namespace Mitero.Gestionclub
                 {
                     // The cached list is edited instead of searching again. List<T> raises no
                     // change notifications, so the grid needs Items.Refresh to drop the row.
-                    listItemsSource.Remove(DataGridResults.SelectedItem as clubBean);
+                    listItemsSource.Remove(listItemsSource.FirstOrDefault(c => c.ID == id));
                     DataGridResults.Items.Refresh();
                 }
                 else
