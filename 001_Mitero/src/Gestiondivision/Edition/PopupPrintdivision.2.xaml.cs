@@ -313,9 +313,9 @@ namespace Mitero.Gestiondivision.Edition
                     }
 
                     // The flag given to the export object comes only from the first inscription's
-                    // division; First throws when the event has no inscriptions.
-                    var ii = divisionService.GetdivisionById(this.dbContext, listInscriptions.Data.First().divisionBean.ID);
-                    var isFem = System.Convert.ToBoolean(ii.Data.DIV_BL_CORPO);
+                    // division; it is false when the event has no inscriptions.
+                    var firstInscription = listInscriptions.Data.FirstOrDefault();
+                    var isFem = firstInscription != null && System.Convert.ToBoolean(divisionService.GetdivisionById(this.dbContext, firstInscription.divisionBean.ID).Data.DIV_BL_CORPO);
 
                     fichier = new ExportXlsListeInscritsepreuve(listInscriptions.Data, isFem);
 
