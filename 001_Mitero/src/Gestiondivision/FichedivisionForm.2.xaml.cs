@@ -696,7 +696,7 @@ namespace Mitero.Gestiondivision
             beanKeyepreuve.IsNew = false;
             // The parameter is the event combo's SelectedValue, which is the event id held in the
             // item Tag.
-            beanKeyepreuve.ID = long.Parse(e.Parameter.ToString());
+            if (e.Parameter != null) beanKeyepreuve.ID = long.Parse(e.Parameter.ToString());
             beanKeyepreuve.BeanType = EnumBeanType.BEAN_EPREUVE;
             BeanKey beanKey = beanKeyepreuve;
             if (cbepreuve.SelectedItem == null)
@@ -734,14 +734,17 @@ namespace Mitero.Gestiondivision
 
                         if (resultWork.IsOk)
                         {
-                            divisionService.Deleteepreuve(DbContext, resultWork.Data, true);
-                            CbepreuveItemsSource.Remove(cbepreuve.SelectedItem as ComboBoxItem);
+                            var resultDelete = divisionService.Deleteepreuve(DbContext, resultWork.Data, true);
+                            if (resultDelete.IsOk)
+                                CbepreuveItemsSource.Remove(cbepreuve.SelectedItem as ComboBoxItem);
+                            else
+                                MessageBox.Show(resultDelete.ErrorMessage, MiteroRes.MessageBox_Title_Error, MessageBoxButton.OK, MessageBoxImage.Stop);
                         }
 
                     }
                     catch(Exception err) 
                     {
-
+                        MessageBox.Show(err.Message, MiteroRes.MessageBox_Title_Error, MessageBoxButton.OK, MessageBoxImage.Stop);
                     }
 
                 }
