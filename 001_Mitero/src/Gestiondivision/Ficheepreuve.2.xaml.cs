@@ -52,6 +52,13 @@ namespace Mitero.Gestiondivision
                 {
                     this.currentEpreuve = wd.Data;
                 }
+                else
+                {
+                    App.Logger.Error(wd.ErrorMessage);
+                    MessageBox.Show(wd.ErrorMessage, Mitero.Properties.MiteroRes.MessageBox_Title_Error, MessageBoxButton.OK, MessageBoxImage.Error);
+                    this.IsEnabled = false;
+                    return;
+                }
             }
             else
             {
@@ -78,7 +85,7 @@ namespace Mitero.Gestiondivision
         {
             // A key with ID 0 gets the creation title. Any other key shows the edit title followed
             // by the long label.
-            string titre = this.BeanKey.ID != 0 ? Mitero.Properties.MiteroRes.Modification_epreuve + " " + this.currentEpreuve.EPRV_LB : Mitero.Properties.MiteroRes.Creation_epreuve;
+            string titre = this.BeanKey.ID != 0 ? Mitero.Properties.MiteroRes.Modification_epreuve + " " + this.currentEpreuve?.EPRV_LB : Mitero.Properties.MiteroRes.Creation_epreuve;
             return titre;
         }
 
