@@ -42,9 +42,20 @@ namespace Mitero.Gestiondivision
 
         #endregion
 
+        private System.Windows.Forms.Timer MyTimer;
+
         public GestiondivisionControl()
         {
             InitializeComponent();
+            this.Unloaded += GestiondivisionControl_Unloaded;
+        }
+
+        private void GestiondivisionControl_Unloaded(object sender, RoutedEventArgs e)
+        {
+            if (this.MyTimer != null)
+            {
+                this.MyTimer.Stop();
+            }
         }
         #region Document
 
@@ -311,10 +322,13 @@ namespace Mitero.Gestiondivision
         {
             // A Windows Forms timer ticks on the UI thread, so every 50 ms it can safely update
             // the header and the save button.
-            System.Windows.Forms.Timer MyTimer = new System.Windows.Forms.Timer();
-            MyTimer.Interval = 50;
-            MyTimer.Tick += new EventHandler(MyTimer_Tick);
-            MyTimer.Start(); 
+            if (this.MyTimer == null)
+            {
+                this.MyTimer = new System.Windows.Forms.Timer();
+                this.MyTimer.Interval = 50;
+                this.MyTimer.Tick += new EventHandler(MyTimer_Tick);
+            }
+            this.MyTimer.Start(); 
         }
         private void MyTimer_Tick(object sender, EventArgs e)
         {
