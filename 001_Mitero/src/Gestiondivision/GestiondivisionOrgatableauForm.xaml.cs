@@ -594,7 +594,7 @@ namespace Mitero.Gestiondivision
                                 return;
 
                             DataGridRow targetItem = UITools.FindVisualParent<DataGridRow>((e.OriginalSource as UIElement));
-                            if (targetItem == null)
+                            if (bean == null || targetItem == null)
                                 return;
 
                             // Positiontableau is 1-based and must equal row index + 1 for this to
