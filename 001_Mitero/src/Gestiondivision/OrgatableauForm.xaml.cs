@@ -584,6 +584,10 @@ namespace Mitero.Gestiondivision
                     return;
                 }
                 DataGridRow row = UITools.FindVisualParent<DataGridRow>(e.OriginalSource as UIElement);
+                if (bean == null || row == null)
+                {
+                    return;
+                }
                 // Positions are 1-based and must match list order, so index = Positiontableau - 1.
                 // For example, dragging position 5 onto position 2 gives Move(4, 1), and then
                 // indices 1..4 are renumbered to positions 2..5.
@@ -613,7 +617,7 @@ namespace Mitero.Gestiondivision
             {
                 DataGridRow row = UITools.FindVisualParent<DataGridRow>(e.OriginalSource as UIElement);
 
-                if (bean != null && bean.Positiontableau != null)
+                if (bean != null && bean.Positiontableau != null && row != null)
                 {
                     int oldValue = bean.Positiontableau.Value - 1;
                     int newValue = (row.DataContext as inscriptionBean).Positiontableau.Value - 1;
