@@ -49,7 +49,7 @@ namespace Mitero.Gestiondivision
         /// </summary>
         private void ManageControl()
         {
-            if (tour.division.epreuve.EPRV_FG.Equals(QuadaVan.Commons.Constant.FG_epreuve_CRITERIUM))
+            if (tour.division != null && tour.division.epreuve.EPRV_FG.Equals(QuadaVan.Commons.Constant.FG_epreuve_CRITERIUM))
             {
                 LbGroup.Visibility = Visibility.Visible;
                 TbkGroup.Visibility = Visibility.Visible;
