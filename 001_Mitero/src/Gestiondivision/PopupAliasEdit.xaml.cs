@@ -31,7 +31,7 @@ namespace Mitero.Gestiondivision
         {
             // The group and round rows are shown only for criterium events. This reads
             // tour.division.epreuve.
-            if (tour.division.epreuve.EPRV_FG.Equals(Constant.FG_epreuve_CRITERIUM))
+            if (object.Equals(tour?.division?.epreuve?.EPRV_FG, Constant.FG_epreuve_CRITERIUM))
             {
                 LbGroup.Visibility = Visibility.Visible;
                 TbkGroup.Visibility = Visibility.Visible;
