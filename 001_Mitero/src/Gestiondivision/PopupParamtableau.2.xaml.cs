@@ -87,18 +87,21 @@ namespace Mitero.Gestiondivision
                     {
                         res = MessageBoxResult.No;
                     }
-                    tableau.TABREF_ID = Parameter.CurrentTabRefID;
-                    WorkDoneNoData workdone = divisionService.Savetableau(DbContext, tableau);
-                    if (workdone.IsOk)
-                    {
-                        // DialogResult is true only after the new reference has been saved.
-                        this.DialogResult = true;
-                        this.Close();
-                    }
                     else
                     {
-                        MessageBox.Show(workdone.ErrorMessage, Properties.MiteroRes.MessageBox_Title_Error, MessageBoxButton.OK, MessageBoxImage.Error);
-                        App.Logger.Error(workdone.ErrorMessage);
+                        tableau.TABREF_ID = Parameter.CurrentTabRefID;
+                        WorkDoneNoData workdone = divisionService.Savetableau(DbContext, tableau);
+                        if (workdone.IsOk)
+                        {
+                            // DialogResult is true only after the new reference has been saved.
+                            this.DialogResult = true;
+                            this.Close();
+                        }
+                        else
+                        {
+                            MessageBox.Show(workdone.ErrorMessage, Properties.MiteroRes.MessageBox_Title_Error, MessageBoxButton.OK, MessageBoxImage.Error);
+                            App.Logger.Error(workdone.ErrorMessage);
+                        }
                     }
 
                 }
