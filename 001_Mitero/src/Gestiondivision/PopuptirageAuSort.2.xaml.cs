@@ -309,6 +309,7 @@ namespace Mitero.Gestiondivision
                         tb.Dispatcher.BeginInvoke( System.Windows.Threading.DispatcherPriority.Input,new Action(delegate ()
                         {
                             tb.Focus();  // This will trigger Got Focus 
+                            IsResetFocus = false;
                         }));
                         IsResetFocus = true;
                     }
@@ -318,6 +319,7 @@ namespace Mitero.Gestiondivision
                         tb.Dispatcher.BeginInvoke( System.Windows.Threading.DispatcherPriority.Input, new Action(delegate ()
                         {
                             tb.Focus();  // This will trigger Got Focus 
+                            IsResetFocus = false;
                         }));
                         IsResetFocus = true;
                     }
@@ -621,6 +623,16 @@ namespace Mitero.Gestiondivision
                                 int value;
                                 if (!lstTampon.Contains(nodeCell.InnerText) && int.TryParse(nodeCell.InnerText, out value))
                                 {
+                                    if (listtirage.Any(t => t.tirages.Any(tir => tir.Value == value)))
+                                    {
+                                        MessageBox.Show(string.Format(MiteroRes.Error_tirage_Position_Exist, MiteroRes.tirage_poule), MiteroRes.MessageBox_Title, MessageBoxButton.OK, MessageBoxImage.Warning);
+                                        return;
+                                    }
+                                    if (value > tableau.tableau_ref.TABREF_NB_JOUEURS_REF)
+                                    {
+                                        MessageBox.Show(string.Format(MiteroRes.Error_tirage_Range, tableau.tableau_ref.TABREF_NB_JOUEURS_REF), MiteroRes.MessageBox_Title, MessageBoxButton.OK, MessageBoxImage.Warning);
+                                        return;
+                                    }
                                     lstTampon.Add(nodeCell.InnerText);
                                 }
                                 else
@@ -636,6 +648,7 @@ namespace Mitero.Gestiondivision
                     int i = 0;
                     foreach (XmlNode node in rows)
                     {
+                        while (!listTeteSerie[i].tirageQualified) i++;
                         foreach (XmlNode nodeCell in node.ChildNodes)
                         {
                             if (nodeCell.InnerText == "0" || nodeCell.InnerText == "")
@@ -703,6 +716,16 @@ namespace Mitero.Gestiondivision
                                 int value;
                                 if (!lstTampon.Contains (nodeCell.InnerText) && int.TryParse(nodeCell.InnerText, out value))
                                 {
+                                    if (listTeteSerie.Any(t => t.tiragePosition == value))
+                                    {
+                                        MessageBox.Show(string.Format(MiteroRes.Error_tirage_Position_Exist, MiteroRes.Tete_Serie), MiteroRes.MessageBox_Title, MessageBoxButton.OK, MessageBoxImage.Warning);
+                                        return;
+                                    }
+                                    if (value > tableau.tableau_ref.TABREF_NB_JOUEURS_REF)
+                                    {
+                                        MessageBox.Show(string.Format(MiteroRes.Error_tirage_Range, tableau.tableau_ref.TABREF_NB_JOUEURS_REF), MiteroRes.MessageBox_Title, MessageBoxButton.OK, MessageBoxImage.Warning);
+                                        return;
+                                    }
                                     lstTampon.Add (nodeCell.InnerText);
                                 }
                                 else
@@ -718,6 +741,7 @@ namespace Mitero.Gestiondivision
                     int i = 0;
                     foreach (XmlNode node in rows)
                     {
+                        while (!listtirage[i].Qualified) i++;
                         int j = 0; 
                         foreach (XmlNode nodeCell in node.ChildNodes)
                         {
