@@ -141,6 +141,11 @@ namespace Mitero.Gestiondivision
                 ret = true;
             }
 
+            if (IsclassementManuel && ListclassementBean.Where(clsmt => clsmt.BeanState == BeanState.modified).Count() > 0)
+            {
+                ret = true;
+            }
+
             return ret;
         }
 
@@ -736,7 +741,12 @@ System.Windows.Threading.DispatcherPriority.Render,
 
                         if (HasPendingChanges())
                         {
-                            Save();
+                            WorkDoneNoData wd = Save();
+                            if (!wd.IsOk)
+                            {
+                                MessageBox.Show(wd.ErrorMessage, Properties.MiteroRes.MessageBox_Title_Error, MessageBoxButton.OK, MessageBoxImage.Error);
+                                return;
+                            }
                         }
 
                         Changepoule(poule);
@@ -789,7 +799,12 @@ System.Windows.Threading.DispatcherPriority.Render,
 
                             if (HasPendingChanges())
                             {
-                                Save();
+                                WorkDoneNoData wd = Save();
+                                if (!wd.IsOk)
+                                {
+                                    MessageBox.Show(wd.ErrorMessage, Properties.MiteroRes.MessageBox_Title_Error, MessageBoxButton.OK, MessageBoxImage.Error);
+                                    return;
+                                }
                             }
 
                             Changepoule(poule);
@@ -843,7 +858,12 @@ System.Windows.Threading.DispatcherPriority.Render,
                         var poule = Listpoule.Where(poul => poul.POUL_CD == numpoule.ToString()).FirstOrDefault();
                         if (HasPendingChanges())
                         {
-                            Save();
+                            var workDoneNoData = Save();
+                            if (!workDoneNoData.IsOk)
+                            {
+                                MessageBox.Show(workDoneNoData.ErrorMessage, Properties.MiteroRes.MessageBox_Title_Error, MessageBoxButton.OK, MessageBoxImage.Error);
+                                return;
+                            }
                         }
 
                         Changepoule(poule);
@@ -1616,7 +1636,12 @@ System.Windows.Threading.DispatcherPriority.Render,
                             var poule = Listpoule.Where(poul => poul.POUL_CD == numpoule.ToString()).FirstOrDefault();
                             if (HasPendingChanges())
                             {
-                                Save();
+                                WorkDoneNoData wd = Save();
+                                if (!wd.IsOk)
+                                {
+                                    MessageBox.Show(wd.ErrorMessage, Properties.MiteroRes.MessageBox_Title_Error, MessageBoxButton.OK, MessageBoxImage.Error);
+                                    return;
+                                }
                             }
 
                             Changepoule(poule);
