@@ -127,9 +127,10 @@ namespace Mitero.Gestiondivision
             }
 
             bool result = false;
-            // Only modified match rows make the form dirty. A standings change on its own does
-            // not.
-            if (ListtableaupartieBean.Where(tab => tab.BeanState == BeanState.Modified).Count() > 0)
+            // Modified match rows make the form dirty, as do modified standings in manual
+            // ranking mode.
+            if (ListtableaupartieBean.Where(tab => tab.BeanState == BeanState.Modified).Count() > 0 ||
+                (IsclassementManuel && ListclassementBean.Any(clsmt => clsmt.BeanState == BeanState.Modified)))
             {
                 result = true;
             }
@@ -530,9 +531,9 @@ namespace Mitero.Gestiondivision
             // Masquer les colonnes de manches selon Div_NB_MANCHE_POULE
             ShowMancheColumns(tableau.tour.division.DIV_NB_MANCHE_POULE);
 
-            // Focus goes to set 1 of the first match. firstCell is null when that row cannot be
-            // realized.
-            var firstCell = GetCell(0, NUM_COL_START_SETS);
+            // Focus goes to set 1 of the first match. firstCell is null when there is no match or
+            // that row cannot be realized.
+            var firstCell = ListtableaupartieBean.Count > 0 ? GetCell(0, NUM_COL_START_SETS) : null;
             if (firstCell != null)
             {
                 GetVisualChild<TextBox>(firstCell)?.Focus();
@@ -792,9 +793,15 @@ namespace Mitero.Gestiondivision
                         poule poule = Listpoule.Where(poul => poul.POUL_CD == numpoule.ToString()).FirstOrDefault();
                         if (HasPendingChanges())
                         {
-                            // Saved before Changepoule clears the lists. The result is not checked
-                            // here.
-                            Save();
+                            // Saved before Changepoule clears the lists. A failed save keeps the
+                            // current poule.
+                            WorkDoneNoData wd = Save();
+                            if (!wd.IsOk)
+                            {
+                                MessageBox.Show(wd.ErrorMessage, MiteroRes.MessageBox_Title_Error, MessageBoxButton.OK,
+                                    MessageBoxImage.Error);
+                                return;
+                            }
                         }
 
                         Changepoule(poule);
@@ -846,7 +853,12 @@ namespace Mitero.Gestiondivision
                             poule poule = Listpoule.Where(poul => poul.POUL_CD == numpoule.ToString()).FirstOrDefault();
                             if (HasPendingChanges())
                             {
-                                Save();
+                                WorkDoneNoData wd = Save();
+                                if (!wd.IsOk)
+                                {
+                                    MessageBox.Show(wd.ErrorMessage, MiteroRes.MessageBox_Title_Error, MessageBoxButton.OK, MessageBoxImage.Error);
+                                    return;
+                                }
                             }
 
                             Changepoule(poule);
@@ -903,7 +915,12 @@ namespace Mitero.Gestiondivision
                         poule poule = Listpoule.Where(poul => poul.POUL_CD == numpoule.ToString()).FirstOrDefault();
                         if (HasPendingChanges())
                         {
-                            Save();
+                            WorkDoneNoData wd = Save();
+                            if (!wd.IsOk)
+                            {
+                                MessageBox.Show(wd.ErrorMessage, MiteroRes.MessageBox_Title_Error, MessageBoxButton.OK, MessageBoxImage.Error);
+                                return;
+                            }
                         }
 
                         Changepoule(poule);
@@ -1534,7 +1551,12 @@ namespace Mitero.Gestiondivision
                         poule poule = Listpoule.Where(poul => poul.POUL_CD == numpoule.ToString()).FirstOrDefault();
                         if (HasPendingChanges())
                         {
-                            Save();
+                            WorkDoneNoData wd = Save();
+                            if (!wd.IsOk)
+                            {
+                                MessageBox.Show(wd.ErrorMessage, MiteroRes.MessageBox_Title_Error, MessageBoxButton.OK, MessageBoxImage.Error);
+                                return;
+                            }
                         }
 
                         Changepoule(poule);
@@ -1586,7 +1608,12 @@ namespace Mitero.Gestiondivision
                                 poule poule = Listpoule.Where(poul => poul.POUL_CD == numpoule.ToString()).FirstOrDefault();
                                 if (HasPendingChanges())
                                 {
-                                    Save();
+                                    WorkDoneNoData wd = Save();
+                                    if (!wd.IsOk)
+                                    {
+                                        MessageBox.Show(wd.ErrorMessage, MiteroRes.MessageBox_Title_Error, MessageBoxButton.OK, MessageBoxImage.Error);
+                                        return;
+                                    }
                                 }
 
                                 Changepoule(poule);
