@@ -644,18 +644,16 @@ namespace Mitero.Gestiondivision
 
 
         /// <summary>
-        /// True when the text is an optional leading '-' followed by ASCII digits only. A lone "-"
-        /// also passes and then fails in int.Parse. A null Score throws at the Length check; the
-        /// null results of SetMancheValue are kept out of the list only because the list is filled
-        /// before those are written.
+        /// True when the text is an optional leading '-' followed by ASCII digits only. A lone "-",
+        /// an empty Score and a null Score are all refused.
         /// </summary>
         public bool IsScoreValid(string Score)
         {
             bool result = true;
             int index = 0;
-            if (Score == "")
+            if (string.IsNullOrEmpty(Score) || Score == "-")
             {
-                result = false;
+                return false;
             }
 
             if (Score.Length >= 1 && Score[0] == '-')
@@ -968,15 +966,20 @@ namespace Mitero.Gestiondivision
             bean.Strmanche7 = null;
         }
         /// <summary>
-        /// Pending changes are saved before switching rounds. The save result is ignored, so a
-        /// failed save is lost silently when Changeniveau clears the list.
+        /// Pending changes are saved before switching rounds. A failed save shows its error and
+        /// keeps the current round loaded, so the edits stay in the list.
         /// </summary>
         private void DataGridniveau_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
         {
 
             if (HasPendingChanges())
             {
-                Save();
+                WorkDoneNoData formResult = Save();
+                if (!formResult.IsOk)
+                {
+                    System.Windows.MessageBox.Show(formResult.ErrorMessage, MiteroRes.MessageBox_Title_Error, MessageBoxButton.OK, MessageBoxImage.Hand);
+                    return;
+                }
             }
             Currentniveau = DataGridniveau.CurrentItem as niveauBean;
             if (Currentniveau != null)
