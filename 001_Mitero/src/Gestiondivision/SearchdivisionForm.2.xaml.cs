@@ -42,6 +42,7 @@ namespace Mitero.Gestiondivision
         /// titles across the whole application.
         /// </summary>
         private static int CptNew = 1;
+        private System.Windows.Forms.Timer MyTimer;
         #endregion
 
 
@@ -319,9 +320,9 @@ namespace Mitero.Gestiondivision
                 WorkDoneNoData lWD = divisionService.DeletetableauById(DbContext, pbeanKey, true);
                 if (lWD.IsOk)
                 {
-                    // This removes the grid's selected item, not the row found by ID. It only
-                    // matches when the clicked row is also the selected row.
-                    this.listItemsSource.Remove(this.DataGridResults.SelectedItem as divisionBean);
+                    // This removes the row of the deleted tableau, whatever row is selected in the
+                    // grid.
+                    this.listItemsSource.Remove(this.listItemsSource.FirstOrDefault(b => b.IdTab == pbeanKey));
                     DocumentManager docPanel = (Application.Current.MainWindow as MainWindow).MyDocPanel;
                     // Closes any open tab for the deleted division, so no tab keeps pointing at
                     // it.
@@ -398,11 +399,15 @@ namespace Mitero.Gestiondivision
         private void Grid_Loaded_1(object sender, RoutedEventArgs e)
         {
 
-            // The timer is never stored or stopped. It polls Global.mustRefreshListDivisions every
-            // 50 ms so that changes made elsewhere trigger a new search.
-            System.Windows.Forms.Timer MyTimer = new System.Windows.Forms.Timer();
-            MyTimer.Interval = (50);
-            MyTimer.Tick += new EventHandler(MyTimer_Tick);
+            // The timer is created once, stopped on Unloaded and restarted on Loaded. It polls
+            // Global.mustRefreshListDivisions every 50 ms so that changes made elsewhere trigger a new search.
+            if (MyTimer == null)
+            {
+                MyTimer = new System.Windows.Forms.Timer();
+                MyTimer.Interval = (50);
+                MyTimer.Tick += new EventHandler(MyTimer_Tick);
+                ((FrameworkElement)sender).Unloaded += (s, args) => MyTimer.Stop();
+            }
             MyTimer.Start();
         }
 
@@ -410,11 +415,11 @@ namespace Mitero.Gestiondivision
         {
             if (Global.mustRefreshListDivisions)
             {
-                this.Search();
-                // The flag is reset after the search, so one request causes exactly one refresh
+                // The flag is reset before the search, so one request causes exactly one refresh
                 // here. With several open search forms, the first one to tick clears it for the
                 // rest.
                 Global.mustRefreshListDivisions = false;
+                this.Search();
             }
 
         }
