@@ -37,6 +37,7 @@ namespace Mitero.Gestiondivision
         private bool pFirtsSearchAccueil = true;
         ObservableCollection<ComboBoxItem> epreuveList;
         ObservableCollection<divisionBean> listItemsSource;
+        private Forms.Timer myTimer;
         
         public SearchdivisionForm()
         {
@@ -307,7 +308,7 @@ namespace Mitero.Gestiondivision
                 var ws = divisionService.DeletetableauById(DbContext, idDeleted, true);
                 if (ws.IsOk)
                 {
-                    listItemsSource.Remove(DataGridResults.SelectedItem as divisionBean);
+                    listItemsSource.Remove(listItemsSource.FirstOrDefault(b => b.IdTab == idDeleted));
                     MainWindow MyMainWindow = Application.Current.MainWindow as MainWindow;
                     // This also closes any open tab for the deleted id.
                     MyMainWindow.MyDocPanel.RemoveUserTabItem(idDeleted);
@@ -390,25 +391,29 @@ namespace Mitero.Gestiondivision
 
         private void Grid_Loaded_1(object sender, RoutedEventArgs e)
         {
-            // Loaded fires again whenever the grid re-enters the visual tree, and each time it
-            // starts another timer that is never stopped.
-            Forms.Timer myTimer = new Forms.Timer();
-            myTimer.Interval = 50;
-            myTimer.Tick += new EventHandler(MyTimer_Tick);
+            // Loaded fires again whenever the grid re-enters the visual tree; the single timer
+            // is restarted here and stopped when the grid is unloaded.
+            if (myTimer == null)
+            {
+                myTimer = new Forms.Timer();
+                myTimer.Interval = 50;
+                myTimer.Tick += new EventHandler(MyTimer_Tick);
+                ((FrameworkElement)sender).Unloaded += (s, args) => myTimer.Stop();
+            }
             myTimer.Start();
 
         }
 
         /// <summary>
-        /// This runs every 50 ms on the UI thread. The flag is cleared after one search, so when
+        /// This runs every 50 ms on the UI thread. The flag is cleared before one search, so when
         /// several search forms are open only the first one to tick refreshes.
         /// </summary>
         private void MyTimer_Tick(object sender, EventArgs e)
         {
             if (Global.mustRefreshListDivisions)
             {
-                Search();
                 Global.mustRefreshListDivisions = false;
+                Search();
             }
         }
 
