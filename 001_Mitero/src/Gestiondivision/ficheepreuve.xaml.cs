@@ -43,6 +43,13 @@ namespace Mitero.Gestiondivision
                 {
                     currentEpreuve = res.Data;
                 }
+                else
+                {
+                    App.Logger.Error(res.ErrorMessage);
+                    MessageBox.Show(res.ErrorMessage, Mitero.Properties.MiteroRes.MessageBox_Title_Error, MessageBoxButton.OK, MessageBoxImage.Error);
+                    this.IsEnabled = false;
+                    return;
+                }
             }
             else
             {
@@ -74,7 +81,7 @@ namespace Mitero.Gestiondivision
         {
             if (BeanKey.ID != 0)
             {
-                return Mitero.Properties.MiteroRes.Modification_epreuve + " " + currentEpreuve.EPRV_LB;
+                return Mitero.Properties.MiteroRes.Modification_epreuve + " " + currentEpreuve?.EPRV_LB;
             }
             else
             {
