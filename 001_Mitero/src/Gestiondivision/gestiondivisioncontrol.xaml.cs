@@ -34,9 +34,16 @@ namespace Mitero.Gestiondivision
         private SaisietableauForm SaisietableauForm { get; set; }
         private classementForm classementForm { get; set; }
         private partieSeuleForm partieSeuleForm { get; set; }
+        private System.Windows.Forms.Timer myTimer;
         public GestiondivisionControl()
         {
             InitializeComponent();
+            this.Unloaded += ControlGestiondivision_Unloaded;
+        }
+
+        private void ControlGestiondivision_Unloaded(object sender, RoutedEventArgs e)
+        {
+            myTimer?.Stop();
         }
 
         public override Brush TabColor
@@ -283,11 +290,14 @@ namespace Mitero.Gestiondivision
 
         private void ControlGestiondivision_Loaded(object sender, RoutedEventArgs e)
         {
-            System.Windows.Forms.Timer myTimer = new System.Windows.Forms.Timer();
-            myTimer.Tick += new EventHandler(MyTimer_Tick);
-            // Polls every 50 ms. A Windows Forms timer raises Tick on the thread that started it,
-            // so the handler can touch the controls directly.
-            myTimer.Interval = 50;
+            if (myTimer == null)
+            {
+                myTimer = new System.Windows.Forms.Timer();
+                myTimer.Tick += new EventHandler(MyTimer_Tick);
+                // Polls every 50 ms. A Windows Forms timer raises Tick on the thread that started it,
+                // so the handler can touch the controls directly.
+                myTimer.Interval = 50;
+            }
             myTimer.Start();
         }
 
@@ -299,7 +309,7 @@ namespace Mitero.Gestiondivision
                 TbkTableau.Text = tableau.tableau_ref.TABREF_LB;
             }
 
-            if ((this.CurrentContent as IFicheTemplateControl).HasPendingChanges())
+            if ((this.CurrentContent as IFicheTemplateControl)?.HasPendingChanges() == true)
             {
                 // The save button stays red while the active view reports unsaved changes.
                 BtnSaveGestiondivision.Background = Brushes.Red;
