@@ -43,6 +43,8 @@ namespace Mitero.Gestiondivision
 
         private List<inscriptionBean> listBeanDeleted { get; set; }
 
+        private System.Windows.Forms.Timer myTimer;
+
         private DataGridColumn CurrentSortColumn { get; set; }
 
         private ListSortDirection CurrentSortDirection { get; set; }
@@ -413,7 +415,7 @@ namespace Mitero.Gestiondivision
 
             // The import replaces the whole list: every current row is queued for deletion and the
             // imported rows take their place.
-            listBeanDeleted = ListItemsSource.ToList();
+            listBeanDeleted.AddRange(ListItemsSource);
 
             ListItemsSource.Clear();
             foreach (inscriptionBean bean in popup.ListInscrits)
@@ -550,9 +552,8 @@ namespace Mitero.Gestiondivision
 
             for (var i = 0; i < ListItemsSource.Count; i++)
             {
-                // Every row of the list must carry a bib here; .Value on a null Dossard throws
-                // InvalidOperationException.
-                insListCheck.Add(ListItemsSource[i].Dossard.Value);
+                // Rows of the list without a bib add nothing to the check.
+                if (ListItemsSource[i].Dossard.HasValue) insListCheck.Add(ListItemsSource[i].Dossard.Value);
             }
 
 
@@ -1081,16 +1082,19 @@ namespace Mitero.Gestiondivision
 
         private void TextBoxColumn_KeyDown(object sender, System.Windows.Input.KeyEventArgs e)
         {
-            if (e.Key == Key.Tab)
+            if (e.Key == Key.Tab && DataGridResults.SelectedIndex < DataGridResults.Items.Count - 1)
             {
                 DataGridResults.SelectedIndex = DataGridResults.SelectedIndex + 1;
                 // Tab moves to the bib box of the next row and puts the caret at the end of the
-                // text.
+                // text. The last row keeps the default Tab.
                 DataGridCell Dgc = GetCell(DataGridResults.SelectedIndex, 4);
-                TextBox element1 = GetVisualChild<TextBox>(Dgc);
-                element1.Focus();
-                element1.SelectionStart = element1.Text.Length;
-                element1.SelectionLength = 0;
+                TextBox element1 = Dgc != null ? GetVisualChild<TextBox>(Dgc) : null;
+                if (element1 != null)
+                {
+                    element1.Focus();
+                    element1.SelectionStart = element1.Text.Length;
+                    element1.SelectionLength = 0;
+                }
                 e.Handled = true;
             }
         }
@@ -1102,9 +1106,13 @@ namespace Mitero.Gestiondivision
             // Every 50 ms the header of the first column shows the row count and the positions are
             // numbered again, so added, removed or moved rows are kept up to date without other
             // calls.
-            var myTimer = new System.Windows.Forms.Timer();
-            myTimer.Interval = 50;
-            myTimer.Tick += MyTimer_Tick;
+            if (myTimer == null)
+            {
+                myTimer = new System.Windows.Forms.Timer();
+                myTimer.Interval = 50;
+                myTimer.Tick += MyTimer_Tick;
+                ((FrameworkElement)sender).Unloaded += (s, a) => myTimer.Stop();
+            }
             myTimer.Start();
         }
 
