@@ -50,6 +50,8 @@ namespace Mitero.Gestiondivision
 
         private List<inscriptionBean> listBeanDeleted {get; set;}
 
+        private System.Windows.Forms.Timer nTimer;
+
         private DataGridColumn CurrentSortColumn { get; set; }
         private ListSortDirection CurrentSortDirection { get; set; }
 
@@ -432,7 +434,7 @@ namespace Mitero.Gestiondivision
             {
                 // Replaces the list: every current row is queued for deletion, the imported rows
                 // are added, and all is saved at once.
-                listBeanDeleted = ListItemsSource.ToList();
+                listBeanDeleted.AddRange(ListItemsSource);
                 ListItemsSource.Clear();
                 foreach (inscriptionBean bean in objPopup.ListInscrits)
                 {
@@ -559,9 +561,9 @@ namespace Mitero.Gestiondivision
             }
             for(int ind = 0; ind < ListItemsSource.Count; ind++)
             {
-                // Every listed row must have a bib; casting a null Dossard throws
-                // InvalidOperationException.
-                setOfDossards.Add((int)ListItemsSource[ind].Dossard);
+                // A listed row with no bib takes no number.
+                if (ListItemsSource[ind].Dossard != null)
+                    setOfDossards.Add((int)ListItemsSource[ind].Dossard);
             }
             if (bean.Dossard == null)
             {
@@ -1065,14 +1067,18 @@ namespace Mitero.Gestiondivision
 
         private void TextBoxColumn_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.Key == Key.Tab)
+            if (e.Key == Key.Tab && DataGridResults.SelectedIndex < DataGridResults.Items.Count - 1)
             {
                 DataGridResults.SelectedIndex+=1;
                 // Column 4 is the Dossard column.
-                TextBox txt = GetVisualChild<TextBox>(GetCell(DataGridResults.SelectedIndex, 4));
-                txt.Focus();
-                txt.SelectionStart = txt.Text.Length;
-                txt.SelectionLength = 0;
+                DataGridCell cell = GetCell(DataGridResults.SelectedIndex, 4);
+                TextBox txt = cell != null ? GetVisualChild<TextBox>(cell) : null;
+                if (txt != null)
+                {
+                    txt.Focus();
+                    txt.SelectionStart = txt.Text.Length;
+                    txt.SelectionLength = 0;
+                }
                 e.Handled = true;
             }
         }
@@ -1083,17 +1089,27 @@ namespace Mitero.Gestiondivision
             {
                 // The Tick runs on the UI thread every 50 ms. It keeps the header count and the
                 // positions current after adds, removals and sorting.
-                System.Windows.Forms.Timer nTimer = new System.Windows.Forms.Timer();
+                if (nTimer == null)
+                {
+                    nTimer = new System.Windows.Forms.Timer();
 
-                nTimer.Interval = 50;
+                    nTimer.Interval = 50;
 
-                nTimer.Tick += MyTimer_Tick;
+                    nTimer.Tick += MyTimer_Tick;
+
+                    ((FrameworkElement)sender).Unloaded += Border_Unloaded;
+                }
 
                 nTimer.Start();
 
             }
 
 
+        }
+
+        private void Border_Unloaded(object sender, RoutedEventArgs e)
+        {
+            nTimer.Stop();
         }
 
         private void MyTimer_Tick(object sender, EventArgs e)
