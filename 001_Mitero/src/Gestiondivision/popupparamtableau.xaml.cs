@@ -72,7 +72,11 @@ namespace Mitero.Gestiondivision
                 {
                     // The entries are reset before the new reference is assigned and the table is
                     // saved.
-                    this.InitDataGridtableau();
+                    if (!this.InitDataGridtableau())
+                    {
+                        Application.Current.MainWindow.Cursor = Cursors.Arrow;
+                        return;
+                    }
                     tableau.TABREF_ID = this.Parameter.CurrentTabRefID;
 
                     //enregistrement en base     
