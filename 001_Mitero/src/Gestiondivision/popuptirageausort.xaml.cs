@@ -329,9 +329,9 @@ namespace Mitero.Gestiondivision
 
         private void TextBox_LostFocus(object sender, RoutedEventArgs e)
         {
-            // After a rejected value, focus is sent back to the box. The next LostFocus only
-            // clears this flag and is not checked, so validation is skipped exactly once after
-            // each rejection.
+            // After a rejected value, focus is sent back to the box. A LostFocus raised while
+            // focus is moved back is not checked, and the flag is cleared once the box has focus
+            // again.
             if (!IsResetFocus)
             {
                 TextBox tb = sender as TextBox;
@@ -365,6 +365,7 @@ namespace Mitero.Gestiondivision
                         new System.Action(delegate ()
                         {
                             tb.Focus();
+                            IsResetFocus = false;
                         }));
 
                     IsResetFocus = true;
@@ -381,6 +382,7 @@ namespace Mitero.Gestiondivision
                             new System.Action(delegate ()
                             {
                                 tb.Focus();
+                                this.IsResetFocus = false;
                             }));
 
                         this.IsResetFocus = true;
@@ -729,10 +731,20 @@ namespace Mitero.Gestiondivision
                         continue;
                     }
                     int s = 0;
-                    // Duplicates are looked for only among the pasted cells themselves, compared
-                    // as text.
+                    // Duplicates are looked for among the pasted cells themselves, compared as
+                    // text, and among the pool positions, as when a position is typed.
                     if (!listvalue.Contains(cell.InnerText) && int.TryParse(cell.InnerText, out s))
                     {
+                        if (this.listtirage.Any(t => t.tirages.Any(tir => tir.Value == s)))
+                        {
+                            MessageBox.Show(string.Format(Properties.MiteroRes.Error_tirage_Position_Exist, Properties.MiteroRes.tirage_poule), Properties.MiteroRes.MessageBox_Title, MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                            return;
+                        }
+                        if (s > this.tableau.tableau_ref.TABREF_NB_JOUEURS_REF)
+                        {
+                            MessageBox.Show(string.Format(Properties.MiteroRes.Error_tirage_Range, this.tableau.tableau_ref.TABREF_NB_JOUEURS_REF), Properties.MiteroRes.MessageBox_Title, MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                            return;
+                        }
                         listvalue.Add(cell.InnerText);
                     }
                     else
@@ -745,8 +757,9 @@ namespace Mitero.Gestiondivision
 
             // Initialisation du collage
             int numline = 0;
-            // Pasted rows are written in order to the seeds from the first one in the list
-            // onwards. Only the first cell of each row is read.
+            List<inscriptionBean> qualifiedTetes = this.listTeteSerie.Where(i => i.tirageQualified).ToList();
+            // Pasted rows are written in order to the ticked seeds. Only the first cell of each
+            // row is read.
             foreach (XmlNode node in list)
             {
                 // Analyse des cellules
@@ -755,18 +768,18 @@ namespace Mitero.Gestiondivision
 
                     if (cell.InnerText == "0" || cell.InnerText == "")
                     {
-                        this.listTeteSerie[numline].StrtiragePosition = null;
+                        qualifiedTetes[numline].StrtiragePosition = null;
                         break;
                     }
                     else
                     {
-                        this.listTeteSerie[numline].StrtiragePosition = cell.InnerText;
+                        qualifiedTetes[numline].StrtiragePosition = cell.InnerText;
                         break;
                     }
                 }
                 // Marking the bean Modified is what makes HasPendingChanges and Save pick up the
                 // pasted value.
-                this.listTeteSerie[numline].BeanState = BeanState.Modified;
+                qualifiedTetes[numline].BeanState = BeanState.Modified;
                 numline++;
             }
         }
@@ -812,6 +825,16 @@ namespace Mitero.Gestiondivision
                     int s = 0;
                     if (!listvalue.Contains(cell.InnerText) && int.TryParse(cell.InnerText, out s))
                     {
+                        if (this.listTeteSerie.Any(t => t.tiragePosition == s))
+                        {
+                            MessageBox.Show(string.Format(Properties.MiteroRes.Error_tirage_Position_Exist, Properties.MiteroRes.Tete_Serie), Properties.MiteroRes.MessageBox_Title, MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                            return;
+                        }
+                        if (s > this.tableau.tableau_ref.TABREF_NB_JOUEURS_REF)
+                        {
+                            MessageBox.Show(string.Format(Properties.MiteroRes.Error_tirage_Range, this.tableau.tableau_ref.TABREF_NB_JOUEURS_REF), Properties.MiteroRes.MessageBox_Title, MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                            return;
+                        }
                         listvalue.Add(cell.InnerText);
                     }
                     else
@@ -824,7 +847,8 @@ namespace Mitero.Gestiondivision
 
             // Initialisation du collage
             int numline = 0;
-            // Pasted rows are written in order to the lines from the first rank onwards.
+            List<tiragepouleBean> qualifiedLines = this.listtirage.Where(t => t.Qualified).ToList();
+            // Pasted rows are written in order to the qualified lines.
             foreach (XmlNode node in list)
             {
                 int pos = 0;
@@ -843,17 +867,17 @@ namespace Mitero.Gestiondivision
 
                     if (cell.InnerText == "0" || cell.InnerText == "")
                     {
-                        this.listtirage[numline].tirages[pos].Value = null;
+                        qualifiedLines[numline].tirages[pos].Value = null;
                     }
                     else
                     {
-                        this.listtirage[numline].tirages[pos].Value = int.Parse(cell.InnerText);
+                        qualifiedLines[numline].tirages[pos].Value = int.Parse(cell.InnerText);
                     }
                     pos++;
                 }
                 // Save filters on the line's state, not the cell's, so the whole line is marked
                 // Modified.
-                this.listtirage[numline].BeanState = BeanState.Modified;
+                qualifiedLines[numline].BeanState = BeanState.Modified;
                 numline++;
             }
         }
