@@ -114,6 +114,7 @@ namespace Mitero.Gestiondivision
                     if (listItems.IsOk)
                     {
                         // An empty entry is added ahead of the search results.
+                        listItemSource.Clear();
                         listItemSource.Add(new inscriptionBean());
 
                         // si le résultat est différent de null
