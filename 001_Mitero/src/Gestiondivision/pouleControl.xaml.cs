@@ -103,6 +103,7 @@ namespace Mitero.Gestiondivision
                 {
                     // One empty inscriptionBean is always added before the found rows, so the list
                     // is never empty even when the pool has no players.
+                    listItemSource.Clear();
                     listItemSource.Add(new inscriptionBean());
 
                     if (result.Data.Count > 0)
