@@ -187,7 +187,12 @@ namespace Mitero.Gestiondivision
 			// Pending changes are written first, so the printout matches the stored pools.
 			if (HasPendingChanges())
 			{
-				Save();
+				WorkDoneNoData workDone = Save();
+				if (!workDone.IsOk)
+				{
+					MessageBox.Show(workDone.ErrorMessage, Mitero.Properties.MiteroRes.MessageBox_Title_Error, MessageBoxButton.OK, MessageBoxImage.Error);
+					return;
+				}
 			}
 
 			var listpouleBean = from item in this.ListpouleControl
@@ -529,7 +534,7 @@ namespace Mitero.Gestiondivision
 			control.DataGridpoule.ItemsSource = control.listItemSource;
 			control.DataGridpoule.Items.Refresh();
 
-			this.Listinscriptions.Sort(insc => insc.Positiontour);
+			this.Listinscriptions.Sort(insc => !insc.Positiontour.HasValue ? int.MaxValue : insc.Positiontour);
 		}
 
 		public void RemoveAllinscriptionOfAllpoule()
@@ -549,7 +554,7 @@ namespace Mitero.Gestiondivision
 				control.listItemSource.Clear();
 				control.listItemSource.Add(new inscriptionBean());
 			}
-			this.Listinscriptions.Sort(insc => insc.Positiontour);
+			this.Listinscriptions.Sort(insc => !insc.Positiontour.HasValue ? int.MaxValue : insc.Positiontour);
 		}
 
 		/// <summary>
@@ -726,22 +731,33 @@ namespace Mitero.Gestiondivision
 				this.ListpouleGeneratepartie.Clear();
 				RemoveAllinscriptionOfAllpoule();
 
-				SaveListinscription(new List<inscriptionBean>(Listinscriptions));
+				string errorMessage = SaveListinscription(new List<inscriptionBean>(Listinscriptions));
 
 				foreach (poule poule in this.ListpouleControl.Keys)
 				{
 					foreach (var tab in poule.tableau_parties)
 					{
-						QuadaVan.Services.divisionService.Resettableaupartie(this.DbContext, tab, false);
+						WorkDoneNoData workDoneReset = QuadaVan.Services.divisionService.Resettableaupartie(this.DbContext, tab, false);
+						if (!workDoneReset.IsOk)
+							errorMessage += "\n" + workDoneReset.ErrorMessage;
 					}
 
-					QuadaVan.Services.divisionService.CleanclassementOfpoule(this.DbContext, poule);
+					WorkDoneNoData workDoneClean = QuadaVan.Services.divisionService.CleanclassementOfpoule(this.DbContext, poule);
+					if (!workDoneClean.IsOk)
+						errorMessage += "\n" + workDoneClean.ErrorMessage;
 				}
-				Save();
+				WorkDoneNoData workDoneSave = Save();
+				if (!workDoneSave.IsOk)
+					errorMessage += "\n" + workDoneSave.ErrorMessage;
 
 				// Service changes are committed only after matches are reset, rankings are cleaned
 				// and Save has run.
 				this.DbContext.SaveChanges();
+				if (!string.IsNullOrWhiteSpace(errorMessage))
+				{
+					App.Logger.Error(errorMessage);
+					MessageBox.Show(errorMessage, Mitero.Properties.MiteroRes.MessageBox_Title_Error, MessageBoxButton.OK, MessageBoxImage.Error);
+				}
 			}
 			Mouse.OverrideCursor = System.Windows.Input.Cursors.Arrow;
 		}
@@ -936,9 +952,9 @@ namespace Mitero.Gestiondivision
 			}
 
 			WorkDone<IEnumerable<tirage>> workDoneList = divisionService.GetAlltirageOftableau(this.DbContext, this.tableau.TAB_ID);
-			var tirageToUpdate = workDoneList.Data.ToList();
 			if (workDoneList.IsOk)
 			{
+				var tirageToUpdate = workDoneList.Data.ToList();
 				foreach (tirage tirage in tirageToUpdate)
 				{
 					divisionService.Deletetirage(this.DbContext, tirage);
@@ -990,9 +1006,9 @@ namespace Mitero.Gestiondivision
 
 		public void Ajouterpoule()
 		{
-			// Uses the highest existing group number, or 1 when there is no pool or none has a
-			// number.
-			short newPoulecode = this.tableau.poules.Max(p => p.POUL_NM_GROUPE) ?? 1;
+			// Uses one more than the highest existing group number, or 1 when there is no pool or
+			// none has a number.
+			short newPoulecode = (short) ((this.tableau.poules.Max(p => p.POUL_NM_GROUPE) ?? 0) + 1);
 
 			this.ListpouleToSave.Clear();
 			this.ListpouleGeneratepartie.Clear();
@@ -1047,7 +1063,7 @@ namespace Mitero.Gestiondivision
 			control.TbAjoutDossard.KeyDown += TbAjoutDossard_KeyDown;
 			control.DataGridpoule.PreviewKeyDown += PouleControlGrid_PreviewKeyDown;
 
-			ListpouleControl.Add(pou, control);
+			ListpouleControl[pou] = control;
 			ListBoxpoules.ItemsSource = ListpouleControl.Values;
 			ListBoxpoules.Items.Refresh();
 
@@ -1105,13 +1121,19 @@ namespace Mitero.Gestiondivision
 
 				pControl.listItemSource.Clear();
 
-				QuadaVan.Services.divisionService.Deletepoule(this.DbContext, pControl.poule, true);
+				WorkDoneNoData workDoneDelete = QuadaVan.Services.divisionService.Deletepoule(this.DbContext, pControl.poule, true);
+				string errorMessage = workDoneDelete.IsOk ? "" : "\n" + workDoneDelete.ErrorMessage;
 
-				Listinscriptions.Sort(insc => insc.Positiontour);
-				SaveListinscription(new List<inscriptionBean>(Listinscriptions));
+				Listinscriptions.Sort(insc => !insc.Positiontour.HasValue ? int.MaxValue : insc.Positiontour);
+				errorMessage += SaveListinscription(new List<inscriptionBean>(Listinscriptions));
 				QuadaVan.Services.divisionService.Savetour(this.DbContext, this.tableau.tour, true);
 				FillComponents();
 				Mouse.OverrideCursor = System.Windows.Input.Cursors.Arrow;
+				if (!string.IsNullOrWhiteSpace(errorMessage))
+				{
+					App.Logger.Error(errorMessage);
+					MessageBox.Show(errorMessage, Mitero.Properties.MiteroRes.MessageBox_Title_Error, MessageBoxButton.OK, MessageBoxImage.Error);
+				}
 			}
 		}
 
@@ -1246,12 +1268,26 @@ namespace Mitero.Gestiondivision
 		}
 
 		#region EventHandler
+		private System.Windows.Forms.Timer inscritsTimer;
+
 		private void Border_Loaded_1(object sender, RoutedEventArgs e)
 		{
-			var timer = new System.Windows.Forms.Timer();
-			timer.Interval = (50);
-			timer.Tick += MyTimer_Tick;
-			timer.Start();
+			if (inscritsTimer == null)
+			{
+				inscritsTimer = new System.Windows.Forms.Timer();
+				inscritsTimer.Interval = (50);
+				inscritsTimer.Tick += MyTimer_Tick;
+				((FrameworkElement) sender).Unloaded += Border_Unloaded_1;
+			}
+			inscritsTimer.Start();
+		}
+
+		private void Border_Unloaded_1(object sender, RoutedEventArgs e)
+		{
+			if (inscritsTimer != null)
+			{
+				inscritsTimer.Stop();
+			}
 		}
 
 		private void MyTimer_Tick(object sender, EventArgs e)
