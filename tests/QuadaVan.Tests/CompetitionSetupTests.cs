@@ -445,8 +445,8 @@ namespace QuadaVan.Tests
                 Assert.Contains(local, grids);
                 Assert.Equal(grids.Select(g => g.GRIL_NB_EQUIPE).OrderBy(n => n), grids.Select(g => g.GRIL_NB_EQUIPE));
 
-                // pouleForm.Ajouterpoule (code = highest group, as the form sets it): saved, grid chosen, matches made.
-                short maxGroupe = tab.poules.Max(p => p.POUL_NM_GROUPE).GetValueOrDefault(1);
+                // pouleForm.Ajouterpoule (code = one more than the highest group, as the form sets it): saved, grid chosen, matches made.
+                short maxGroupe = (short)(tab.poules.Max(p => p.POUL_NM_GROUPE).GetValueOrDefault(0) + 1);
                 var added = new poule
                 {
                     DIV_ID = tab.tour.DIV_ID, division = tab.tour.division, TAB_ID = tab.TAB_ID, POUL_CD = maxGroupe.ToString(), POUL_LB = "Poule 2",

@@ -176,7 +176,12 @@ namespace Mitero.Gestiondivision
         {
             if (HasPendingChanges())
             {
-              Save();
+              WorkDoneNoData workDone = Save();
+              if (!workDone.IsOk)
+              {
+                  MessageBox.Show(workDone.ErrorMessage, Mitero.Properties.MiteroRes.MessageBox_Title_Error, MessageBoxButton.OK, MessageBoxImage.Error);
+                  return;
+              }
             }
 
             PopupPrintpoule popup = new PopupPrintpoule(ListpouleControl.Select(item => new KeyValuePair<poule, List<inscriptionBean>>(item.Key, item.Value.listItemSource.ToList())));
@@ -534,7 +539,7 @@ namespace Mitero.Gestiondivision
             control.listItemSource.Add(new inscriptionBean());
             control.DataGridpoule.ItemsSource = control.listItemSource;
             control.DataGridpoule.Items.Refresh();
-            Listinscriptions.Sort(insc => insc.Positiontour);
+            Listinscriptions.Sort(insc => insc.Positiontour ?? int.MaxValue);
         }
 
         public void RemoveAllinscriptionOfAllpoule()
@@ -554,7 +559,7 @@ namespace Mitero.Gestiondivision
                 control.listItemSource.Clear();
                 control.listItemSource.Add(new inscriptionBean());
             }
-            Listinscriptions.Sort(insc => insc.Positiontour);
+            Listinscriptions.Sort(insc => insc.Positiontour ?? int.MaxValue);
         }
 
         /// <summary>
@@ -727,17 +732,36 @@ namespace Mitero.Gestiondivision
                 ListpouleToSave.Clear();
                 ListpouleGeneratepartie.Clear();
                 RemoveAllinscriptionOfAllpoule();
-                SaveListinscription(Listinscriptions.ToList());
+                string errorMessage = SaveListinscription(Listinscriptions.ToList());
                 foreach (poule poule in ListpouleControl.Keys)
                 {
                     foreach (tableau_partie tabpartie in poule.tableau_parties)
                     {
-                        divisionService.Resettableaupartie(DbContext, tabpartie, false);
+                        WorkDoneNoData workDoneReset = divisionService.Resettableaupartie(DbContext, tabpartie, false);
+                        if (!workDoneReset.IsOk)
+                        {
+                            errorMessage += "\n" + workDoneReset.ErrorMessage;
+                            App.Logger.Error(workDoneReset.ErrorMessage);
+                        }
                     }
-                    divisionService.CleanclassementOfpoule(DbContext, poule);
+                    WorkDoneNoData workDoneClean = divisionService.CleanclassementOfpoule(DbContext, poule);
+                    if (!workDoneClean.IsOk)
+                    {
+                        errorMessage += "\n" + workDoneClean.ErrorMessage;
+                        App.Logger.Error(workDoneClean.ErrorMessage);
+                    }
                 }
-                Save();
+                WorkDoneNoData workDoneSave = Save();
+                if (!workDoneSave.IsOk)
+                {
+                    errorMessage += "\n" + workDoneSave.ErrorMessage;
+                }
                 DbContext.SaveChanges();
+                if (!string.IsNullOrWhiteSpace(errorMessage))
+                {
+                    Mouse.OverrideCursor = Cursors.Arrow;
+                    MessageBox.Show(errorMessage, Mitero.Properties.MiteroRes.MessageBox_Title_Error, MessageBoxButton.OK, MessageBoxImage.Error);
+                }
             }
             Mouse.OverrideCursor = Cursors.Arrow;
         }
@@ -923,9 +947,9 @@ namespace Mitero.Gestiondivision
             }
 
             WorkDone<IEnumerable<tirage>> workDoneTirage = divisionService.GetAlltirageOftableau(DbContext, tableau.TAB_ID);
-            List<tirage> lstTirage = workDoneTirage.Data.ToList();
             if (workDoneTirage.IsOk)
             {
+                List<tirage> lstTirage = workDoneTirage.Data.ToList();
                 foreach (tirage tirage in lstTirage)
                 {
                     divisionService.Deletetirage(DbContext, tirage);
@@ -973,8 +997,8 @@ namespace Mitero.Gestiondivision
         public void Ajouterpoule()
         {
             // Max over a nullable selector gives null when there is no poule or no group, so the
-            // default of 1 applies.
-            short maxGroupe = tableau.poules.Max(p => p.POUL_NM_GROUPE).GetValueOrDefault(1);
+            // default of 0 applies and the new poule takes number 1.
+            short maxGroupe = (short)(tableau.poules.Max(p => p.POUL_NM_GROUPE).GetValueOrDefault(0) + 1);
 
             ListpouleToSave.Clear();
             ListpouleGeneratepartie.Clear();
@@ -1019,7 +1043,7 @@ namespace Mitero.Gestiondivision
             NewControl.parampoule.Click += parampoule_Click;
             NewControl.TbAjoutDossard.KeyDown += TbAjoutDossard_KeyDown;
             NewControl.DataGridpoule.PreviewKeyDown += PouleControlGrid_PreviewKeyDown;
-            ListpouleControl.Add(poule, NewControl);
+            ListpouleControl[poule] = NewControl;
             ListBoxpoules.ItemsSource = ListpouleControl.Values;
             ListBoxpoules.Items.Refresh();
 
@@ -1071,12 +1095,22 @@ namespace Mitero.Gestiondivision
 
                     controltoDeleted.listItemSource.Clear();
 
-                    divisionService.Deletepoule(DbContext, controltoDeleted.poule, true);
-                    Listinscriptions.Sort(insc => insc.Positiontour);
-                    SaveListinscription(Listinscriptions.ToList());
+                    string errorMessage = "";
+                    WorkDoneNoData workDoneDelete = divisionService.Deletepoule(DbContext, controltoDeleted.poule, true);
+                    if (!workDoneDelete.IsOk)
+                    {
+                        errorMessage += "\n" + workDoneDelete.ErrorMessage;
+                        App.Logger.Error(workDoneDelete.ErrorMessage);
+                    }
+                    Listinscriptions.Sort(insc => insc.Positiontour ?? int.MaxValue);
+                    errorMessage += SaveListinscription(Listinscriptions.ToList());
                     divisionService.Savetour(DbContext,tableau.tour, true);
                     FillComponents();
                     Mouse.OverrideCursor = Cursors.Arrow;
+                    if (!string.IsNullOrWhiteSpace(errorMessage))
+                    {
+                        MessageBox.Show(errorMessage, Mitero.Properties.MiteroRes.MessageBox_Title_Error, MessageBoxButton.OK, MessageBoxImage.Error);
+                    }
                 }
             }
         }
@@ -1214,10 +1248,24 @@ namespace Mitero.Gestiondivision
         /// </summary>
         private void Border_Loaded_1(object sender, RoutedEventArgs e)
         {
-            System.Windows.Forms.Timer MyTimer = new System.Windows.Forms.Timer();
-            MyTimer.Interval = 50;
-            MyTimer.Tick += new EventHandler(MyTimer_Tick);  // Everytime timer ticks, timer_Tick will be called
+            if (MyTimer == null)
+            {
+                MyTimer = new System.Windows.Forms.Timer();
+                MyTimer.Interval = 50;
+                MyTimer.Tick += new EventHandler(MyTimer_Tick);  // Everytime timer ticks, timer_Tick will be called
+                ((FrameworkElement)sender).Unloaded += Border_Unloaded_1;
+            }
             MyTimer.Start();
+        }
+
+        private System.Windows.Forms.Timer MyTimer;
+
+        private void Border_Unloaded_1(object sender, RoutedEventArgs e)
+        {
+            if (MyTimer != null)
+            {
+                MyTimer.Stop();
+            }
         }
 
         private void MyTimer_Tick(Object sender, EventArgs e)
