@@ -56,6 +56,7 @@ namespace Mitero.Gestionpot
         private int oldPlaceCreneau { get; set; }
         private long oldPlaceId { get; set; }
         private bool handleSelection = true;
+        private System.Windows.Forms.Timer MyTimer;
 
 
         public FichepotForm()
@@ -479,9 +480,12 @@ namespace Mitero.Gestionpot
 
             System.Windows.Application.Current.MainWindow.Cursor = System.Windows.Input.Cursors.Arrow;
 
-            // The modified flag and isNewpot are cleared after either outcome of the save.
-            BeanKey.IsModified = false;
-            isNewpot = false;
+            // The modified flag and isNewpot are cleared only after a successful save.
+            if (response.IsOk)
+            {
+                BeanKey.IsModified = false;
+                isNewpot = false;
+            }
 
             return result;
         }
@@ -656,7 +660,6 @@ namespace Mitero.Gestionpot
             WorkDoneNoData validateResult = IspotValid();
             if (validateResult.IsOk)
             {
-                isNewpot = true;
                 // When generatepot is false, the user is asked for confirmation only if the pot
                 // already has stored rows. An empty pot is generated without asking.
                 if (!generatepot)
@@ -674,6 +677,7 @@ namespace Mitero.Gestionpot
                 }
                 if (generatepot)
                 {
+                    isNewpot = true;
                     System.Windows.Application.Current.MainWindow.Cursor = System.Windows.Input.Cursors.Wait;
                     // On recupere la liste des identifdants pour la suppression et donc on donne les id non nul
                     listIdLigne = new List<long>();
@@ -912,6 +916,8 @@ namespace Mitero.Gestionpot
             if (result == MessageBoxResult.Yes)
             {
                 potLigneBean potLigneBean = DataGridpot.CurrentItem as potLigneBean;
+                if (potLigneBean == null)
+                    return;
                 // A removed row is marked UPDATED and kept in deletedpotLigneBean, so the next
                 // save deletes it.
                 potLigneBean.BeanState = BeanState.UPDATED;
@@ -1749,9 +1755,8 @@ namespace Mitero.Gestionpot
                             }
                             if (newCellBean.potTabpartieBean != null)
                             {
-                                // The slot is the row's position plus 1. This matches NmOrdre only
-                                // while rows are numbered 1..n with no gaps.
-                                newCellBean.potTabpartieBean.Creneau = dataGrid.Items.IndexOf(line) + 1; //add 1 because index start at 0
+                                // The slot is the row's NmOrdre.
+                                newCellBean.potTabpartieBean.Creneau = line.NmOrdre;
                                 newCellBean.potTabpartieBean.Table = newCell;
                             }
                         }
@@ -1986,7 +1991,7 @@ namespace Mitero.Gestionpot
                             IEnumerable<pottableaupartieBean> dropSource = dropFrom.ItemsSource as IEnumerable<pottableaupartieBean>;
                             // A party from the list can only land on a pot row, not back on the
                             // parties grid.
-                            if (dropRow.DataContext is potLigneBean)
+                            if (dropRow != null && dropRow.DataContext is potLigneBean)
                             {
                                 if (dropCell != null && dropCell.Column.Header.ToString() != Mitero.Properties.MiteroRes.Mont &&
                                     dropCell.Column.Header.ToString() != Mitero.Properties.MiteroRes.Horaire &&
@@ -2023,7 +2028,11 @@ namespace Mitero.Gestionpot
                     if (result == MessageBoxResult.No)
                     {
                         var combo = (ComboBox)sender;
-                        handleSelection = false;
+                        if (e.RemovedItems.Count > 0)
+                        {
+                            handleSelection = false;
+                            combo.SelectedItem = e.RemovedItems[0];
+                        }
                         return;
                     }
                     // Changing the event type deletes every chosen tableau of the pot, then
@@ -2370,13 +2379,23 @@ namespace Mitero.Gestionpot
         private void DataGridpot_Loaded(object sender, RoutedEventArgs e)
         {
             //on prepare un timer assez particulier permettant de recalculer a chaque fois que l'on rentre dans la fonction
-            System.Windows.Forms.Timer MyTimer = new System.Windows.Forms.Timer();
-            // The timer runs every 50 ms for as long as the form lives. It is started on each
-            // Loaded event, so each load adds another running timer.
-            MyTimer.Interval = 50;
-            MyTimer.Tick += new EventHandler(MyTimer_Tick);
+            // The timer runs every 50 ms while the grid is loaded. It is created once, started on
+            // each Loaded event and stopped on Unloaded.
+            if (MyTimer == null)
+            {
+                MyTimer = new System.Windows.Forms.Timer();
+                MyTimer.Interval = 50;
+                MyTimer.Tick += new EventHandler(MyTimer_Tick);
+                DataGridpot.Unloaded += DataGridpot_Unloaded;
+            }
             MyTimer.Start();
 
+        }
+
+        private void DataGridpot_Unloaded(object sender, RoutedEventArgs e)
+        {
+            if (MyTimer != null)
+                MyTimer.Stop();
         }
 
         private void MyTimer_Tick(object sender, System.EventArgs e)
