@@ -165,7 +165,7 @@ namespace Mitero.Gestionpot
                 WorkDoneNoData internalResult = potService.Deletepot(DbContext, result.Data, true);
                 if (internalResult.IsOk)
                 {
-                    listItemsSource.Remove(DataGridResults.SelectedItem as potBean);
+                    listItemsSource.Remove(listItemsSource.FirstOrDefault(b => b.ID == ID));
                 }
                 else
                 {
