@@ -29,8 +29,8 @@ namespace Mitero
         /// <summary>
         /// PotLies holds flat pairs: an even index holds the first member and the next index the
         /// second. An odd count makes the last PotLies[i + 1] throw. Each pair extends the first
-        /// network already holding one of its members. For example, (A,B),(B,C),(D,E) gives [A,B,C]
-        /// and [D,E].
+        /// network already holding one of its members, and a network holding the other member is
+        /// merged into it. For example, (A,B),(B,C),(D,E) gives [A,B,C] and [D,E].
         /// </summary>
         public static List<List<string>> GetNetworkFromPotLies()
         {
@@ -41,23 +41,32 @@ namespace Mitero
                 string numLicPere = PotLies[i];
                 string numLicFils = PotLies[i + 1];
                 bool descArbre = false;
+                int cible = -1;
                 // On parcours dans liste des parentées existantes
                 for (int j = 0; j < net.Count; j++)
                 {
-                    // Si l'ascendant de la ligne courante appartient à cette parentée alors on rajoute le descendant i.e. le lien
-                    if (net[j].Contains(numLicPere) && !net[j].Contains(numLicFils))
+                    if (!net[j].Contains(numLicPere) && !net[j].Contains(numLicFils))
+                        continue;
+                    if (cible == -1)
                     {
-                        net[j].Add(numLicFils);
+                        cible = j;
+                        // Si l'ascendant de la ligne courante appartient à cette parentée alors on rajoute le descendant i.e. le lien
+                        if (!net[j].Contains(numLicFils))
+                            net[j].Add(numLicFils);
+                        // Si le descendant de la ligne courante appartient à cette parentée alors on rajoute l'ascendant i.e. le lien
+                        if (!net[j].Contains(numLicPere))
+                            net[j].Add(numLicPere);
                         descArbre = true;
-                        // This ends the scan, so a pair extends one network only.
-                        j = net.Count;
                     }
-                    // Si le descendant de la ligne courante appartient à cette parentée alors on rajoute l'ascendant i.e. le lien
-                    else if (net[j].Contains(numLicFils) && !net[j].Contains(numLicPere))
+                    else
                     {
-                        net[j].Add(numLicPere);
-                        descArbre = true;
-                        j = net.Count;
+                        foreach (string num in net[j])
+                        {
+                            if (!net[cible].Contains(num))
+                                net[cible].Add(num);
+                        }
+                        net.RemoveAt(j);
+                        j--;
                     }
                 }
                 // Aucune parentée contient l'ascendant et le descendant du lien donc on cree une nouvelle parentée
