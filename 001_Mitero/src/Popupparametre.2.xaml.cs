@@ -86,7 +86,7 @@ namespace Mitero
 
             // The limit must parse as an int, but it stays a string in PARM_LB and is saved as
             // typed.
-            if (!int.TryParse(paramLimitSearch.PARM_LB, out limitsearchNumber))
+            if (paramLimitSearch != null && !int.TryParse(paramLimitSearch.PARM_LB, out limitsearchNumber))
             {
                 result += "\n" + MiteroRes.Error_Limit_Search_Not_Numeric;
             }
