@@ -108,12 +108,17 @@ namespace Mitero.UI.Component
             // items the query reads.
             var sortedItemsList = sortedItems.ToList();
 
-            foreach (var item in sortedItemsList)
+            for (int i = 0; i < sortedItemsList.Count; i++)
             {
                 // Each step moves one item to its final index, raising a Move notification instead
-                // of a Reset. IndexOf finds the first equal element, so duplicates may not end
-                // fully in order, and the many scans are quadratic.
-                this.Move(this.IndexOf(item), sortedItemsList.IndexOf(item));
+                // of a Reset. The search starts at the first unplaced index, so equal items keep
+                // their sorted order. The many scans are quadratic.
+                int oldIndex = i;
+                while (!EqualityComparer<T>.Default.Equals(this[oldIndex], sortedItemsList[i]))
+                {
+                    oldIndex++;
+                }
+                this.Move(oldIndex, i);
             }
         }
     }
