@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Data;
 using System.Windows.Interop;
+using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Media.Imaging;
 using QuadaVan.Commons;
@@ -19,12 +20,28 @@ namespace Mitero.UI.Converter
 
 			 // OK and WARNING get their own icon; any other status shows the error icon.
 			 if (statut == EnumImportStatus.OK ) 
-				return Imaging.CreateBitmapSourceFromHBitmap(Properties.MiteroRes.OK16.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+				return ToBitmapSource(Properties.MiteroRes.OK16);
 			 else if (statut == EnumImportStatus.WARNING)
-				 return Imaging.CreateBitmapSourceFromHBitmap(Properties.MiteroRes.Warning16.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+				 return ToBitmapSource(Properties.MiteroRes.Warning16);
 			 else
-				 return Imaging.CreateBitmapSourceFromHBitmap(Properties.MiteroRes.Error16.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+				 return ToBitmapSource(Properties.MiteroRes.Error16);
 			 
+		}
+
+		[DllImport("gdi32.dll")]
+		private static extern bool DeleteObject(IntPtr hObject);
+
+		private static BitmapSource ToBitmapSource(System.Drawing.Bitmap bitmap)
+		{
+			IntPtr hBitmap = bitmap.GetHbitmap();
+			try
+			{
+				return Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+			}
+			finally
+			{
+				DeleteObject(hBitmap);
+			}
 		}
 
 		/// <summary>
