@@ -163,8 +163,11 @@ namespace Mitero.UI.Tools
                 }
             }
 
-            // Reached on every close not answered Cancel, even when e.Cancel was set above. An
-            // invalid connection here shuts the application down.
+            // Reached on every close not cancelled above. An invalid connection here shuts the
+            // application down.
+            if (e.Cancel)
+                return;
+
             if (!ValidateConnection().IsOk)
             {
                 MessageBox.Show(MiteroRes.MiteroDataBaseConfigurationNOTOK_MiteroRestart, MiteroRes.MessageBox_Title_Error, MessageBoxButton.OK, MessageBoxImage.Error);
