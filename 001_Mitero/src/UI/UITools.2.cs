@@ -602,10 +602,10 @@ namespace Mitero.UI
 
                 DateTime? tourDate = tour.TOUR_DT;
                 var o = pkg.Workbook.Names["Date"];
-                if (o != null)
+                if (o != null && tourDate.HasValue)
                 {
                     // Setting the workbook name "Date" feeds the template's formulas. If the
-                    // template defines this name but the tour has no date, Value throws.
+                    // tour has no date, the name keeps its template value.
                     o.Value = tourDate.Value;
                 }
 
