@@ -102,9 +102,11 @@ namespace Mitero.UI
         {
             try
             {
-                // Pulls in settings saved by a previous installation before the connection string
-                // is overwritten, so Save keeps them.
-                Settings.Default.Upgrade();
+                // Pulls in settings saved by a previous installation, while this version has not
+                // stored a connection string yet, before it is overwritten, so Save keeps them.
+                _ = Settings.Default.ConnectString;
+                if (Settings.Default.PropertyValues["ConnectString"].UsingDefaultValue)
+                    Settings.Default.Upgrade();
                 Settings.Default.ConnectString = pConnectionStringInfo.ToString();
                 Settings.Default.Save();
 
