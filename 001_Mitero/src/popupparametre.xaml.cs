@@ -78,7 +78,7 @@ namespace Mitero
             string errMsg = null;
             // Only parsing is checked, not range. int.TryParse accepts surrounding whitespace,
             // e.g. " 50 ", and the text is stored unchanged.
-            if (!int.TryParse(paramLimitSearch.PARM_LB, out parsedParam))
+            if (paramLimitSearch != null && !int.TryParse(paramLimitSearch.PARM_LB, out parsedParam))
             {
                 errMsg += "\n" + Properties.MiteroRes.Error_Limit_Search_Not_Numeric;
             }
