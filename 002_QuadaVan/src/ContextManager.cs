@@ -89,17 +89,19 @@ namespace QuadaVan
         {
             try
             {
-                MySqlConnection cnx = new MySqlConnection(connectStringInfo.ConnectString);
-                cnx.Open();
-                using (MySqlCommand c = cnx.CreateCommand())
+                using (MySqlConnection cnx = new MySqlConnection(connectStringInfo.ConnectString))
                 {
-                    c.CommandType = CommandType.Text;
-                    c.CommandTimeout = (int)ConnectStringInfo.CheckTimeOut;
+                    cnx.Open();
+                    using (MySqlCommand c = cnx.CreateCommand())
+                    {
+                        c.CommandType = CommandType.Text;
+                        c.CommandTimeout = (int)ConnectStringInfo.CheckTimeOut;
 
-                    // CURDATE reads no table, so this succeeds on any reachable server whatever
-                    // its schema.
-                    c.CommandText = "SELECT CURDATE()";
-                    c.ExecuteNonQuery();
+                        // CURDATE reads no table, so this succeeds on any reachable server whatever
+                        // its schema.
+                        c.CommandText = "SELECT CURDATE()";
+                        c.ExecuteNonQuery();
+                    }
                 }
                 return WorkDoneNoData.OK;
             }
