@@ -163,7 +163,7 @@ namespace QuadaVan.Exchange.Export.PDF
 
                 body.AddCell(CreateCellTextMid(inscrit.CategorieSportiveCode, Font8, 1, 2, cadre5, cadre6, 0, 0.5d, BaseColor.BLACK));
                 // The cast to int shows whole points only.
-                body.AddCell(CreateCellTextMid(((int)inscrit.NbPoint).ToString(), Font8, 1, 2, cadre5, cadre6, 0, 0.5d, BaseColor.BLACK));
+                body.AddCell(CreateCellTextMid(inscrit.NbPoint == null ? "" : ((int)inscrit.NbPoint).ToString(), Font8, 1, 2, cadre5, cadre6, 0, 0.5d, BaseColor.BLACK));
                 if (tableau.tour.division.epreuve.EPRV_FG == Constant.FG_epreuve_CRITERIUM)
                 {
                     body.AddCell(CreateCellTextMid(inscrit.StrPointstableau, Font8, 1, 2, cadre5, cadre6, 0, 0.5d, BaseColor.BLACK));
