@@ -33,7 +33,7 @@ namespace QuadaVan.Exchange.Export.Xls
             SetCellValue(CurrentWorksheet.Range[rowIndex, 7], itemToWrite.inscription1.Place.HasValue ? itemToWrite.inscription1.Place : 0);
             SetCellValue(CurrentWorksheet.Range[rowIndex, 8], itemToWrite.inscription1.NbPoint.HasValue ? itemToWrite.inscription1.NbPoint : 0.0M);
             SetCellValue(CurrentWorksheet.Range[rowIndex, 9], itemToWrite.inscription1.FgEchelon);
-            // isCorpo switches only columns 10-11 to the corporate club number and name.
+            // isCorpo switches only columns 10-11 and 20-21 to the corporate club number and name.
             if (isCorpo)
             {
                 SetCellValue(CurrentWorksheet.Range[rowIndex, 10], itemToWrite.inscription1.NumclubCorpo);
@@ -54,8 +54,16 @@ namespace QuadaVan.Exchange.Export.Xls
             SetCellValue(CurrentWorksheet.Range[rowIndex, 17], itemToWrite.inscription2.Place.HasValue ? itemToWrite.inscription2.Place : 0);
             SetCellValue(CurrentWorksheet.Range[rowIndex, 18], itemToWrite.inscription2.NbPoint.HasValue ? itemToWrite.inscription2.NbPoint : 0.0M);
             SetCellValue(CurrentWorksheet.Range[rowIndex, 19], itemToWrite.inscription2.FgEchelon);
-            SetCellValue(CurrentWorksheet.Range[rowIndex, 20], itemToWrite.inscription2.Numclub);
-            SetCellValue(CurrentWorksheet.Range[rowIndex, 21], itemToWrite.inscription2.club);
+            if (isCorpo)
+            {
+                SetCellValue(CurrentWorksheet.Range[rowIndex, 20], itemToWrite.inscription2.NumclubCorpo);
+                SetCellValue(CurrentWorksheet.Range[rowIndex, 21], itemToWrite.inscription2.clubCorpo);
+            }
+            else
+            {
+                SetCellValue(CurrentWorksheet.Range[rowIndex, 20], itemToWrite.inscription2.Numclub);
+                SetCellValue(CurrentWorksheet.Range[rowIndex, 21], itemToWrite.inscription2.club);
+            }
             
             SetCellValue(CurrentWorksheet.Range[rowIndex, 22], Convert.ToInt32(itemToWrite.Isjoueur2Win));
 
