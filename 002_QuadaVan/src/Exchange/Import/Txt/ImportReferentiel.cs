@@ -245,8 +245,10 @@ namespace QuadaVan.Exchange.Import.Txt
                                         }
                                     }
 
-                                    // Roots are written first, each followed by all its
-                                    // descendants.
+                                    // Roots, and organisations whose parent is not in the block,
+                                    // are written first, each followed by all its descendants.
+                                    rootStructures.AddRange(orgaStructures.Where(o => o.ParentId.HasValue && !orgaStructures.Any(p => p.OrgaId == o.ParentId.Value) && !rootStructures.Contains(o)).ToList());
+
                                     foreach (var rootStructure in rootStructures)
                                     {
                                         writer.WriteLine(rootStructure.Line);
