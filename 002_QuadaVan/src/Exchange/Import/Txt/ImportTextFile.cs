@@ -94,6 +94,8 @@ namespace QuadaVan.Exchange.Import.Txt
                     var nmLine = 1;
 
                     var connection = MiteroDAL.OpenConnection();
+                    try
+                    {
 
                     // Any exception thrown before Commit rolls back everything. The ImportLine
                     // implementations shown catch their own failures and return an error result.
@@ -170,7 +172,11 @@ namespace QuadaVan.Exchange.Import.Txt
                         worker?.ReportProgress(100, Resources.Succes_Import);
                     }
 
-                    connection.Close();
+                    }
+                    finally
+                    {
+                        connection.Close();
+                    }
                 }
 
                 // Only a temporary copy is deleted, never the caller's file.
