@@ -291,7 +291,14 @@ namespace QuadaVan
             if (connection == null)
             {
                 connection = MiteroDAL.OpenConnection();
-                retdata = CreateTransaction(connection, psName, listParameter);
+                try
+                {
+                    retdata = CreateTransaction(connection, psName, listParameter);
+                }
+                finally
+                {
+                    MiteroDAL.CloseConnection(connection);
+                }
             }
             else
                 retdata = CreateTransaction(connection, psName, listParameter);
