@@ -259,7 +259,11 @@ namespace QuadaVan.Models.Bean
                 else
                 {
                     if (!IsForfait1)
+                    {
+                        _isjoueur1Win = false;
+                        _isjoueur2Win = false;
                         _isNotForfait = true;
+                    }
                 }
                 SetValueListNumjoueurWin();
                 OnPropertyChanged(() => this.IsForfait1);
