@@ -210,6 +210,8 @@ namespace QuadaVan.Services
                 {
                     foreach (tableau_partie item in poule.tableau_parties)
                     {
+                        if (item.partie == null)
+                            continue;
                         // Slots whose first or second entry id is -101 are skipped; all other
                         // slots contribute their match.
                         if (item.INSC_ID == -101L && item.INSC_ID != null)
@@ -223,6 +225,8 @@ namespace QuadaVan.Services
                 {
                     foreach (tableau_partie item in niv.tableau_parties)
                     {
+                        if (item.partie == null)
+                            continue;
                         if (item.INSC_ID == -101L && item.INSC_ID != null)
                             continue;
                         if (item.INS_INSC_ID == -101L && item.INS_INSC_ID != null)
