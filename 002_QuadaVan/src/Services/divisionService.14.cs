@@ -324,7 +324,7 @@ namespace QuadaVan.Services
                         foreach (tableau_partie item in niv.tableau_parties.Reverse())
                         {
                             // If inscritAbsentList contains the Winner of the niveau
-                            if (_inscritAbsentList.Contains(item.INSC_ID.Value))
+                            if (item.INSC_ID.HasValue && _inscritAbsentList.Contains(item.INSC_ID.Value))
                             {
                                 item.INSC_ID = Constant.INSC_ABSENT_ID;
                                 item.partie.LIC_ID = Constant.INSC_ABSENT_ID;
@@ -334,7 +334,7 @@ namespace QuadaVan.Services
                                 item.partie.PARTI_BL_GAGNE2 = 0;
                             }
                             // If inscritAbsentList contains the Looser of the niveau
-                            else if (_inscritAbsentList.Contains(item.INS_INSC_ID.Value))
+                            else if (item.INS_INSC_ID.HasValue && _inscritAbsentList.Contains(item.INS_INSC_ID.Value))
                             {
                                 item.INS_INSC_ID = Constant.INSC_ABSENT_ID;
                                 item.partie.LIC_LIC_ID = Constant.INSC_ABSENT_ID;
@@ -349,9 +349,9 @@ namespace QuadaVan.Services
                             {
                                 // The absent placeholder id is never added to the list, so absent
                                 // slots are not carried forward as players.
-                                if (item.INSC_ID.Value != Constant.INSC_ABSENT_ID)
+                                if (item.INSC_ID.HasValue && item.INSC_ID.Value != Constant.INSC_ABSENT_ID)
                                     _inscritAbsentList.Add(item.INSC_ID.Value);
-                                if (item.INS_INSC_ID.Value != Constant.INSC_ABSENT_ID)
+                                if (item.INS_INSC_ID.HasValue && item.INS_INSC_ID.Value != Constant.INSC_ABSENT_ID)
                                     _inscritAbsentList.Add(item.INS_INSC_ID.Value);
                             }
 
