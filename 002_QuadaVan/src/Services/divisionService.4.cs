@@ -168,10 +168,10 @@ namespace QuadaVan.Services
                         }
                     }
 
-                    // Key 0 also passes this filter, so unranked players are placed here as well
-                    // as triggering absent entries below. The final sort at return time fixes the
+                    // Key 0 is excluded by this filter, so unranked players only trigger absent
+                    // entries below. The final sort at return time fixes the
                     // order, not the dictionary's.
-                    IEnumerable<KeyValuePair<int, List<inscription>>> dicoResult = dico.Where(kv => kv.Key >= 0);
+                    IEnumerable<KeyValuePair<int, List<inscription>>> dicoResult = dico.Where(kv => kv.Key > 0);
                     foreach (KeyValuePair<int, List<inscription>> kv in dicoResult)
                     {
                         foreach (inscription inscr in kv.Value)
