@@ -154,6 +154,8 @@ namespace QuadaVan.Services
                     SetmancheScore(listmanche[4], bean.manche5, ref NBpoint1, ref NBpoint2, bean.IsManche5Negatif);
                     SetmancheScore(listmanche[5], bean.manche6, ref NBpoint1, ref NBpoint2, bean.IsManche6Negatif);
                     SetmancheScore(listmanche[6], bean.manche7, ref NBpoint1, ref NBpoint2, bean.IsManche7Negatif);
+                    tablpartie.partie.PARTI_NB_POINT1 = NBpoint1;
+                    tablpartie.partie.PARTI_NB_POINT2 = NBpoint2;
 
                     bean.BeanState = BeanState.Unchanged;
 
@@ -485,10 +487,11 @@ namespace QuadaVan.Services
                 // ReplaceinscriptionInpartieOfpoule splits it on '/' and parses both halves, so
                 // the format must stay the same on both sides.
                 tabpartie.TABPART_LB_PARTIE = nbjoueurOne.ToString() + "/" + nbjoueurTwo.ToString();
-                // Counts every row of tableau_partie, not only this poule's. With 40 rows the new
-                // one gets 41. The SaveChanges below commits each row so that the next call counts
-                // it.
-                tabpartie.TABPART_NM_TABLEAU = bdd.tableau_partie.Count() + 1;
+                // Takes the highest number over every row of tableau_partie, not only this poule's.
+                // With 40 as the highest the new one gets 41. The SaveChanges below commits each row
+                // so that the next call sees it.
+                var maxTableau = bdd.tableau_partie.Max(t => (int?)t.TABPART_NM_TABLEAU);
+                tabpartie.TABPART_NM_TABLEAU = (maxTableau ?? 0) + 1;
                 tabpartie.TABPART_BL_CLST = 0;
                 // The tableau_partie id is the same as its partie's id, and GettableaupartieById
                 // looks it up by that value.
@@ -550,6 +553,7 @@ namespace QuadaVan.Services
                     // stay tracked by the context.
                     int numPlayerOne = int.Parse(playerposition[0]);
                     int numPlayerTwo = int.Parse(playerposition[1]);
+                    bool hadAbsent = tabpart.INSC_ID == Constant.INSC_ABSENT_ID || tabpart.INS_INSC_ID == Constant.INSC_ABSENT_ID;
                     // replace inscription 
                     inscriptionBean found1 = listNewinscription.Where(insc => insc.Positionpoule == numPlayerOne).FirstOrDefault();
                     if (found1 == null)
@@ -604,6 +608,11 @@ namespace QuadaVan.Services
                     {
                         tabpart.partie.PARTI_BL_GAGNE1 = 0;
                         tabpart.partie.PARTI_BL_GAGNE2 = 1;
+                    }
+                    else if (hadAbsent && tabpart.INSC_ID != Constant.INSC_ABSENT_ID && tabpart.INS_INSC_ID != Constant.INSC_ABSENT_ID)
+                    {
+                        tabpart.partie.PARTI_BL_GAGNE1 = 0;
+                        tabpart.partie.PARTI_BL_GAGNE2 = 0;
                     }
                 }
                 // One save covers every match of the poule.
