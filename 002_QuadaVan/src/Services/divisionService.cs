@@ -213,6 +213,7 @@ namespace QuadaVan.Services
 					wlsToursBeans = pBdd.tableaux
 					.Where(tab => tab.tour.division.epreuve.EPRV_FG.Equals(Constant.FG_epreuve_CRITERIUM) &&
 							  (pDivisionCriterion.IdEpreuve == null || tab.tour.division.epreuve.EPRV_ID == pDivisionCriterion.IdEpreuve))
+					.OrderByDescending(tab => tab.tour.TOUR_DT).ThenBy(tab => tab.tour.division.DIV_LB)
 					.Take(int.Parse(ContextManager.Parameters[Commons.Constant.parametre_LIMIT_SEARCH]))
 					.Select(tab => new divisionBean()
 					{
@@ -238,6 +239,7 @@ namespace QuadaVan.Services
 					wlsToursBeans = pBdd.tableaux
 					 .Where(tab => !tab.tour.division.epreuve.EPRV_FG.Equals(Constant.FG_epreuve_CRITERIUM) &&
 									(pDivisionCriterion.IdEpreuve == null || tab.tour.division.epreuve.EPRV_ID == pDivisionCriterion.IdEpreuve))
+					.OrderByDescending(tab => tab.tour.TOUR_DT).ThenBy(tab => tab.tour.division.DIV_LB)
 					.Take(int.Parse(ContextManager.Parameters[Commons.Constant.parametre_LIMIT_SEARCH]))
 					.Select(tab => new divisionBean()
 					{
@@ -262,7 +264,8 @@ namespace QuadaVan.Services
 				// Rows with no round date go first, followed by the dated rows.
 				var lsDatetourNull = wlsToursBeans.Where(bean => bean.Datetour == null) ;
 				wlsToursBeans = wlsToursBeans.Where(bean => bean.Datetour != null);
-				wlsToursBeans = lsDatetourNull.Concat(wlsToursBeans);
+				wlsToursBeans = lsDatetourNull.Concat(wlsToursBeans)
+					.OrderBy(bean => bean.Datetour == null ? 0 : 1).ThenByDescending(bean => bean.Datetour).ThenBy(bean => bean.divisionLibelle);
 				// The query is deferred and runs when the caller enumerates it, after this method
 				// returns. The context must still be open then, and errors raised at that point
 				// are not caught here.
@@ -295,6 +298,7 @@ namespace QuadaVan.Services
 					lTourByTableau = pBdd.tableaux
 								.Where(tab => tab.tour.division.epreuve.EPRV_ID == pEpreuveBean.ID &&
 									tab.tour.DIV_ID != Constant.ID_VALEUR_BASE)
+								.OrderByDescending(tab => tab.tour.TOUR_DT).ThenBy(tab => tab.tour.division.DIV_LB)
 								.Take(int.Parse(ContextManager.Parameters[Commons.Constant.parametre_LIMIT_SEARCH]))
 								.Select(tab => new divisionBean()
 								{
@@ -321,6 +325,7 @@ namespace QuadaVan.Services
 					// with no round or group data, sorted by ascending label.
 					lTourByTableau = pBdd.divisions.Where(div => div.epreuve.EPRV_ID == pEpreuveBean.ID &&
 								div.DIV_ID != Constant.ID_VALEUR_BASE)
+							.OrderBy(div => div.DIV_LB)
 							.Take(int.Parse(ContextManager.Parameters[Commons.Constant.parametre_LIMIT_SEARCH]))
 							.Select(div => new divisionBean()
 							{
