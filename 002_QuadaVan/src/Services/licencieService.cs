@@ -243,10 +243,11 @@ namespace QuadaVan.Services
 
 
 
-                // The limit is applied before sorting, so the capped rows are not necessarily the
-                // first names alphabetically. A missing or non-numeric limit parameter makes
+                // Rows are sorted before the limit is applied, so the capped rows are the first
+                // names alphabetically. A missing or non-numeric limit parameter makes
                 // int.Parse throw, which gives DAO_ERROR.
                 var lics = liclist
+                                  .OrderBy(l => l.PERS_LB_NOM).ThenBy(l => l.PERS_LB_PRENOM)
                                   .Take(int.Parse(ContextManager.Parameters[Constant.parametre_LIMIT_SEARCH]))
                                   .Select(l =>
                                       new licencieBean
