@@ -49,11 +49,11 @@ namespace QuadaVan.Services
                         listpot = listpot.Where(pot => pot.POT_LB.StartsWith(POT_LB) && pot.POT_DT == POT_DT);
                     }
                 }
-                // The LIMIT_SEARCH cap is applied before ordering, and the returned sequence is
+                // The LIMIT_SEARCH cap keeps the newest pots, and the returned sequence is
                 // ordered by date, newest first. A missing or non-numeric LIMIT_SEARCH throws,
                 // returned as DAO_ERROR. The query is deferred and runs when the caller enumerates
                 // it, so database errors at that point surface outside this method.
-                var listpotBean = listpot.Take(int.Parse(ContextManager.Parameters[Constant.parametre_LIMIT_SEARCH])).Select(pot => new potBean() { ID = pot.POT_ID, potLB = pot.POT_LB, potDT = pot.POT_DT }).OrderBy(bean => bean.potLB);
+                var listpotBean = listpot.OrderByDescending(pot => pot.POT_DT).ThenBy(pot => pot.POT_LB).Take(int.Parse(ContextManager.Parameters[Constant.parametre_LIMIT_SEARCH])).Select(pot => new potBean() { ID = pot.POT_ID, potLB = pot.POT_LB, potDT = pot.POT_DT }).OrderBy(bean => bean.potLB);
                 return WorkDone<IEnumerable<potBean>>.BuildOk(listpotBean.OrderByDescending(date => date.potDT));
             }
 
@@ -644,21 +644,22 @@ namespace QuadaVan.Services
                 IEnumerable<pottableauBean> listTabBean = null;
                 if (!isCriterium)//cas tableaux de compétition et mixtes
                 {
-                    // The LIMIT_SEARCH cap applies before ordering, and the alias falls back to
+                    // The LIMIT_SEARCH cap keeps the newest tableaux, and the alias falls back to
                     // the division code. Criterium entries also carry the tour number and group
                     // label.
-                    listTabBean = bdd.tableaux.Where(tab => !tab.tour.division.epreuve.EPRV_FG.Equals(Constant.FG_epreuve_CRITERIUM)).Take(int.Parse(ContextManager.Parameters[Constant.parametre_LIMIT_SEARCH])).Select(tab => new pottableauBean() { ID = tab.tour.division.DIV_ID, IdTab = tab.TAB_ID, Idtour = tab.tour.TOUR_ID, Typeepreuve = tab.tour.division.epreuve.EPRV_FG, Codeepreuve = tab.tour.division.epreuve.EPRV_CD, epreuveLibelle = tab.tour.division.epreuve.EPRV_LB, divisionLibelle = tab.tour.division.DIV_LB, organisme = tab.tour.division.organisme.ORGA_LB, Codedivision = tab.tour.division.DIV_CD, Nmtour = null, Datetour = tab.tour.TOUR_DT, GroupeLibelle = null, GroupeCode = tab.TAB_NB_GROUPE, Alias = tab.TAB_ALIAS == null ? tab.tour.division.DIV_CD : tab.TAB_ALIAS }).OrderByDescending(bean => bean.Datetour).ThenBy(bean => bean.divisionLibelle);
+                    listTabBean = bdd.tableaux.Where(tab => !tab.tour.division.epreuve.EPRV_FG.Equals(Constant.FG_epreuve_CRITERIUM)).OrderByDescending(tab => tab.tour.TOUR_DT).ThenBy(tab => tab.tour.division.DIV_LB).Take(int.Parse(ContextManager.Parameters[Constant.parametre_LIMIT_SEARCH])).Select(tab => new pottableauBean() { ID = tab.tour.division.DIV_ID, IdTab = tab.TAB_ID, Idtour = tab.tour.TOUR_ID, Typeepreuve = tab.tour.division.epreuve.EPRV_FG, Codeepreuve = tab.tour.division.epreuve.EPRV_CD, epreuveLibelle = tab.tour.division.epreuve.EPRV_LB, divisionLibelle = tab.tour.division.DIV_LB, organisme = tab.tour.division.organisme.ORGA_LB, Codedivision = tab.tour.division.DIV_CD, Nmtour = null, Datetour = tab.tour.TOUR_DT, GroupeLibelle = null, GroupeCode = tab.TAB_NB_GROUPE, Alias = tab.TAB_ALIAS == null ? tab.tour.division.DIV_CD : tab.TAB_ALIAS }).OrderByDescending(bean => bean.Datetour).ThenBy(bean => bean.divisionLibelle);
 
                 }
                 else//cas des tablaeux de criterium
                 {
-                    listTabBean = bdd.tableaux.Where(tab => tab.tour.division.epreuve.EPRV_FG.Equals(Constant.FG_epreuve_CRITERIUM)).Take(int.Parse(ContextManager.Parameters[Constant.parametre_LIMIT_SEARCH])).Select(tab => new pottableauBean() { ID = tab.tour.division.DIV_ID, IdTab = tab.TAB_ID, Idtour = tab.tour.TOUR_ID, Typeepreuve = tab.tour.division.epreuve.EPRV_FG, Codeepreuve = tab.tour.division.epreuve.EPRV_CD, epreuveLibelle = tab.tour.division.epreuve.EPRV_LB, divisionLibelle = tab.tour.division.DIV_LB, organisme = tab.tour.division.organisme.ORGA_LB, Codedivision = tab.tour.division.DIV_CD, Nmtour = tab.tour.TOUR_NM, Datetour = tab.tour.TOUR_DT, GroupeLibelle = tab.TAB_LB, GroupeCode = tab.TAB_NB_GROUPE, Alias = tab.TAB_ALIAS == null ? tab.tour.division.DIV_CD : tab.TAB_ALIAS }).OrderByDescending(bean => bean.Datetour).ThenBy(bean => bean.divisionLibelle);
+                    listTabBean = bdd.tableaux.Where(tab => tab.tour.division.epreuve.EPRV_FG.Equals(Constant.FG_epreuve_CRITERIUM)).OrderByDescending(tab => tab.tour.TOUR_DT).ThenBy(tab => tab.tour.division.DIV_LB).Take(int.Parse(ContextManager.Parameters[Constant.parametre_LIMIT_SEARCH])).Select(tab => new pottableauBean() { ID = tab.tour.division.DIV_ID, IdTab = tab.TAB_ID, Idtour = tab.tour.TOUR_ID, Typeepreuve = tab.tour.division.epreuve.EPRV_FG, Codeepreuve = tab.tour.division.epreuve.EPRV_CD, epreuveLibelle = tab.tour.division.epreuve.EPRV_LB, divisionLibelle = tab.tour.division.DIV_LB, organisme = tab.tour.division.organisme.ORGA_LB, Codedivision = tab.tour.division.DIV_CD, Nmtour = tab.tour.TOUR_NM, Datetour = tab.tour.TOUR_DT, GroupeLibelle = tab.TAB_LB, GroupeCode = tab.TAB_NB_GROUPE, Alias = tab.TAB_ALIAS == null ? tab.tour.division.DIV_CD : tab.TAB_ALIAS }).OrderByDescending(bean => bean.Datetour).ThenBy(bean => bean.divisionLibelle);
 
                 }
                 //on recupere d'abord les éléments dont la date est null et ensuite on concatène les éléments avec une date avec la liste précédemment créée
                 IEnumerable<pottableauBean> newlist = listTabBean.Where(bean => bean.Datetour == null);
                 listTabBean = listTabBean.Where(bean => bean.Datetour != null);
-                listTabBean = newlist.Concat(listTabBean);
+                listTabBean = newlist.Concat(listTabBean)
+                    .OrderBy(bean => bean.Datetour == null ? 0 : 1).ThenByDescending(bean => bean.Datetour).ThenBy(bean => bean.divisionLibelle);
 
                 return WorkDone<IEnumerable<pottableauBean>>.BuildOk(listTabBean);
             }
