@@ -77,7 +77,7 @@ namespace QuadaVan.Services
                 // The row cap is read from the parameter table on each call; a missing key or
                 // non-numeric value throws while the query is built and is reported as DAO_ERROR.
                 // The row whose id is ID_VALEUR_BASE is never listed.
-                var data = bdd.epreuves.Where(eprv => eprv.EPRV_ID != Constant.ID_VALEUR_BASE).Take(int.Parse(ContextManager.Parameters[Constant.parametre_LIMIT_SEARCH])).Select(eprv => new epreuveBean
+                var data = bdd.epreuves.Where(eprv => eprv.EPRV_ID != Constant.ID_VALEUR_BASE).OrderBy(eprv => eprv.EPRV_LB).Take(int.Parse(ContextManager.Parameters[Constant.parametre_LIMIT_SEARCH])).Select(eprv => new epreuveBean
                 {
                     ID = eprv.EPRV_ID,
                     epreuveFlag = eprv.EPRV_FG,
@@ -97,7 +97,7 @@ namespace QuadaVan.Services
             try
             {
 
-                var data = bdd.epreuves.Where(eprv => eprv.EPRV_ID != Constant.ID_VALEUR_BASE).Take(int.Parse(ContextManager.Parameters[Constant.parametre_LIMIT_SEARCH])).OrderBy(eprv => eprv.EPRV_LB);
+                var data = bdd.epreuves.Where(eprv => eprv.EPRV_ID != Constant.ID_VALEUR_BASE).OrderBy(eprv => eprv.EPRV_LB).Take(int.Parse(ContextManager.Parameters[Constant.parametre_LIMIT_SEARCH])).OrderBy(eprv => eprv.EPRV_LB);
                 return WorkDone<IEnumerable<epreuve>>.BuildOk(data);
             }
             catch (Exception err)
