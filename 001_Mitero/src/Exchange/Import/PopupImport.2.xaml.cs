@@ -250,7 +250,11 @@ namespace Mitero.Exchange.Import
         private void BtnImport_Click(object sender, RoutedEventArgs e)
         {
             // validation parametre
-            if (IParameter.Type == null)
+            if (bw.IsBusy)
+            {
+                return;
+            }
+            else if (IParameter.Type == null)
             {
                 MessageBox.Show(MiteroRes.Error_TypeImport_Empty, MiteroRes.MessageBox_Title, MessageBoxButton.OK, MessageBoxImage.Asterisk);
             }
@@ -267,12 +271,11 @@ namespace Mitero.Exchange.Import
                 // Clearing before the run keeps old results out of the grid while the new import
                 // is in progress.
                 this.ListItemsSource.Clear();
+                this.DataGridImport.ItemsSource = this.ListItemsSource;
 
                 // OverrideCursor applies application-wide, not just to this window, until reset in
                 // bw_RunWorkerCompleted.
                 Mouse.OverrideCursor = Cursors.Wait;
-                // RunWorkerAsync throws InvalidOperationException if the worker is still busy, so
-                // a second click during an import fails here.
                 bw.RunWorkerAsync();
             }
 
