@@ -93,15 +93,15 @@ namespace Mitero.Gestionlicencie {
                 WorkDone<List<licencieBean>> lstbean = UITools.FillDataGrid<licencieBean>(DataGridResults, data);
 
                 if (lstbean.IsOk) {
-                    // An empty result leaves the grid, the saved list and the select links as they
-                    // were from the previous search.
+                    // Save the result
+                    listItemsSource = lstbean.Data;
+
+                    // Fill Datagrid
+                    DataGridResults.ItemsSource = listItemsSource;
+
+                    // An empty result empties the grid and the saved list, and leaves the select
+                    // links as they were from the previous search.
                     if (lstbean.Data.Count > 0) {
-                        // Save the result
-                        listItemsSource = lstbean.Data;
-
-                        // Fill Datagrid
-                        DataGridResults.ItemsSource = listItemsSource;
-
                         // The select and unselect links only matter where the checkbox column is
                         // shown, which is registration mode.
                         if (this.windowMode == Mitero.UI.WindowMode.inscription) {

@@ -91,15 +91,13 @@ namespace Mitero.Gestionlicencie
                 var bindResult = UITools.FillDataGrid(DataGridResults, licencies);
                 if (bindResult.IsOk)
                 {
-                    // When the search returns no rows, listItemsSource, the grid source and
-                    // SelectControl are left as the previous search set them.
+                    // listItemsSource is the list that select-all, delete and add act on, so
+                    // the grid must show this same list, empty when the search returns no rows.
+                    // SelectControl is then left as the previous search set it.
+                    listItemsSource = bindResult.Data;
+                    DataGridResults.ItemsSource = listItemsSource;
                     if (bindResult.Data.Count > 0)
                     {
-                        // listItemsSource is the list that select-all, delete and add act on, so
-                        // the grid must show this same list.
-                        listItemsSource = bindResult.Data;
-                        DataGridResults.ItemsSource = listItemsSource;
-
 
                         if (windowMode == WindowMode.inscription)
                         {
