@@ -670,7 +670,7 @@ namespace Mitero.Gestiondivision
             BeanKey beanKey = new BeanKey()
             {
                 IsNew = false,
-                ID = long.Parse(e.Parameter.ToString()),
+                ID = e.Parameter == null ? 0 : long.Parse(e.Parameter.ToString()),
                 BeanType = EnumBeanType.epreuve
             };
             if (cbepreuve.SelectedItem == null)
@@ -704,14 +704,17 @@ namespace Mitero.Gestiondivision
                         WorkDone<epreuve> wc = divisionService.GetepreuveById(DbContext, division.EPRV_ID);
                         if (wc.IsOk)
                         {
-                            divisionService.Deleteepreuve(DbContext, wc.Data, true);
-                            // The entry leaves the list only after a successful lookup.
-                            CbepreuveItemsSource.Remove(cbepreuve.SelectedItem as ComboBoxItem);
+                            WorkDoneNoData wd = divisionService.Deleteepreuve(DbContext, wc.Data, true);
+                            // The entry leaves the list only after a successful lookup and delete.
+                            if (wd.IsOk)
+                                CbepreuveItemsSource.Remove(cbepreuve.SelectedItem as ComboBoxItem);
+                            else
+                                MessageBox.Show(wd.ErrorMessage, MiteroRes.MessageBox_Title_Error, MessageBoxButton.OK, MessageBoxImage.Stop);
                         }
                     }
-                    catch
+                    catch (Exception err)
                     {
-
+                        MessageBox.Show(err.Message, MiteroRes.MessageBox_Title_Error, MessageBoxButton.OK, MessageBoxImage.Stop);
                     }
 
                 }
