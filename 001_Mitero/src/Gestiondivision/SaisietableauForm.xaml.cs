@@ -606,13 +606,14 @@ namespace Mitero.Gestiondivision
         }
 
         /// <summary>
-        /// Accepts an optional leading minus followed by digits only; the empty string is rejected.
+        /// Accepts an optional leading minus followed by digits only; a null or empty string and a
+        /// lone minus are rejected.
         /// </summary>
         public bool IsScoreValid(string Score)
         {
             bool retour = true;
             int stat = 0;
-            if (Score == "") retour = false;
+            if (string.IsNullOrEmpty(Score) || Score == "-") return false;
             if (Score.Length >= 1 && (Score[0] == '-')) stat = 1;
             for (int idx = stat; idx < Score.Length; idx++)
             {
@@ -881,8 +882,14 @@ namespace Mitero.Gestiondivision
             if (HasPendingChanges())
             {
                 // Pending edits of the level being left are saved before Currentniveau changes,
-                // because Save works on Currentniveau and the rows currently shown.
-                Save();
+                // because Save works on Currentniveau and the rows currently shown. A failed save
+                // keeps the current level loaded, so the edits stay in the list.
+                WorkDoneNoData wd = Save();
+                if (!wd.IsOk)
+                {
+                    MessageBox.Show(wd.ErrorMessage, Res.MessageBox_Title_Error, MessageBoxButton.OK, MessageBoxImage.Error);
+                    return;
+                }
             }
             Currentniveau = DataGridniveau.CurrentItem as niveauBean;
             if (Currentniveau is not null)
