@@ -123,6 +123,7 @@ namespace Mitero.Gestionpot
         /// False only between a declined event-type change and the next selection change.
         /// </summary>
         private bool handleSelection = true;
+        private System.Windows.Forms.Timer myTimer;
 
         public FichepotForm()
         {
@@ -469,8 +470,12 @@ namespace Mitero.Gestionpot
                 App.Logger.Error(_work.ErrorMessage);
             }
             Application.Current.MainWindow.Cursor = Cursors.Arrow;
-            BeanKey.IsModified = false;
-            isNewpot = false;
+            // The modified flag and isNewpot are cleared only after a successful save.
+            if (_work.IsOk)
+            {
+                BeanKey.IsModified = false;
+                isNewpot = false;
+            }
             return result;
         }
 
@@ -677,7 +682,6 @@ namespace Mitero.Gestionpot
                 return;
             }
 
-            isNewpot = true;
             // True skips the question. False asks only when the pot already has saved lines.
             if (generatepot == false)
             {
@@ -694,6 +698,7 @@ namespace Mitero.Gestionpot
 
             if (generatepot)
             {
+                isNewpot = true;
                 Application.Current.MainWindow.Cursor = Cursors.Wait;
                 listIdLigne = new List<long>();
                 listIdCell = new List<long>();
@@ -1810,9 +1815,8 @@ namespace Mitero.Gestionpot
                             }
                             if (newCell.potTabpartieBean != null)
                             {
-                                // Creneau is the target row's position plus one, e.g. the third
-                                // row gives 3. Table is the target column.
-                                newCell.potTabpartieBean.Creneau = dataGrid.Items.IndexOf(potLigneBean) + 1;
+                                // Creneau is the target row's NmOrdre. Table is the target column.
+                                newCell.potTabpartieBean.Creneau = potLigneBean.NmOrdre;
                                 newCell.potTabpartieBean.Table = NoColonne;
                             }
                         }
@@ -2060,9 +2064,13 @@ namespace Mitero.Gestionpot
                     MessageBoxResult msgresult = MessageBox.Show(Properties.MiteroRes.pot_Change_epreuve, Properties.MiteroRes.MessageBox_Title, MessageBoxButton.YesNo, MessageBoxImage.Question);
                     if (msgresult == MessageBoxResult.No)
                     {
-                        // Declining lets the next selection change through without a prompt; the
-                        // flag is then set back to true.
-                        handleSelection = false;
+                        // Declining puts the previous event type back. That selection change goes
+                        // through without a prompt; the flag is then set back to true.
+                        if (e.RemovedItems.Count > 0)
+                        {
+                            handleSelection = false;
+                            Cbepreuve.SelectedItem = e.RemovedItems[0];
+                        }
                         return;
                     }
                     else
@@ -2493,11 +2501,15 @@ namespace Mitero.Gestionpot
         }
         private void DataGridpot_Loaded(object sender, RoutedEventArgs e)
         {
-            // A Windows Forms timer ticks on the UI thread every 50 ms. It keeps column widths,
-            // Util counts and the save-button colour up to date.
-            System.Windows.Forms.Timer myTimer = new System.Windows.Forms.Timer();
-            myTimer.Interval = 50;
-            myTimer.Tick += new EventHandler(MyTimer_Tick);
+            // A Windows Forms timer ticks on the UI thread every 50 ms while the grid is loaded.
+            // It keeps column widths, Util counts and the save-button colour up to date.
+            if (myTimer == null)
+            {
+                myTimer = new System.Windows.Forms.Timer();
+                myTimer.Interval = 50;
+                myTimer.Tick += new EventHandler(MyTimer_Tick);
+                DataGridpot.Unloaded += (s, args) => myTimer.Stop();
+            }
             myTimer.Start();
         }
 
