@@ -47,26 +47,36 @@ namespace Mitero
 
 
                 bool bFoundNetWork = false;
+                int target = -1;
 
                 for (int j = 0; j < result.Count; j++)
                 {
-                    if (result[j].Contains(potSource) && !result[j].Contains(potDest))
+                    if (!result[j].Contains(potSource) && !result[j].Contains(potDest))
+                        continue;
+                    // The first group holding either pot gains the other one; any later group
+                    // holding one of them is merged into it.
+                    if (target == -1)
                     {
-                        result[j].Add(potDest);
+                        target = j;
+                        if (!result[j].Contains(potDest))
+                            result[j].Add(potDest);
+                        if (!result[j].Contains(potSource))
+                            result[j].Add(potSource);
                         bFoundNetWork = true;
-                        // Forcing j to the end stops the scan, so only the first group that gains
-                        // a pot is extended.
-                        j = result.Count;
                     }
-                    else if (result[j].Contains(potDest) && !result[j].Contains(potSource))
+                    else
                     {
-                        result[j].Add(potSource);
-                        bFoundNetWork = true;
-                        j = result.Count;
+                        foreach (string pot in result[j])
+                        {
+                            if (!result[target].Contains(pot))
+                                result[target].Add(pot);
+                        }
+                        result.RemoveAt(j);
+                        j--;
                     }
                 }
 
-                // A pair that extended no group starts a new group with both pots. Example: pairs
+                // A pair found in no group starts a new group with both pots. Example: pairs
                 // A-B, B-C, D-E give [A, B, C] and [D, E].
                 if (!bFoundNetWork)
                 {
