@@ -321,7 +321,7 @@ namespace Mitero.Gestionlicencie {
 
                 if (workResult.IsOk) {
                     // Update GUI
-                    listItemsSource.Remove(DataGridResults.SelectedItem as licencieBean);
+                    listItemsSource.Remove(listItemsSource.FirstOrDefault(l => l.ID == LicencieId));
                     DataGridResults.Items.Refresh();
                 }
                 else {

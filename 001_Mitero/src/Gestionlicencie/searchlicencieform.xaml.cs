@@ -354,9 +354,9 @@ namespace Mitero.Gestionlicencie
                 var deleteResult = licencieService.Deletelicencie(this.DbContext, licencieID);
                 if (deleteResult.IsOk)
                 {
-                    // Only the grid's selected row is removed from the local list. The refresh
+                    // The deleted licencié's row is removed from the local list. The refresh
                     // makes the grid drop it.
-                    listItemsSource.Remove(DataGridResults.SelectedItem as licencieBean);
+                    listItemsSource.Remove(listItemsSource.FirstOrDefault(l => l.ID == licencieID));
                     DataGridResults.Items.Refresh();
                 }
                 else

@@ -7,6 +7,7 @@ using log4net;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -207,7 +208,7 @@ namespace Mitero.Gestionpot
                     WorkDoneNoData woDelete = potService.Deletepot(DbContext, woBean.Data, true);
                     if (woDelete.IsOk)
                     {
-                        listItemsSource.Remove(DataGridResults.SelectedItem as potBean);
+                        listItemsSource.Remove(listItemsSource.FirstOrDefault(b => b.ID == id));
                     }
                     else
                     {
