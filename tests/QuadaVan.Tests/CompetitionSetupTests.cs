@@ -41,6 +41,12 @@ namespace QuadaVan.Tests
                     Assert.All(matches.Where(m => m.HasNotAbsent), m => Assert.NotNull(m.joueur1classementId));
                     Assert.All(p.tableau_parties, tp => Assert.Equal(7, tp.manches.Count));
                 }
+
+                // PopupParampoule makes the first poule's matches again: they take numbers that the
+                // second poule's matches do not have.
+                Assert.True(divisionService.GeneratepartieOfpoule(ctx, comp.Poules[0], comp.Tableau).IsOk);
+                List<int?> numbers = comp.Poules.SelectMany(p => p.tableau_parties).Select(tp => tp.TABPART_NM_TABLEAU).ToList();
+                Assert.Equal(numbers.Count, numbers.Distinct().Count());
             }
         }
 
