@@ -77,12 +77,16 @@ namespace QuadaVan.Tests
                 Assert.Equal(7700001, ReferentielService.GetclassementByPoint(ctx, 9500).Data.TCLST_ID);
             }
 
-            // The next season's file: the same key updates the row.
-            path = TestData.WriteFile("referentiel2.txt", "REFERENTIEL", TestData.Block("BAREME", TestData.Line("15 15 32", 7700001, 7700001, "Barème Y")));
+            // The next season's file: the same key updates the row, and a league under the stored
+            // federation is added.
+            path = TestData.WriteFile("referentiel2.txt", "REFERENTIEL",
+                TestData.Block("ORGANISME", TestData.Line("15 15 32 15 1 1", 7700003, 7700001, "Ligue Y", "LY", "R", 0)),
+                TestData.Block("BAREME", TestData.Line("15 15 32", 7700001, 7700001, "Barème Y")));
             AllOk(new ImportReferentiel().ExecuteImport(path));
             using (miteroEntities ctx = ContextManager.GetDbContext())
             {
                 Assert.Equal("Barème Y", ctx.baremes.Single(b => b.BAR_ID == 7700001).BAR_LB);
+                Assert.Equal(7700001, ctx.organismes.Single(o => o.ORGA_ID == 7700003).ORG_ORGA_ID);
             }
         }
 
