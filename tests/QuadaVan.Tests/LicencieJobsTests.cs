@@ -226,7 +226,8 @@ namespace QuadaVan.Tests
             {
                 TestData.LicencieReferentiel(ctx);
                 TestData.NewLicencieClub(ctx, "0960001", "ETAMPES");
-                foreach (string prenom in new[] { "una", "dos", "tres" })
+                // Made in name order, so the newest ids, which the server reads first, are the last names.
+                foreach (string prenom in new[] { "dos", "tres", "una" })
                     TestData.NewLicencie(ctx, EnumTypelicencie.SANS_LICENCE, "capped", prenom, "M", LicRef.Senior, "0960001");
             }
 
@@ -236,7 +237,8 @@ namespace QuadaVan.Tests
                 Assert.Equal("2", ContextManager.Parameters[Constant.parametre_LIMIT_SEARCH]);
                 using (miteroEntities ctx = ContextManager.GetDbContext())
                 {
-                    Assert.Equal(2, licencieService.Searchlicencie(ctx, new licencieSearchCriterion { Nom = "CAPPED" }).Data.Count());
+                    // The cap keeps the first licenciés by name and first name.
+                    Assert.Equal(new[] { "dos", "tres" }, licencieService.Searchlicencie(ctx, new licencieSearchCriterion { Nom = "CAPPED" }).Data.Select(l => l.Prenom.ToLower()));
                 }
             }
             finally
