@@ -76,8 +76,11 @@ namespace QuadaVan.Tests
                 List<tableaupartieBean> beans = divisionService.GettableaupartieBeanOfpoule(ctx, p).Data.ToList();
                 tableaupartieBean first = TestData.Match(beans, 1, 2);
                 Assert.Equal(new[] { "5", "-8", "9", "12", "" }, new[] { first.Strmanche1, first.Strmanche2, first.Strmanche3, first.Strmanche4, first.Strmanche5 });
-                manche fourth = ctx.tableau_partie.Single(t => t.TABPART_ID_TABLEAU == first.ID).manches.Single(m => m.MANCH_NB_RANG == 4);
+                tableau_partie firstSaved = ctx.tableau_partie.Single(t => t.TABPART_ID_TABLEAU == first.ID);
+                manche fourth = firstSaved.manches.Single(m => m.MANCH_NB_RANG == 4);
                 Assert.Equal(new int?[] { 14, 12 }, new[] { fourth.MANCH_NB_SCORE1, fourth.MANCH_NB_SCORE2 });
+                // The match keeps the points of its sets: 11+8+11+14 against 5+11+9+12.
+                Assert.Equal(new int?[] { 44, 37 }, new[] { firstSaved.partie.PARTI_NB_POINT1, firstSaved.partie.PARTI_NB_POINT2 });
                 Assert.True(first.Isjoueur1Win);
                 Assert.True(TestData.Match(beans, 3, 4).Isjoueur2Win);
                 tableaupartieBean forfait = TestData.Match(beans, 1, 3);
@@ -209,8 +212,11 @@ namespace QuadaVan.Tests
                 // An unplayed poule is reported when the candidates are listed.
                 comp.Tableau.TABREF_ID = tref.TABREF_ID;
                 Assert.True(divisionService.Savetableau(ctx, comp.Tableau).IsOk);
-                Assert.True(divisionService.SearchinscriptionBeanOftirageAuSort(ctx, comp.Tableau).IsOk);
+                WorkDone<IEnumerable<inscriptionBean>> candidates = divisionService.SearchinscriptionBeanOftirageAuSort(ctx, comp.Tableau);
+                Assert.True(candidates.IsOk);
                 Assert.Equal(new[] { "Poule 2" }, Global.GenerationTableau_PouleIncompletes);
+                // Its unranked players are not candidates: each leaves an absent place instead.
+                Assert.DoesNotContain(candidates.Data, b => comp.Poules[1].inscriptions.Any(i => i.INSC_ID == b.ID));
                 // PopupExportQualifies: the unranked players of the unplayed poule are not qualified.
                 var qualified = divisionService.RecupjoueurQualifies(comp.Tableau, new List<bool> { true }).Data;
                 Assert.Equal(comp.Poules[0].inscriptions.Single(i => i.INSC_NB_RANG_POULE == 1).INSC_ID, Assert.Single(qualified).Value.ID);
