@@ -212,9 +212,9 @@ namespace QuadaVan.Exchange.Export.PDF2
                 var pInsc = itemPoul.Value;
                 // Entries with ID 0 are neither counted nor printed.
                 var Npartant = pInsc.Count(i => i.ID != 0);
-                // Min throws if a group has no matches. When several matches share the earliest
-                // time, FirstOrDefault picks one of them.
-                var HImpose = pPoul.tableau_parties.Min((tableau_partie obj) => obj.TABPART_DT_HEURE);
+                // A group with no matches has no earliest match. When several matches share the
+                // earliest time, FirstOrDefault picks one of them.
+                var HImpose = pPoul.tableau_parties.Select((tableau_partie obj) => obj.TABPART_DT_HEURE).DefaultIfEmpty().Min();
                 var partieSi = (from partie in pPoul.tableau_parties
                                 where partie.TABPART_DT_HEURE == HImpose
                                 select partie).FirstOrDefault();
@@ -224,7 +224,7 @@ namespace QuadaVan.Exchange.Export.PDF2
 
                 // Time and tables are shown only if that earliest match has a table number;
                 // otherwise both boxes stay empty.
-                if (!string.IsNullOrWhiteSpace(partieSi.TABPART_NB_TABLE))
+                if (partieSi != null && !string.IsNullOrWhiteSpace(partieSi.TABPART_NB_TABLE))
                 {
                     val = string.Format("{0:HH:mm}", partieSi.TABPART_DT_HEURE);
                     // Distinct table numbers across all of the group's matches, in string order.
