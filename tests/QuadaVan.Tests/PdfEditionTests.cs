@@ -183,7 +183,10 @@ namespace QuadaVan.Tests
                 foreach (inscriptionBean b in entrants)
                     b.classementtableau = 9 - b.Dossard;
                 Assert.True(divisionService.Saveclassementtableau(ctx, entrants).IsOk);
-                string text = Pages(new PDFClassementTableau(ctx, divisionService.SearchinscriptionBeanForclassement(ctx, tab).Data.ToList(), tab) { NbCopies = 1 }).Single();
+                List<inscriptionBean> listed = divisionService.SearchinscriptionBeanForclassement(ctx, tab).Data.ToList();
+                // An entrant with no points, as a player without a licence has, prints a blank.
+                listed.Last().NbPoint = null;
+                string text = Pages(new PDFClassementTableau(ctx, listed, tab) { NbCopies = 1 }).Single();
 
                 List<int> at = entrants.OrderBy(b => b.classementtableau).Select(b => text.IndexOf(Row(b.classementtableau, b.Dossard, b.NumLicence, b.NomComplet, b.club))).ToList();
                 Assert.DoesNotContain(-1, at);

@@ -177,7 +177,7 @@ namespace QuadaVan.Exchange.Export.PDF2
               .AddCell(new iText.Layout.Element.Cell().SetFontSize(sizeNp).Add(new iText.Layout.Element.Paragraph(itemList.NomComplet)))
               .AddCell(new iText.Layout.Element.Cell().SetFontSize(sizeClub).Add(new iText.Layout.Element.Paragraph(xlClub)))
               .AddCell(new iText.Layout.Element.Cell().SetTextAlignment(iText.Layout.Properties.TextAlignment.CENTER).Add(new iText.Layout.Element.Paragraph((itemList.CategorieSportiveCode == null) ? "" : itemList.CategorieSportiveCode)))
-              .AddCell(new iText.Layout.Element.Cell().SetTextAlignment(iText.Layout.Properties.TextAlignment.CENTER).Add(new iText.Layout.Element.Paragraph(((int)itemList.NbPoint.Value).ToString())))
+              .AddCell(new iText.Layout.Element.Cell().SetTextAlignment(iText.Layout.Properties.TextAlignment.CENTER).Add(new iText.Layout.Element.Paragraph(itemList.NbPoint.HasValue ? ((int)itemList.NbPoint.Value).ToString() : "")))
               .AddCell(new iText.Layout.Element.Cell().SetTextAlignment(iText.Layout.Properties.TextAlignment.CENTER).Add(new iText.Layout.Element.Paragraph(itemList.classement)));
                 if (boolPoule)
                 {

@@ -362,7 +362,7 @@ namespace QuadaVan.Exchange.Export.PDF2
                         SetBorderTop(Border.NO_BORDER).
                         SetBorderLeft(br).
                         SetBorderRight(br).
-                        Add(new Paragraph(((int)item.NbPoint).ToString()))).
+                        Add(new Paragraph(item.NbPoint.HasValue ? ((int)item.NbPoint).ToString() : ""))).
                         AddCell(new Cell().SetPadding(0).SetTextAlignment(TextAlignment.CENTER).
                         SetBorderBottom(Border.NO_BORDER).
                         SetBorderTop(Border.NO_BORDER).
