@@ -595,14 +595,13 @@ namespace Mitero.UI
 
                 }
 
-                // Despite the variable name, this is the tour date, not the current time.
-                var dateNow = tour.TOUR_DT;
+                var dateTour = tour.TOUR_DT;
 
                 // The "Date" name is optional; a template without it is still accepted.
                 var namedRangeDate = package.Workbook.Names.ContainsKey("Date") ? package.Workbook.Names["Date"] : null;
                 if (namedRangeDate != null)
                 {
-                    namedRangeDate.Value = dateNow;
+                    namedRangeDate.Value = dateTour;
                 }
 
                 //force Excel to update the data calculation on load

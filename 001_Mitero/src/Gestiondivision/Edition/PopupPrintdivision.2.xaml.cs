@@ -294,36 +294,36 @@ namespace Mitero.Gestiondivision.Edition
                     var listInscriptions = divisionService.GetAllinscriptionOfepreuve(dbContext, Parameter.epreuve.ID);
                     // Maps each inscription id to the DIV_BL_CORPO flag of its round's division;
                     // Dictionary.Add throws if an id appears twice.
-                    Dictionary<long, bool> dicoIsfeminin = new Dictionary<long, bool>();
+                    Dictionary<long, bool> dicoIsCorpo = new Dictionary<long, bool>();
 
                     foreach (var item in listInscriptions.Data.ToList())
                     {
                         // Each inscription is loaded again by id to reach tour.division, so this
                         // does one query per entrant.
-                        var isFeminin = System.Convert.ToBoolean(divisionService.GetinscriptionById(this.dbContext, item.ID).Data.tour.division.DIV_BL_CORPO);
+                        var isCorpo = System.Convert.ToBoolean(divisionService.GetinscriptionById(this.dbContext, item.ID).Data.tour.division.DIV_BL_CORPO);
 
-                        if (isFeminin)
+                        if (isCorpo)
                         {
-                            dicoIsfeminin.Add(item.ID, true);
+                            dicoIsCorpo.Add(item.ID, true);
                         }
                         else
                         {
-                            dicoIsfeminin.Add(item.ID, false);
+                            dicoIsCorpo.Add(item.ID, false);
                         }
                     }
 
                     // The flag given to the export object comes only from the first inscription's
                     // division; it is false when the event has no inscriptions.
                     var firstInscription = listInscriptions.Data.FirstOrDefault();
-                    var isFem = firstInscription != null && System.Convert.ToBoolean(divisionService.GetdivisionById(this.dbContext, firstInscription.divisionBean.ID).Data.DIV_BL_CORPO);
+                    var firstIsCorpo = firstInscription != null && System.Convert.ToBoolean(divisionService.GetdivisionById(this.dbContext, firstInscription.divisionBean.ID).Data.DIV_BL_CORPO);
 
-                    fichier = new ExportXlsListeInscritsepreuve(listInscriptions.Data, isFem);
+                    fichier = new ExportXlsListeInscritsepreuve(listInscriptions.Data, firstIsCorpo);
 
                     // The Excel file is written only when a path is set; fichier itself is not
                     // passed on, and the per-inscription dictionary goes with the data.
                     if (fichier != null && TxtParcourir.Text != "" && TxtParcourir.Text != null)
                     {
-                        UITools.ExportExcel2(listInscriptions.Data, TxtParcourir.Text, null, "ed309", false, false, dicoIsfeminin);
+                        UITools.ExportExcel2(listInscriptions.Data, TxtParcourir.Text, null, "ed309", false, false, dicoIsCorpo);
                     }
                 }
             }

@@ -315,8 +315,8 @@ namespace  Mitero.Gestiondivision.Edition
                       foreach (var item in workListInscrits.Data.ToList())
                       {
                           long idInscr = item.ID;
-                          bool isDoublette = Convert.ToBoolean(QuadaVan.Services.divisionService.GetinscriptionById(this.dbContext, idInscr).Data.tour.division.DIV_BL_CORPO);
-                          if (isDoublette)
+                          bool isCorpo = Convert.ToBoolean(QuadaVan.Services.divisionService.GetinscriptionById(this.dbContext, idInscr).Data.tour.division.DIV_BL_CORPO);
+                          if (isCorpo)
                           {
                               dictionaryIsCorpo.Add(idInscr, true);
                           }
