@@ -279,8 +279,6 @@ namespace QuadaVan.Exchange.Export.PDF2
                     topPage = 240f;
                 }
                 topPage -= (rowHeight + 2);
-                DateTime heureMin = poul.tableau_parties.Select(obj => obj.TABPART_DT_HEURE).DefaultIfEmpty().Min();
-                tableau_partie partie = poul.tableau_parties.FirstOrDefault(p => p.TABPART_DT_HEURE == heureMin);
                 Table detailColumns = new Table(new float[] { mmToPoint(8), mmToPoint(54), mmToPoint(12), mmToPoint(20), mmToPoint(10), mmToPoint(10), mmToPoint(18), mmToPoint(54), mmToPoint(8) });
                 detailColumns
                     .SetFontSize(8)
