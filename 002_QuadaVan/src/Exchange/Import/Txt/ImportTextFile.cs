@@ -96,82 +96,80 @@ namespace QuadaVan.Exchange.Import.Txt
                     var connection = MiteroDAL.OpenConnection();
                     try
                     {
-
-                    // Any exception thrown before Commit rolls back everything. The ImportLine
-                    // implementations shown catch their own failures and return an error result.
-                    // So a bad data line does not abort the run, but a bad entity line does.
-                    using (var tran = connection.BeginTransaction())
-                    {
-                        try
+                        // Any exception thrown before Commit rolls back everything. The ImportLine
+                        // implementations shown catch their own failures and return an error result.
+                        // So a bad data line does not abort the run, but a bad entity line does.
+                        using (var tran = connection.BeginTransaction())
                         {
-                            while ((line = reader.ReadLine()) != null)
+                            try
                             {
-                                nmLine++;
-
-                                if (string.IsNullOrWhiteSpace(line))
+                                while ((line = reader.ReadLine()) != null)
                                 {
-                                    continue;
-                                }
+                                    nmLine++;
 
-                                WorkDone<KeyValuePair<string, int>> wdKeyValue = ParseEntityLine(line);
-
-                                if (wdKeyValue.IsOk && wdKeyValue.HasData)
-                                {
-                                    var kv = wdKeyValue.Data;
-
-                                    double totalLine = kv.Value;
-                                    int percent;
-                                    int nbLine = 0;
-
-                                    for (int i = 0; i < kv.Value; i++)
+                                    if (string.IsNullOrWhiteSpace(line))
                                     {
-                                        nmLine++;
+                                        continue;
+                                    }
 
-                                        line = reader.ReadLine();
+                                    WorkDone<KeyValuePair<string, int>> wdKeyValue = ParseEntityLine(line);
 
-                                        if (!string.IsNullOrWhiteSpace(line))
+                                    if (wdKeyValue.IsOk && wdKeyValue.HasData)
+                                    {
+                                        var kv = wdKeyValue.Data;
+
+                                        double totalLine = kv.Value;
+                                        int percent;
+                                        int nbLine = 0;
+
+                                        for (int i = 0; i < kv.Value; i++)
                                         {
-                                            var importPorcent = ImportLine(kv.Key, nmLine, line, connection, tran);
-                                            if (worker != null)
+                                            nmLine++;
+
+                                            line = reader.ReadLine();
+
+                                            if (!string.IsNullOrWhiteSpace(line))
                                             {
-                                                // Progress is computed before nbLine is incremented,
-                                                // so with 4 lines the reports are 0, 25, 50 and 75.
-                                                // A count of 0 never enters the loop, so totalLine
-                                                // is never zero here.
-                                                percent = 100 - (int)(((totalLine - nbLine) / totalLine) * 100);
-                                                worker.ReportProgress(percent, Resources.Current_Import + " " + kv.Key);
+                                                var importPorcent = ImportLine(kv.Key, nmLine, line, connection, tran);
+                                                if (worker != null)
+                                                {
+                                                    // Progress is computed before nbLine is incremented,
+                                                    // so with 4 lines the reports are 0, 25, 50 and 75.
+                                                    // A count of 0 never enters the loop, so totalLine
+                                                    // is never zero here.
+                                                    percent = 100 - (int)(((totalLine - nbLine) / totalLine) * 100);
+                                                    worker.ReportProgress(percent, Resources.Current_Import + " " + kv.Key);
 
+                                                }
+                                                results.Add(importPorcent);
                                             }
-                                            results.Add(importPorcent);
-                                        }
 
-                                        nbLine++;
+                                            nbLine++;
+                                        }
+                                    }
+                                    else
+                                    {
+                                        throw new Exception(string.Format(Resources.ImportText_EntityLine_Error, nmLine));
                                     }
                                 }
-                                else
-                                {
-                                    throw new Exception(string.Format(Resources.ImportText_EntityLine_Error, nmLine));
-                                }
+
+                                tran.Commit();
+                            }
+                            catch
+                            {
+                                tran?.Rollback();
+                                throw;
+                            }
+                            finally
+                            {
+                                // 99 is reported whether the commit succeeded or not.
+                                worker?.ReportProgress(99, Resources.Refresh_Import);
                             }
 
-                            tran.Commit();
+                            // This runs only after a successful commit, because the catch rethrows.
+                            AfterImport(connection);
+                            worker?.ReportProgress(100, Resources.Succes_Import);
                         }
-                        catch
-                        {
-                            tran?.Rollback();
-                            throw;
-                        }
-                        finally
-                        {
-                            // 99 is reported whether the commit succeeded or not.
-                            worker?.ReportProgress(99, Resources.Refresh_Import);
-                        }
-
-                        // This runs only after a successful commit, because the catch rethrows.
-                        AfterImport(connection);
-                        worker?.ReportProgress(100, Resources.Succes_Import);
-                    }
-
                     }
                     finally
                     {
