@@ -278,6 +278,13 @@ namespace QuadaVan.Tests
                 Assert.Equal(new[] { 0, 2, 0, 0, 0, 0 }, fiche.Parties.Select(p => p.Table));
                 Assert.All(new[] { 0, 2, 3, 4, 5 }, i => Assert.True(string.IsNullOrEmpty(divisionService.GettableaupartieById(ctx, parties[i].ID).Data.TABPART_NB_TABLE)));
                 Assert.Equal(new long?[] { parties[1].ID }, potService.SearchUsedCells(ctx, potId).Data.Where(c => c.TABPART_ID_TABLEAU != null).Select(c => c.TABPART_ID_TABLEAU));
+
+                // DeletepotById clears the placed matches and passes over the emptied cells; an
+                // unknown pot is an error.
+                WorkDoneNoData cleared = potService.DeletepotById(ctx, potId);
+                Assert.True(cleared.IsOk, cleared.ErrorMessage);
+                Assert.Null(divisionService.GettableaupartieById(ctx, parties[1].ID).Data.TABPART_NB_TABLE);
+                Assert.Equal(WorkDoneStatus.SERVICE_ERROR, potService.DeletepotById(ctx, -999999).Status);
             }
         }
 

@@ -165,8 +165,8 @@ namespace QuadaVan.Services
         }
         /// <summary>
         /// This deletes nothing. It only clears the table number and time on every match placed in
-        /// the pot's grid. Nothing is saved here, and the result is OK whatever the lookup
-        /// returned.
+        /// the pot's grid; cells with no match are passed over. Nothing is saved here. An id with
+        /// no pot gives Error_pot_Not_Found, as Deletepot does.
         /// </summary>
         public static WorkDoneNoData DeletepotById(miteroEntities bdd, long id)
         {
@@ -175,12 +175,19 @@ namespace QuadaVan.Services
             {
                 QuadaVan.Models.pot pot = new QuadaVan.Models.pot();
                 pot = workdone.Data;
+                if (pot == null)
+                {
+                    return WorkDoneNoData.BuildError(WorkDoneStatus.SERVICE_ERROR, Resources.Error_pot_Not_Found);
+                }
                 foreach (var ligne in pot.ligne_pots)
                 {
                     foreach (var cell in ligne.cellule_pots)
                     {
-                        cell.tableau_partie.TABPART_NB_TABLE = null;
-                        cell.tableau_partie.TABPART_DT_HEURE = DateTime.MinValue;
+                        if (cell.TABPART_ID_TABLEAU != null)
+                        {
+                            cell.tableau_partie.TABPART_NB_TABLE = null;
+                            cell.tableau_partie.TABPART_DT_HEURE = DateTime.MinValue;
+                        }
                     }
                 }
             }
