@@ -106,6 +106,14 @@ namespace Mitero.Gestionpot
                     WorkDone<pot> potChargement = potService.GetpotById(DbContext, BeanKey.ID);
                     if (potChargement.IsOk)
                         pot = potChargement.Data;
+                    else
+                    {
+                        // An empty pot dated today is bound after a failed load.
+                        pot = new pot();
+                        pot.POT_DT = DateTime.Today;
+                        System.Windows.MessageBox.Show(potChargement.ErrorMessage, Mitero.Properties.MiteroRes.MessageBox_Title_Error, MessageBoxButton.OK, MessageBoxImage.Error);
+                        App.Logger.Error(potChargement.ErrorMessage);
+                    }
                 }
             }
             // isNewpot is set to true only by Generatepot. Save passes it to the service and then

@@ -155,6 +155,14 @@ namespace Mitero.Gestionpot
                     {
                         pot = _workDone.Data;
                     }
+                    else
+                    {
+                        // An empty pot dated today is bound after a failed load.
+                        pot = new pot();
+                        pot.POT_DT = DateTime.Today;
+                        MessageBox.Show(_workDone.ErrorMessage, Properties.MiteroRes.MessageBox_Title_Error, MessageBoxButton.OK, MessageBoxImage.Error);
+                        App.Logger.Error(_workDone.ErrorMessage);
+                    }
                 }
             }
             isNewpot = false;
