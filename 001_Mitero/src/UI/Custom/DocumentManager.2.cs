@@ -261,6 +261,7 @@ namespace Mitero.UI.Custom
                     break;
 
                 case FormType.division_GESTION:
+                case FormType.HOME:
                     document = new GestiondivisionControl();
                     break;
 
@@ -274,8 +275,7 @@ namespace Mitero.UI.Custom
                     break;
 
                 default:
-                    // Any FormType not listed, HOME included, ends here, so opening a tab document
-                    // fails unless CreateDocument gains a case for it.
+                    // Any FormType not listed ends here.
                     throw new ApplicationException(Properties.MiteroRes.Error_Type_Document_Not_Implemented);
             }
 
